@@ -1,0 +1,17 @@
+public class AlertStateFactory
+{
+    private static AlertStateFactory inst_;
+    public static AlertStateFactory Instance
+    {
+        get
+        {
+            if (inst_ == null) inst_ = new AlertStateFactory();
+            return inst_;
+        }
+    }
+    /// <summary>
+    /// One slot per AlertStateType value, sized by its COUNT entry.
+    /// </summary>
+    private AlertState[] alertStates_ = new AlertState[(int)AlertStateType.COUNT];
+    private AlertStateFactory() { }
+}

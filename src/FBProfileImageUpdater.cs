@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// FBプロフィール更新用のデリゲート
+/// </summary>
+public delegate void FBProfileImageUpdaterDelegate(FBProfileImageUpdater u);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// ランキング更新用のデリゲート
+/// </summary>
+public delegate void RankingUpdaterDelegate(FacebookRankingUpdater u);

@@ -1,0 +1,23 @@
+public enum GLOVE_TYPE
+{
+	GLOVE_INVALID = -1,
+	
+	GLOVE_YELLOW = 0,
+	GLOVE_GREEN,
+	GLOVE_BLUE,
+	GLOVE_RED,
+	GLOVE_BLACK,
+	GLOVE_RAINBOW,
+	
+	/// <summary>
+	/// Star variants sit six places after their plain color; e.g. GREEN 1, GREEN_STAR 7.
+	/// </summary>
+	GLOVE_YELLOW_STAR,
+	GLOVE_GREEN_STAR,
+	GLOVE_BLUE_STAR,
+	GLOVE_RED_STAR,
+	GLOVE_BLACK_STAR,
+	GLOVE_RAINBOW_STAR,
+	
+	GLOVE_TYPE_SIZE,
+}

@@ -1,0 +1,40 @@
+/// <summary>
+/// Values are implicit from 0, so inserting a member renumbers every one after it.
+/// </summary>
+public enum MonoBehaviourMessageType {	BLACK_BAR = 0,
+	SHOW_UI,
+	CHANGE_CAMERA_CONTROL,
+	CHANGE_CHARACTER_ANIMATION,
+	GOAL_IN,
+	UPDATE_ITEMSLOTS,
+	RESET,
+	ENTER_USER_SECTION,
+	CHANGE_KART_ANIMATION,
+	ITEM,
+	WARP,
+	APPLY_ITEM,
+	SHOW_RESULT,
+	GET_ITEM,
+	GAMESTAGE_COMMAND,
+	PAUSE,
+	RESUME,
+	SIMPLE_MESSAGE,
+	CHANGE_SCENE,
+	NETWORK_STAT_MESSAGE,
+	FACEBOOK_MESSAGE,
+	MPNETWORK_MESSAGE,
+	FB_LOGIN_POPUP_MESSAGE,
+	RESTORE_PURCHASES_POPUP_MESSAGE,
+	PURCHASE_CONFIRM_POPUP_MESSAGE,
+	RACE_OVER,
+	PLAY_SOUND,
+	UPDATE_RANKING,
+    
+    RUSHCLIENT_MESSAGE,
+    RUSHSERVER_MESSAGE,
+
+	/// <summary>
+	/// SIZE is 30, the message count; keep it last.
+	/// </summary>
+	SIZE
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// デリゲート
+/// </summary>
+public delegate void RankingDelegate(Ranking ranking);

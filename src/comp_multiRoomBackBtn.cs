@@ -1,0 +1,98 @@
+using UnityEngine;
+
+public class comp_multiRoomBackBtn : MonoBehaviour 
+{
+	public UIButton Btn;
+
+	GameObject go;
+	Component[] btnArray;
+		
+		
+	#region UNITY_FUNC
+	
+	// Use this for initialization
+	void Start () 
+	{
+		go = (GameObject)transform.parent.gameObject;
+		btnArray = go.GetComponentsInChildren( typeof(UIButton), true );
+		
+		for ( int i = 0; i < btnArray.Length; i++ )
+		{
+			if ( btnArray[i].name == "menuBack_Btn")
+			{
+				Btn = (UIButton)btnArray[i];
+				
+				Btn.scriptWithMethodToInvoke = this;
+			}		
+		}
+	}
+	
+	/// <summary>
+	/// Leaving a room with number 0 clears cached users and sends message 17 to the server; any
+	/// other room sends message 17 locally.
+	/// </summary>
+	void clickBtn()
+	{
+		//때리기 방이면
+		if(userData.instance_.mWaitRoomData.RoomNumber == 0) {
+			userData.instance_.mUserDataDict.Clear();
+			
+			//LBS연결을 끊어준다
+			MonoBehaviourMessage2Param<int, int> rpMessage = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHSERVER_MESSAGE);
+			rpMessage.Initialize(0, 17);
+			MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourMessageCategory.NETWORK1025, rpMessage);
+		}
+		else {
+			// While the room is in a game the button is disabled and nothing is sent; ButtonReset
+			// turns it back on.
+			if(userData.Instance.mWaitRoomData.bInGame) {
+				Btn.collider.enabled = false;
+				return;
+			}
+			
+			//LBS연결을 끊어준다
+			MonoBehaviourMessage2Param<int, int> rpMessage = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+			rpMessage.Initialize(0, 17);
+			MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourMessageCategory.LOCAL1024, rpMessage);
+		}
+	}
+	
+	void ButtonStop()
+	{
+		Btn.collider.enabled = false;
+	}
+	
+	void ButtonReset()
+	{
+		Btn.collider.enabled = true;
+	}
+	
+	#region RapoPlatformEvent
+	
+	void BecameHost()
+	{
+	}
+	
+	void GameUserChanged()
+	{
+	}
+	
+	void GameTrackChanged()
+	{
+	}
+	
+	void GameModeChanged()
+	{
+	}
+	
+	void RefreshList()
+	{
+	}
+	
+	void ReadyStatusChanged()
+	{
+	}
+
+	#endregion
+	#endregion
+}
