@@ -109,7 +109,7 @@ public class list_main_menu : MonoBehaviour
 				KartOptions.Instance.CheckHeartTime = 180;	// CPI 전환 광고 획득 시간 설정
 				MonoBehaviourMessage2Param<int, int> message = MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE) as MonoBehaviourMessage2Param<int, int>;
 				message.Initialize(0,(int)RSPKTCASH.cmdValue.CHECK_CASH);	// C->S
-				MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourMessageType.NULL, (int)MonoBehaviourMessageType.RUSHCLIENT, message);
+				MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, message);
 				#endregion
 			}
 			else

@@ -176,7 +176,7 @@ public class MenuScene : MonoBehaviourStage
             PlayerPrefs.SetInt("IsShowMP", 1);
             // Update has no case for MENU_NONE, so the login check waits while this popup is open.
             currentStatus = MENUSCENE_STATUS.MENU_NONE;
-            popupManager.Instance.ShowMessageBox((int)popupManager.eMESSAGEBOX.OK, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGIN_POPUP"), "MPNotice");
+            popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGIN_POPUP"), "MPNotice");
         }
     }
 
@@ -317,14 +317,14 @@ public class MenuScene : MonoBehaviourStage
         // error popup is shown.
         if(RushServer.Inst.IsGameConn() == false || RushServerInfo.serverInfo.IsGetSession(RushServerType.TYPE_GAME) == false)
         {
-            popupManager.Instance.ShowMessageBox((int)popupManager.eMESSAGEBOX.OK, string.Empty, SysTextManager.Inst.GetText("COMMON_ERROR_NETWORK"), "TryReconnect");
+            popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, string.Empty, SysTextManager.Inst.GetText("COMMON_ERROR_NETWORK"), "TryReconnect");
             return;
         }
 
         // Any non-zero NXMPStatus blocks the friend list.
         if(KartOptions.Instance.NXMPStatus != 0)
         {
-            popupManager.Instance.ShowMessageBox((int)popupManager.eMESSAGEBOX.CLOSE,SysTextManager.Inst.GetText("ERROR_NXMP"));
+            popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK,SysTextManager.Inst.GetText("ERROR_NXMP"));
             return;
         }
 

@@ -346,49 +346,49 @@ public class NXMPLoginRegs : MonoBehaviour, IMPListener {
                     case (int)LOGIN_ERROR_CODE.INVALID_ID:  
                     case (int)LOGIN_ERROR_CODE.NOT_MATCH_PW: 
                     case (int)LOGIN_ERROR_CODE.DEFAULT_USER_WRONG:    
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_MISMATCH_ID_PW"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_MISMATCH_ID_PW"));
                         break;
                     case (int)LOGIN_ERROR_CODE.UNREGISTER_ILLEGAL: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_UNREGISTER_ILLEGAL"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_UNREGISTER_ILLEGAL"));
                         break;
                     case (int)LOGIN_ERROR_CODE.BLOCKED_USER_BY_ADMIN: 
                     case (int)LOGIN_ERROR_CODE.OLD_BLOCKED_USER_BY_ADMIN: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_BLOCKED_BY_ADMIN"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_BLOCKED_BY_ADMIN"));
                         break;
                     case (int)LOGIN_ERROR_CODE.TEMPORARY_USE_BLOCKED: 
                     case (int)LOGIN_ERROR_CODE.OLD_TEMPORARY_USE_BLOCKED: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_TEMP_BLOCKED"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_TEMP_BLOCKED"));
                         break;
                     case (int)LOGIN_ERROR_CODE.OLD_BLOCKED_IP: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_BLOCKED_IP"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_BLOCKED_IP"));
                         break;
                     case (int)LOGIN_ERROR_CODE.ETC_ERROR: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_DEFAULT"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_DEFAULT"));
                         break;
                     case (int)LOGIN_ERROR_CODE.CONVERTED_CYLETIX_MEMBERS: 
                     case (int)LOGIN_ERROR_CODE.OLD_CONVERTED_CYLETIX_MEMBERS: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_CONVERT_NX_MEMBERS"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_CONVERT_NX_MEMBERS"));
                         break;
                     case (int)LOGIN_ERROR_CODE.AUTH_SERVICE_INSPECT: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_AUTH_SERVICE_PAUSE"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_AUTH_SERVICE_PAUSE"));
                         break;
                     case (int)LOGIN_ERROR_CODE.BLOCKED_IP: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_OLD_BLOCKED_IP"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_OLD_BLOCKED_IP"));
                         break;
                     case (int)LOGIN_ERROR_CODE.NOT_PERSON_CONFIRM: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_NOT_PERSON_COMFIRM"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_NOT_PERSON_COMFIRM"));
                         break;
                     case (int)LOGIN_ERROR_CODE.LONGER_NOT_LOGIN: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_LOGER_NOT_LOGIN")); 
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_LOGER_NOT_LOGIN")); 
                         break;
                     case (int)LOGIN_ERROR_CODE.COMPULSION_CHANGE_PW: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_COMPULSION_CHANGE_PW")); 
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_COMPULSION_CHANGE_PW")); 
                         break;
                     case (int)LOGIN_ERROR_CODE.SAFE_LOGIN_SERVICE: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_SAFE_LOGIN_BLOCKED")); 
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_SAFE_LOGIN_BLOCKED")); 
                         break;
                     case (int)LOGIN_ERROR_CODE.FINISH_EXPERIENCE_ID: 
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_FINISH_EXPERIENCE_ID")); 
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_FINISH_EXPERIENCE_ID")); 
                         break;
                     case (int)LOGIN_ERROR_CODE.MODULE_INTERNAL_ERROR:
                     case (int)LOGIN_ERROR_CODE.DB_ERROR:
@@ -403,17 +403,17 @@ public class NXMPLoginRegs : MonoBehaviour, IMPListener {
                     case (int)LOGIN_ERROR_CODE.PASSPORT_LEVEL_LOW:
                     case (int)LOGIN_ERROR_CODE.MISMATCH_CALLER_GAMECODE:
                     case (int)LOGIN_ERROR_CODE.INVALID_CHANNEL_CODE:
-                        popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_DEFAULT"));
+                        popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_DEFAULT"));
                         break;
                     default: {
                             // Negative codes also set NXMPStatus to 1; any unlisted non-negative
                             // code gets the default message.
                             if (error.code < 0) {
                                 KartOptions.Instance.NXMPStatus = 1;
-                                popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_MINUS"));
+                                popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_MINUS"));
                             }
                             else {
-                                popupManager.Instance.ShowNXMPMessageBox(POP_UP.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_DEFAULT"));                                
+                                popupManager.Instance.ShowNXMPMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("ERROR_NXLOGIN_DEFAULT"));                                
                             }
                         }
                         break;

@@ -5,4 +5,8 @@ public enum RushSendDataMode
 	/// </summary>
 	RELIABLE = 0,
 	UNRELIABLE ,
+	/// <summary>
+	/// Sent to every player; RushServer then polls with a 1 microsecond wait.
+	/// </summary>
+	BROADCAST ,
 };

@@ -524,7 +524,7 @@ public class RushServer
 
 		state_ = (Env.IsConnectedToInternet)? RushServerState.AVAILABLE : RushServerState.NOT_AVAILABLE;
 
-		if (MENUScript.Instance != null && MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.Scene_Main && MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.Scene_GarageMain )
+		if (MENUScript.Instance != null && (MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.Scene_Main || MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.Scene_GarageMain))
 			MENUScript.GoBackToMainMenu ();
 	}
 }

@@ -101,7 +101,7 @@ public class userData
                 if (temp[j] == temp[i])
                 {
                     temp[i] = UnityEngine.Random.Range(1, 15);
-                    j = 0;
+                    j = -1;
                 }
             }
         }
@@ -207,7 +207,7 @@ public class userData
 
         
         // Mode 0 means item; any other value means speed.
-        KartManager.Instance.parameter_.gameMode_ = mWaitRoomData.GameMode == 0 ? GameMode.ITEM : GameMode.SPEED;
+        KartManager.Instance.parameter_.gameMode_ = mWaitRoomData.GameMode == 0 ? GameMode.ITEM_MODE : GameMode.SPEED_MODE;
 
         KartManager.Instance.parameter_.driveOption_ = DriveOption.DEVICE;
 

@@ -524,7 +524,7 @@ public class comp_explain_mission : MonoBehaviour
 		}
 		else
 		{
-			popupManager.Instance.ShowMessageBox(popupManager.DlgBoxType.OK, SysTextManager.Inst.GetText("COMMON_ERROR_TRACK"));
+			popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("COMMON_ERROR_TRACK"));
 		}
 	}
 	

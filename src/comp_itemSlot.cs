@@ -66,7 +66,7 @@ public class comp_itemSlot : MonoBehaviour {
 				changerBtn = (UIButton)btnArray[i];
 				((AutoSpriteControlBase)changerBtn).AddInputDelegate(slotChangerDelegate);	
 				
-				if(KartManager.Instance.parameter_.gameMode_ != GameMode.STORY)
+				if(KartManager.Instance.parameter_.gameMode_ != GameMode.MISSION_MODE)
 				{
 					// Outside story mode the changer is shrunk to zero size instead of being
 					// deactivated.
@@ -84,7 +84,7 @@ public class comp_itemSlot : MonoBehaviour {
 				// This label always uses the "ko" font, whatever the menu language.
 				st = fontManager.changeFont(st, "ko", "shadow");
 				
-				if(KartManager.Instance.parameter_.gameMode_ != GameMode.STORY)
+				if(KartManager.Instance.parameter_.gameMode_ != GameMode.MISSION_MODE)
 				{
 					st.Text = string.Empty;
 				}
@@ -167,7 +167,7 @@ public class comp_itemSlot : MonoBehaviour {
 		texture = (Texture2D)Resources.Load(path, typeof(Texture2D));
         item2.renderer.material.SetTexture("_MainTex", texture);
 		
-		if(KartManager.Instance.parameter_.gameMode_ != GameMode.STORY)
+		if(KartManager.Instance.parameter_.gameMode_ != GameMode.MISSION_MODE)
 		{
 			st.Text = string.Empty;
 		}

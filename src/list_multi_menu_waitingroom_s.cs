@@ -83,7 +83,7 @@ public class list_multi_menu_waitingroom_s : MonoBehaviour
 			{
 				st = (SpriteText)spriteTextArray[i];
 				st = fontManager.changeFont(st, MENUScript.LANGUAGE, "shadow");
-				st.Text = TextManager.Instance.getValue((int)AssetType.MAPS, nAssetID, "Name");	
+				st.Text = TextManager.Instance.getValue((int)AssetType.TRACK, nAssetID, "Name");	
 			}
 		}
 		

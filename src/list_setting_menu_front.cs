@@ -58,7 +58,7 @@ public class list_setting_menu_front : MonoBehaviour {
 				st = fontManager.changeFont(st, language, fontEffect);
 				// Text lookup uses the list index directly, unlike the waiting room slot which
 				// converts to an asset id.
-				st.Text = TextManager.Instance.getValue((int)AssetType.MAPS, newItem.Index, "Name");	
+				st.Text = TextManager.Instance.getValue((int)AssetType.TRACK, newItem.Index, "Name");	
 			}
 			else if(spriteTextArray[i].name == "recodeTitle")
 			{

@@ -90,7 +90,7 @@ public class list_speed_menu_front : MonoBehaviour {
 			{
 				st = (SpriteText)spriteTextArray[i];
 				st = fontManager.changeFont(st, language, "shadow");
-				st.Text = TextManager.Instance.getValue((int)AssetType.MAPS, newItem.Index, "Name");	
+				st.Text = TextManager.Instance.getValue((int)AssetType.TRACK, newItem.Index, "Name");	
 			}
 			else if(spriteTextArray[i].name == "recodeTitle")
 			{

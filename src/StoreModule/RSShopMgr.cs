@@ -810,7 +810,7 @@ namespace StoreModule
 
             if (strMessage != null && strMessage.Length > 0)
             {
-                popupManager.Instance.ShowMessageBox((int)popupManager.PopupMessageBoxType.OKBOX2, strMessage);
+                popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, strMessage);
             }
         }
 

@@ -1,0 +1,31 @@
+// The scene table: scenes are not files here. Each scene name maps to the root objects that scene
+// needs, in the view format of the engine stand-in (one object a line, indented by level, then the
+// scripts and controls on it): the object with the scene's script and the named controls that its
+// scripts find by name.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+    static readonly Dictionary<string, string> table = new Dictionary<string, string>
+    {
+        { "track_init", @"
+InitScene: InitScene
+NativeHelper: NativeHelper
+backImg: AutoSprite
+PushMe: SpriteText
+" },
+        { "track_eula", @"
+EULAScene: EULAScene
+_text: SpriteText
+" },
+    };
+
+    public static bool Build(string scene)
+    {
+        string view;
+        if (!table.TryGetValue(scene, out view)) return false;
+        View.Spawn(view);
+        return true;
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>Runs the start program as a player does: typed commands in, what it prints out.</summary>
+public static class HostRun
+{
+    public static string NewDataDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "kart-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static string Run(string dataDir, string commands, string contentDir = null)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        psi.Environment["KART_DATA"] = dataDir;
+        if (contentDir != null) psi.Environment["KART_CONTENT"] = contentDir;
+        using (Process p = Process.Start(psi))
+        {
+            p.ErrorDataReceived += (s, e) => { };
+            p.BeginErrorReadLine();
+            p.StandardInput.Write(commands.Replace("; ", "\n") + "\nquit\n");
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            if (!p.WaitForExit(120000)) p.Kill();
+            return output;
+        }
+    }
+}
