@@ -111,7 +111,8 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			RushServer.Inst.RelayClose(false);
 			RushServer.Inst.Mode = RushSessionMode.CLIENT;
 			userData.Instance.mWaitRoomData.bInGame = false;
-			Request(CMDMESSAGE.ROOM_LIST, 0);
+			if (MENUScript.Instance != null)
+				MENUScript.Instance.InvokeRoomList();
 			return;
 		}
 
@@ -442,7 +443,6 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 				if (r.Response == 0)
 					EnterRoom(userData.Instance.mWaitRoomData.RoomNumber, r.IP, r.Port, r.Ticket, RushSessionMode.CLIENT);
 			});
-		commands_[CMDMESSAGE.ROOM_LEAVE] = new Command(GAME, null, null);
 		commands_[CMDMESSAGE.GAME_START] = new Command(GAME, arg =>
 		{
 			GSingleStartPacket p = new GSingleStartPacket();
@@ -599,8 +599,8 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 	}
 
 	/// <summary>
-	/// Fills the room list from the reply (computer rooms fill the rest) and opens the
-	/// multiplayer menu on it.
+	/// Fills the room list from the reply (computer rooms fill the rest); MENUScript.InvokeRoomList
+	/// opens the multiplayer menu once the reply is in.
 	/// </summary>
 	private void OnRoomList(RoomListPacket p)
 	{
@@ -635,7 +635,6 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 				data.mRoomDataDict[i] = new MultiRoomData();
 		}
 		data.AIRoomCreate(count);
-		MENUScript.SetCurrentMenu((int)MENUScript.MENU_TYPE.MULTIPLAY);
 	}
 
 	#endregion
