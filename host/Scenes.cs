@@ -19,6 +19,62 @@ PushMe: SpriteText
 EULAScene: EULAScene
 _text: SpriteText
 " },
+        { "track_loader_to_game", @"
+FromLoaderToGame: FromLoaderToGame
+" },
+        // The race, loaded over the loader scene: its stage first (it starts the race that the
+        // HUD reads), the two control panels (A: brake, drift, pause; B: steering too) and the HUD
+        // parts, each script on a child beside the controls it finds through its parent.
+        { "track_ccao", @"
+GameStage: GameStage
+gamePanelA
+  _script: gamePanelControllerA
+  breakBtn: UIButton methodToInvoke=breakBtn
+  driftBtn: UIButton methodToInvoke=driftBtn
+  pauseBtn: UIButton methodToInvoke=pauseBtn
+gamePanelB
+  _script: gamePanelControllerB
+  turnLBtn: UIButton methodToInvoke=turnLBtn
+  turnRBtn: UIButton methodToInvoke=turnRBtn
+  breakBtn: UIButton methodToInvoke=breakBtn
+  driftBtn: UIButton methodToInvoke=driftBtn
+  pauseBtn: UIButton methodToInvoke=pauseBtn
+minimap
+  _script: comp_minimap
+  no: SpriteText
+  besttime: SpriteText
+  curtime: SpriteText
+  lab: SpriteText
+speedgun
+  _script: comp_speedgun
+  ingame_speedgun_text: SpriteText
+speedText
+  _script: comp_speedText
+  speedText: SpriteText
+  unit: SpriteText
+busterProgress
+  _script: comp_busterProgress
+  percent: SpriteText
+  curtime: SpriteText
+  lab: SpriteText
+  score: SpriteText
+comp_itemSlot: UIInteractivePanel
+  _script: comp_itemSlot
+  comp_itemSlot_background: UIButton
+  comp_slotChanger_Btn: UIButton
+  comp_slotChanger_text: SpriteText
+  itemImg1: AutoSprite
+  itemImg2: AutoSprite
+idBalloon
+  _script: comp_idBalloon
+  my_glove_img: AutoSprite
+  id_text: SpriteText
+  user_text: SpriteText
+  record_text: SpriteText
+  win_text: SpriteText
+  lose_text: SpriteText
+HUDFPS: HUDFPS
+" },
     };
 
     public static bool Build(string scene)

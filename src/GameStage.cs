@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The race scene's stage: starts KartManager's race from its parameters, runs it each frame and
 /// takes the pause buttons' GAMESTAGE_COMMAND (sent to MonoBehaviourSortOrder.GAME_STAGE): PAUSE
-/// stops the race clock and the karts, RESUME lets them go on.
+/// stops the race clock and the karts, RESUME lets them go on. After the player's goal it goes
+/// back to the menus.
 /// </summary>
 public class GameStage : MonoBehaviourStage
 {
@@ -16,9 +17,30 @@ public class GameStage : MonoBehaviourStage
 		KartManager.Instance.BeginRace(transform);
 	}
 
+	/// <summary>Seconds from the player's goal to the change back to the menus.</summary>
+	private const float END_WAIT = 3f;
+	private bool goalIn_;
+
+	/// <summary>
+	/// Runs the race; when the player's kart is GOAL_IN the end is reported once and the stage
+	/// changes back to the menus END_WAIT seconds later.
+	/// </summary>
 	private void Update()
 	{
-		KartManager.Instance.UpdateRace(Time.deltaTime);
+		KartManager manager = KartManager.Instance;
+		manager.UpdateRace(Time.deltaTime);
+		if (!goalIn_ && manager.goCourse_ != null
+			&& manager.goCourse_.GetKartState(KartManager.PLAYER_KART_IDX) == KartState.GOAL_IN)
+		{
+			goalIn_ = true;
+			manager.ReportGoal();
+			Invoke("BackToMenu", END_WAIT);
+		}
+	}
+
+	private void BackToMenu()
+	{
+		StageController.Instance.ChangeStage(StageType.MAIN);
 	}
 
 	public override void ReceiveMessage(int senderId, MonoBehaviourMessage msg)

@@ -64,6 +64,9 @@ public class KartManager
 	public GoPlayKart goPlayKart_;
 	public GameInterface gameInterface_;
 
+	/// <summary>The player's rank from 1 at the goal of the last race; 0 before it.</summary>
+	public int finishRank_;
+
 	float playTime_;
 	bool paused_;
 
@@ -144,6 +147,7 @@ public class KartManager
 		gameInterface_ = new GameInterface();
 		playTime_ = 0f;
 		paused_ = false;
+		finishRank_ = 0;
 
 		KartParameter[] karts = parameter_.kart_;
 		for (int i = 0; i < karts.Length; ++i)
@@ -192,6 +196,33 @@ public class KartManager
 		if (goCourse_.GetKartState(PLAYER_KART_IDX) != KartState.GOAL_IN)
 			playTime_ += deltaTime;
 		goCourse_.Advance(deltaTime);
+	}
+
+	/// <summary>
+	/// The player has reached the goal: its rank is kept and the race's end goes to the game
+	/// server by command id, a room race (against computer karts) with AIGameEndPacket and the
+	/// rank, a single race or mission with GSingleEndPacket and RecordUpdatePacket of the time in
+	/// milliseconds. The replies update the records (RushNetworkController).
+	/// </summary>
+	public void ReportGoal()
+	{
+		finishRank_ = 1 + goCourse_.GetMyRank();
+		if (parameter_.gameType_ == GameType.MULTI || parameter_.gameType_ == GameType.MULTI_SINGLE)
+		{
+			SendToServer(CMDMESSAGE.AI_GAME_END, finishRank_);
+		}
+		else
+		{
+			SendToServer(CMDMESSAGE.GAME_END, 0);
+			SendToServer(CMDMESSAGE.RECORD_UPDATE, (int)(playTime_ * 1000f));
+		}
+	}
+
+	static void SendToServer(int command, int arg)
+	{
+		MonoBehaviourMessage2Param<int, int> msg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+		msg.Initialize(arg, command);
+		MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.GAME_STAGE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, msg);
 	}
 
 	/// <summary>

@@ -158,6 +158,21 @@ public class KartOptions
 		return TrackInt("BEST_TIME", track, mode).Value / 1000.0f;
 	}
 
+	/// <summary>Stores a finish time in seconds as the best of a track in a mode when it beats the stored one.</summary>
+	public void SetBestTime(int track, int mode, float seconds)
+	{
+		RegistryInt best = TrackInt("BEST_TIME", track, mode);
+		int ms = Mathf.RoundToInt(seconds * 1000f);
+		if (ms > 0 && (best.Value <= 0 || ms < best.Value))
+			best.Value = ms;
+	}
+
+	/// <summary>Counts a win on a track in a GameMode (the trophies of the track lists).</summary>
+	public void AddWin(int track, int mode)
+	{
+		TrackInt("WIN_COUNTER", track, mode).Value++;
+	}
+
 	/// <summary>The best run on a track in a mode, or null when none is stored.</summary>
 	public GhostFilenameInfo GetBestInfo(int track, int mode)
 	{

@@ -182,7 +182,31 @@ public class MENUScript : MonoBehaviour
 				break;
 			}
 		}
+		FillList(MenuAssetDefinitionManager.Instance.GetXmlData("Asset", currentMenuPos));
 		shownListIndex_ = getListIndex();
+	}
+
+	/// <summary>
+	/// An empty list of a menu that has a row prefab (list/list_ASSET_menu_front) gets one row a
+	/// mission for the mission menu, one a track for the others; row i is named ROWPREFAB_i.
+	/// </summary>
+	static void FillList(string asset)
+	{
+		if (list == null || list.Count > 0 || string.IsNullOrEmpty(asset))
+			return;
+		string rowName = "list_" + asset + "_menu_front";
+		GameObject row = (GameObject)Resources.Load("Prefabs/" + TARGET_MODE + "/list/" + rowName, typeof(GameObject));
+		if (row == null)
+			return;
+		int count = currentMenuPos == (int)MENU_TYPE.MISSION
+			? MissionAssetDefinitionManager.Instance.GetAssetCount()
+			: TrackAssetDefinitionManager.Instance.GetAssetCount();
+		for (int i = 0; i < count; i++)
+		{
+			IUIListObject item = list.CreateItem(row);
+			if (item != null)
+				item.gameObject.name = rowName + "_" + i;
+		}
 	}
 
 	/// <summary>Opens a menu position (a MENU_TYPE or MENU_POS value).</summary>

@@ -262,10 +262,13 @@ public class MenuScene : MonoBehaviourStage
         else if(msg.type_ == MonoBehaviourMessageType.CHANGE_SCENE)
         {
             // Which resources load depends on the menu the scene change started from. For
-            // multiplayer trial or ranking, userData loads them.
+            // multiplayer trial or ranking, userData loads them. The speed and item menus start
+            // single races.
             if(MENUScript.currentMenuPos == MENUScript.MENU_POS_GARAGE || 
                MENUScript.currentMenuPos == MENUScript.MENU_POS_RANKING ||
-               MENUScript.currentMenuPos == MENUScript.MENU_POS_SHOP
+               MENUScript.currentMenuPos == MENUScript.MENU_POS_SHOP ||
+               MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.SPEED ||
+               MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.ITEM
                )
             {
                 singleManager.Instance.LoadResources();

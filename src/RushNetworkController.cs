@@ -384,7 +384,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			(p, arg) => OnGetRecord((GetRecordPacket)p));
 		commands_[CMDMESSAGE.RECORD_UPDATE] = new Command(GAME,
 			arg => new RecordUpdatePacket(KartOptions.Instance.DefaultUserSN, RaceTrack(), RaceMode(), arg, (short)KartManager.Instance.parameter_.gameType_),
-			(p, arg) => Debug.Log("[RushNetworkController] record update : " + ((RecordUpdatePacket)p).Response));
+			(p, arg) => OnRecordUpdate((RecordUpdatePacket)p, arg));
 		commands_[CMDMESSAGE.TRACK_RANKING] = new Command(GAME, arg =>
 		{
 			TrackRankingPacket p = new TrackRankingPacket();
@@ -500,6 +500,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		SetUser(p.RushPoint, p.Lucci, p.Win, p.Lose, p.TotalClearedMission, p.name);
 		SetItems(p.myItemCount, p.PurchasedID, p.ProductID, p.ItemType, p.ItemID, p.ItemUseType, p.remainCount);
 		nextHeartBeat_ = Time.realtimeSinceStartup + HEART_INTERVAL;
+		Request(CMDMESSAGE.GET_RECORD, 0);
 	}
 
 	/// <summary>
@@ -558,6 +559,10 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		GarageManager.Instance.SaveRushPurchasedProductList();
 	}
 
+	/// <summary>
+	/// The server's records are the player's best times (kept where they beat the stored ones)
+	/// and the ranking's own records.
+	/// </summary>
 	private void OnGetRecord(GetRecordPacket p)
 	{
 		if (p.Response != 0)
@@ -565,11 +570,28 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		Dictionary<int, RankingData> ranking = userData.Instance.mRankingDataDict;
 		for (int i = 0; i < p.TrackCount; i++)
 		{
+			KartOptions.Instance.SetBestTime(p.Track[i], p.GameMode[i], p.Record[i] / 1000f);
 			int key = p.Track[i] * 10 + p.GameMode[i];
 			if (ranking.ContainsKey(key))
 				userData.Instance.setMyRanking(key, ranking[key].myRanking, p.Record[i]);
 		}
+		KartOptions.Instance.SaveRegistry();
 		Notify("RefreshList");
+	}
+
+	/// <summary>
+	/// The server took the race's time (arg, in milliseconds): the player's records count the
+	/// race (Statistics).
+	/// </summary>
+	private void OnRecordUpdate(RecordUpdatePacket p, int arg)
+	{
+		if (p.Response != 0)
+		{
+			Debug.LogError("[RushNetworkController] record refused : " + p.Response);
+			return;
+		}
+		KartManager manager = KartManager.Instance;
+		Statistics.Instance.RaceFinished(RaceTrack(), (GameMode)RaceMode(), manager.parameter_.gameType_, manager.finishRank_, arg / 1000f);
 	}
 
 	private void OnTrackRanking(TrackRankingPacket p)

@@ -35,7 +35,8 @@ public class comp_minimap : MonoBehaviour {
 		go = (GameObject)transform.parent.gameObject;
 		spriteTextArray = go.GetComponentsInChildren( typeof(SpriteText), true );
 		
-		// Starting as true in single races means the play-start message is never sent for them.
+		// Starting as true in races other than single ones means the play-start message
+		// (GSingleStartPacket) is sent for single races only.
 		m_bIsSendStart = KartManager.Instance.parameter_.gameType_ != GameType.SINGLE;
 
 		for ( int i = 0; i < spriteTextArray.Length; i++ )

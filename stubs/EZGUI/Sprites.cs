@@ -126,6 +126,21 @@ public class AutoSpriteControlBase : SpriteRoot, IUIObject
         Changed();
     }
 
+    /// <summary>A finger kept down on the control: press to the input delegates.</summary>
+    public void Hold()
+    {
+        if (controlIsEnabled) Pointer(POINTER_INFO.INPUT_EVENT.PRESS);
+    }
+
+    /// <summary>The held finger lifted: release to the input delegates, then as a tap ends.</summary>
+    public void Release()
+    {
+        if (!controlIsEnabled) return;
+        Pointer(POINTER_INFO.INPUT_EVENT.RELEASE);
+        OnTapped();
+        Changed();
+    }
+
     /// <summary>The control's own state change on a tap.</summary>
     protected virtual void OnTapped() { }
 
