@@ -1,8 +1,11 @@
-// Stand-in for the in-game web view plugin: it shows no page but records the page it is asked to
-// show and whether it is on screen, for the start program to read. On the terms page the phone's
-// agree/decline buttons answer the game as the phone does, through UnitySendMessage.
+// Stand-in for the in-game web view plugin: it fetches the page it is asked to show and holds its
+// text in a child label "page" (what `show` prints), and records the page and whether it is on
+// screen. On the terms page the phone's buttons "agree" and "decline" (children of the view) answer
+// the game as the phone does, through UnitySendMessage.
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>The in-game web view over a page of the content server.</summary>
@@ -26,24 +29,67 @@ public class WebViewObject : MonoBehaviour
         callback = cb;
     }
 
+    static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+
     public void LoadURL(string url)
     {
         Url = url;
         Current = this;
         Pages.Add(url);
         Debug.Log("[web view] load " + url);
+        string text;
+        try { text = PageText(http.GetStringAsync(url).GetAwaiter().GetResult()); }
+        catch (Exception e)
+        {
+            Debug.LogError("[web view] cannot load " + url + ": " + e.Message);
+            text = "The page cannot be shown.";
+        }
+        Child("page").AddComponent<SpriteText>().Text = text;
+        if (ShowsTermsPage(this))
+        {
+            PhoneButton("agree", "Agree", true);
+            PhoneButton("decline", "Decline", false);
+        }
+        gameObject.SetActive(Visible);
+    }
+
+    /// <summary>The page's text as a reader sees it: the body without tags, one space between words.</summary>
+    static string PageText(string html)
+    {
+        html = Regex.Replace(html, "<head>.*?</head>|<!--.*?-->", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+        return Regex.Replace(Regex.Replace(html, "<[^>]*>", " "), @"\s+", " ").Trim();
+    }
+
+    GameObject Child(string childName)
+    {
+        GameObject go = new GameObject(childName);
+        go.transform.parent = transform;
+        return go;
+    }
+
+    void PhoneButton(string childName, string label, bool agree)
+    {
+        UIButton button = Child(childName).AddComponent<UIButton>();
+        button.Text = label;
+        button.AddValueChangedDelegate(b => Answer(agree));
     }
 
     public void SetVisibility(bool visible)
     {
         Visible = visible;
+        gameObject.SetActive(visible);
         Debug.Log("[web view] " + (visible ? "shown: " : "hidden: ") + Url);
     }
 
     /// <summary>True while the terms page is on screen.</summary>
     public static bool ShowsTerms
     {
-        get { return Current != null && Current.Visible && Current.Url != null && Current.Url.IndexOf("eula", StringComparison.OrdinalIgnoreCase) >= 0; }
+        get { return Current != null && Current.Visible && ShowsTermsPage(Current); }
+    }
+
+    static bool ShowsTermsPage(WebViewObject view)
+    {
+        return view.Url != null && view.Url.IndexOf("eula", StringComparison.OrdinalIgnoreCase) >= 0;
     }
 
     /// <summary>

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+public class EulaSceneTests
+{
+    const string Start = "wait 4; tap; wait 1; ";
+    static readonly string EveryFrame = string.Concat(Enumerable.Repeat("wait 0.04; show; ", 30));
+
+    static string Bundles(string dataDir) { return Path.Combine(dataDir, "persistent", "assetbundles"); }
+
+    [Fact]
+    public void AgreeDownloadsTheNewBundleThenChangesToMenu()
+    {
+        string data = HostRun.NewDataDir();
+        Directory.CreateDirectory(Bundles(data));
+        File.Copy(Path.Combine(InitSceneTests.RepoRoot(), "content/assetbundles/3.5.7f6/android/kart_solo.assetbundle"), Path.Combine(Bundles(data), "kart_solo.assetbundle"));
+        string output = HostRun.Run(data, Start + "show; press agree; " + EveryFrame + "wait 1; show");
+        Assert.Contains("GET /config/eula/eula-1.0-ko.html", output);
+        Assert.DoesNotContain("-> 404", output);
+        Assert.Contains("WebViewObject/page  SpriteText  \"Terms of Service (1.0)", output);
+        Assert.Contains("GET /assetbundles/3.5.7f6/android/track_village.assetbundle", output);
+        Assert.DoesNotContain("kart_solo.assetbundle", output);
+        Assert.Contains("_text  SpriteText  \"Downloading game data (1/1)\"", output);
+        Assert.Contains("scene: track_menu", output);
+    }
+
+    [Fact]
+    public void BundleNotMatchingItsMd5IsFetchedAgainAtEachStart()
+    {
+        string content = Path.Combine(HostRun.NewDataDir(), "content");
+        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        File.AppendAllText(Path.Combine(content, "assetbundles/3.5.7f6/android/kart_solo.assetbundle"), "changed");
+        string data = HostRun.NewDataDir();
+        string first = HostRun.Run(data, Start + "native NativeHelper UserAgreeResult true; wait 2; show", content);
+        Assert.Contains("GET /assetbundles/3.5.7f6/android/kart_solo.assetbundle", first);
+        Assert.Contains("scene: track_menu", first);
+        string second = HostRun.Run(data, "wait 4; tap; " + EveryFrame, content);
+        Assert.DoesNotContain("GET /config/eula", second);
+        Assert.Contains("GET /assetbundles/3.5.7f6/android/kart_solo.assetbundle", second);
+        Assert.DoesNotContain("track_village.assetbundle", second);
+        Assert.Contains("_text  SpriteText  \"Downloading game data (0/1)\"", second);
+        Assert.Contains("scene: track_menu", second);
+    }
+}
