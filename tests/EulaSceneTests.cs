@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
+using UnityEngine;
 using Xunit;
 
 public class EulaSceneTests
@@ -41,5 +43,26 @@ public class EulaSceneTests
         Assert.DoesNotContain("track_village.assetbundle", second);
         Assert.Contains("_text  SpriteText  \"Downloading game data (0/1)\"", second);
         Assert.Contains("scene: track_menu", second);
+    }
+
+    /// <summary>The phone's answer on the terms page decides the login: the client sends
+    /// EulaAgreed in its LoginPacket and the game server refuses a player who declined.</summary>
+    [Fact]
+    public void DeclinedTermsAreRefusedAtLoginAgreedAreLetIn()
+    {
+        Application.DataRoot = HostRun.NewDataDir();
+        GameServer server = new GameServer(Path.Combine(Application.DataRoot, "users.json")) { Log = TextWriter.Null }.Start();
+        iOSUtil.RushServerName = "127.0.0.1";
+        iOSUtil.RushServerPort = server.Port;
+        KartOptions.Instance.DefaultUserSN = "eula-player";
+        NativeHelper phone = new GameObject("NativeHelper").AddComponent<NativeHelper>();
+        foreach (bool agree in new[] { false, true })
+        {
+            phone.UserAgreeResult(agree ? "true" : "false");
+            iOSUtil.bIsLogin = !agree;
+            RushNetworkController.Instance.Request(CMDMESSAGE.LOG_IN, 0);
+            for (int i = 0; i < 150 && iOSUtil.bIsLogin != agree; i++) { Engine.Frame(); Thread.Sleep(20); }
+            Assert.Equal(agree, iOSUtil.bIsLogin);
+        }
     }
 }
