@@ -19,6 +19,21 @@ PushMe: SpriteText
 EULAScene: EULAScene
 _text: SpriteText
 " },
+        // The menu scene: its script (the phone sends OnRegistPush to "MenuScene"), the sign-in
+        // manager, the menu navigator and the bar of comp_cyletixBtn (sign-in, friends, sound).
+        { "track_menu", @"
+MenuScene: MenuScene
+NXMPManager: NXMPLoginRegs
+MENUScript: MENUScript
+comp_cyletix
+  _Script: comp_cyletixBtn
+  display_bg: AutoSprite
+  comp_cyletixBtn: UIStateToggleBtn methodToInvoke=clickCyletixBtn
+  comp_friendBtn: UIStateToggleBtn methodToInvoke=clickFriendBtn
+  comp_optionBtn: UIStateToggleBtn methodToInvoke=clickOptionBtn
+  comp_infoBtn: UIButton methodToInvoke=clickInfoBtn
+  touch_point: UIButton methodToInvoke=buttonDidRelease
+" },
     };
 
     public static bool Build(string scene)

@@ -124,7 +124,7 @@ public class LoginDelegate : MonoBehaviour
 	{
 		if(delegBtnPress != null)
 		{
-			string[] strParam = {"Find", "https://member.portal.example/find/findid.aspx?codeRegSite=1&amp;ST=portal&amp;PS=main_login&amp;BN=id"};
+			string[] strParam = {"Find", "https://member.portal.example/find/findid.aspx?codeRegSite=1&ST=portal&PS=main_login&BN=id"};
 			delegBtnPress(strParam);
 		}
 	}

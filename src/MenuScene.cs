@@ -215,7 +215,7 @@ public class MenuScene : MonoBehaviourStage
 
                         // If the game connection is already open, a relogin is requested instead
                         // of a new login.
-                        if(RushServer.inst_.IsGameConn() == true)
+                        if(RushServer.Inst.IsGameConn() == true)
                         {
                             Debug.Log("_____@[MenuScene.cs] Update : ReLogin");
                             MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
@@ -293,7 +293,7 @@ public class MenuScene : MonoBehaviourStage
     {
         // Connections and the session are dropped first so the next login starts clean. The button
         // then switches between a publisher login and a guest login.
-        RushServer.inst_.AllClose();
+        RushServer.Inst.AllClose();
         RushServerInfo.serverInfo.ResetSession();
         if(Convert.ToBoolean(KartOptions.Instance.IsCyletixUser) == false)
         {
@@ -502,7 +502,7 @@ public class MenuScene : MonoBehaviourStage
         KartOptions.Instance.MultiWin = 0;
         KartOptions.Instance.MultiLose = 0;
         KartOptions.Instance.SaveRegistry();
-        if(RushServer.inst_.IsGameConn() == true)
+        if(RushServer.Inst.IsGameConn() == true)
         {
             MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
             sMsg.Initialize(0, (int)CMDMESSAGE.RELOGIN_REQUEST);
@@ -587,6 +587,27 @@ public class MenuScene : MonoBehaviourStage
         {
             nxmpLoginRegist.RegistDevicePushFinish(strRegistrationID);
         }
+    }
+
+    /// <summary>
+    /// OK of the first-run sign-in notice opened in Start ("MPNotice"): the login check that
+    /// waited in MENU_NONE starts on the next Update.
+    /// </summary>
+    private void MPNotice()
+    {
+        currentStatus = MENUSCENE_STATUS.MENU_CHECKING_NEXONID;
+    }
+
+    /// <summary>
+    /// OK of the network error box ("TryReconnect", also opened by the main menu's list): the
+    /// game-server login is sent again, a relogin while the game connection is still open.
+    /// </summary>
+    private void TryReconnect()
+    {
+        bool relogin = RushServer.Inst.IsGameConn();
+        MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+        sMsg.Initialize(!relogin && iOSUtil.bUseCyletixID ? KartOptions.Instance.IsCyletixUser : 0, relogin ? CMDMESSAGE.RELOGIN_REQUEST : CMDMESSAGE.LOG_IN);
+        MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
     }
 
     public void ServerLoginFinish(int nCount)

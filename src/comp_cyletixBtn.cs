@@ -122,6 +122,15 @@ public class comp_cyletixBtn : MonoBehaviour
 			menuScene.SendMessage("CyletixButtonClicked");
 		}
 	}
+	/// <summary>
+	/// OK of the sign-in / sign-out prompt ("MPBtnClicked"): the menu scene signs in, or signs
+	/// the signed-in user out and goes on as a guest.
+	/// </summary>
+	private void MPBtnClicked()
+	{
+		menuScene.SendMessage("CyletixButtonClicked");
+	}
+
 	private void clickFriendBtn()
 	{
 		// Friend clicks are only forwarded when a login handler exists.

@@ -12,7 +12,8 @@ public static class HostRun
         return dir;
     }
 
-    public static string Run(string dataDir, string commands, string contentDir = null)
+    /// <summary>What the start program printed; with withLog, the game's log (standard error) after it.</summary>
+    public static string Run(string dataDir, string commands, string contentDir = null, bool withLog = false)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll"))
         {
@@ -25,13 +26,15 @@ public static class HostRun
         if (contentDir != null) psi.Environment["KART_CONTENT"] = contentDir;
         using (Process p = Process.Start(psi))
         {
-            p.ErrorDataReceived += (s, e) => { };
+            System.Text.StringBuilder log = new System.Text.StringBuilder();
+            p.ErrorDataReceived += (s, e) => { if (withLog && e.Data != null) lock (log) log.AppendLine(e.Data); };
             p.BeginErrorReadLine();
             p.StandardInput.Write(commands.Replace("; ", "\n") + "\nquit\n");
             p.StandardInput.Close();
             string output = p.StandardOutput.ReadToEnd();
             if (!p.WaitForExit(120000)) p.Kill();
-            return output;
+            p.WaitForExit();
+            lock (log) return output + log;
         }
     }
 }

@@ -36,6 +36,11 @@ namespace UnityEngine
         /// <summary>The store this phone was bought from, as the game's StoredType numbers it.</summary>
         public static int Carrier = 1;
         public static string LteMember = "no";
+        /// <summary>Whether the phone is an LTE phone (IsLTEDevice); LTE service membership is LteMember.</summary>
+        public static bool LteDevice;
+        /// <summary>The push registration id the phone hands out, and the object it answers (the menu scene's).</summary>
+        public static string PushToken = "push-" + SystemInfo.deviceUniqueIdentifier;
+        public static string PushReceiver = "MenuScene";
         public static readonly List<string> Calls = new List<string>();
         /// <summary>Answers by method name: the value returned, or null to return the default.</summary>
         public static readonly Dictionary<string, Func<object[], object>> Answers = new Dictionary<string, Func<object[], object>>();
@@ -50,7 +55,11 @@ namespace UnityEngine
             else if (method == "getLanguage") ret = Language;
             else if (method == "getLocale") ret = Locale;
             else if (method == "getCarrier") ret = Carrier;
+            else if (method == "IsLTEDevice") ret = LteDevice ? 1 : 0;
+            else if (method == "IsLTEService") ret = LteMember == "yes" ? 1 : 0;
+            else if (method == "ShowNotice") ShowPage((string)args[0]);
             Log.WriteLine("[phone] " + call + (ret != null ? " -> " + ret : ""));
+            if (method == "RequestPushToken") Send(PushReceiver, "OnRegistPush", PushToken);
             if (ret == null) return default(T);
             return (T)Convert.ChangeType(ret, typeof(T));
         }
@@ -61,6 +70,19 @@ namespace UnityEngine
             Log.WriteLine("[phone] UnitySendMessage(" + objectName + ", " + method + ", " + arg + ")");
             Engine.Post(() => Engine.SendNative(objectName, method, arg));
         }
+
+        /// <summary>The phone's own web view opening a page (ShowNotice): only pages of the local servers can be reached here.</summary>
+        static void ShowPage(string url)
+        {
+            Uri u;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out u) || !u.IsLoopback) return;
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                try { Log.WriteLine("[phone] web view " + url + " -> " + (int)(await web.GetAsync(url)).StatusCode); }
+                catch (Exception e) { Log.WriteLine("[phone] web view " + url + " -> " + e.Message); }
+            });
+        }
+        static readonly System.Net.Http.HttpClient web = new System.Net.Http.HttpClient();
 
         /// <summary>What the phone does on launch: it tells the first scene its LTE membership.</summary>
         public static void Launch() { Send("InitScene", "joinLteService", LteMember); }
