@@ -33,7 +33,7 @@ public class SignInTests
         Assert.Equal(1, Count(first, SentLogin));
         Assert.EndsWith("popups: none", Shows(first)[1]);
 
-        string second = HostRun.Run(dir, "wait 4; tap; wait 4; show; press comp_cyletixBtn; show; press okBtn; wait 1; "
+        string second = HostRun.Run(dir, "wait 4; tap; wait 4; show; press comp_cyletixBtn; show; press okBtn; wait 2; "
             + "press comp_cyletixBtn; show", withLog: true);
         string[] shows = Shows(second);
         Assert.Contains("OnValidateSuccess", second);
@@ -41,6 +41,7 @@ public class SignInTests
         Assert.EndsWith("popups: none", shows[0]);
         Assert.Contains("\"Do you want to sign out?\"", shows[1]);
         Assert.Contains("MPLogout()__CyletixLogout()", second);
+        Assert.Contains(" from device-0001", second);
         Assert.Contains("msgBox(Clone)/message  SpriteText  \"Sign in with your account", shows[2]);
     }
 
