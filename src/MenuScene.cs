@@ -118,7 +118,7 @@ public class MenuScene : MonoBehaviourStage
         {
             if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION)
             {
-                int userTime = System.DateTime.Now.Millisecond - p.Value.purchasedTime_.Millisecond;
+                double userTime = (System.DateTime.Now - p.Value.purchasedTime_).TotalSeconds;
                 
                 if(p.Value.remains_ <= userTime)
                 {
@@ -132,7 +132,7 @@ public class MenuScene : MonoBehaviourStage
         {
             if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION)
             {
-                int userTime = System.DateTime.Now.Millisecond - p.Value.purchasedTime_.Millisecond;
+                double userTime = (System.DateTime.Now - p.Value.purchasedTime_).TotalSeconds;
                 
                 if(p.Value.remains_ <= userTime)
                 {
@@ -155,7 +155,7 @@ public class MenuScene : MonoBehaviourStage
             }     
             else if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION) 
             {
-                int userTime = System.DateTime.Now.Millisecond - p.Value.purchasedTime_.Millisecond;
+                double userTime = (System.DateTime.Now - p.Value.purchasedTime_).TotalSeconds;
                 
                 if(p.Value.remains_ <= userTime)
                 {
