@@ -7,7 +7,8 @@ using UnityEngine;
 /// the view Resources/Prefabs/TARGET_MODE/name, shown with playPrefab and taken off with
 /// removePrefab. In the menu scene one MENUScript object shows the current menu: the prefabs that
 /// MenuDefinition.xml lists under "Prefab" (names separated by ',') for the entry of that
-/// position, and the menu's list (a UIScrollList named "ScrollList...").
+/// position, and the menu's list (a UIScrollList named "ScrollList..."), filled with the menu's
+/// rows when it has a row prefab (see FillList).
 /// </summary>
 public class MENUScript : MonoBehaviour
 {
