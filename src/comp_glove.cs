@@ -6,7 +6,6 @@ public class comp_glove : MonoBehaviour {
 	Component[] spriteArray;
 	
 	AutoSprite gloveImg;	//글로브 이미지
-	//테스트변수
 	int 					myRP;
 	/// <summary>
 	/// Upper bounds, inclusive, of each glove step in ascending order; every five entries form one
@@ -48,8 +47,7 @@ public class comp_glove : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		//테스트용 내 RP
-		myRP = 30000;
+		myRP = KartOptions.Instance.RushPoint;
 		
 		go = (GameObject)transform.parent.gameObject;
 		spriteArray = go.GetComponentsInChildren( typeof(AutoSprite), true );
@@ -59,8 +57,6 @@ public class comp_glove : MonoBehaviour {
 			{
 				gloveImg = (AutoSprite)spriteArray[i];
 				
-				// With myRP fixed at 30000 this falls between RPLIST[21] (29699) and RPLIST[22]
-				// (34399), so the path ends in glove_d3.
 				var path = string.Format("image/glove/glove_{0}", gloveKind(myRP));
 				Texture2D texture = (Texture2D)Resources.Load(path, typeof(Texture2D));
 				gloveImg.renderer.material.SetTexture("_MainTex", texture);

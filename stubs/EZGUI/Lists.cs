@@ -1,5 +1,6 @@
 // Stand-in for the EZGUI control set: the scroll list (holds its items, numbers them, keeps a
-// scroll position from 0, the first item, to 1, the last) and the interactive panel.
+// scroll position from 0, the first item, to 1, the last; items placed under it in a view join it)
+// and the interactive panel.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,6 +8,16 @@ public class UIScrollList : MonoBehaviour, IUIObject
 {
     readonly List<IUIListObject> items = new List<IUIListObject>();
     public float ScrollPosition;
+
+    /// <summary>Items placed under the list in its view join it, in order (EZGUI's scene items).</summary>
+    void Awake()
+    {
+        foreach (Transform t in transform)
+        {
+            IUIListObject item = (IUIListObject)t.gameObject.GetComponent(typeof(IUIListObject));
+            if (item != null && !items.Contains(item)) Add(item);
+        }
+    }
 
     public int Count { get { return items.Count; } }
     public IUIListObject GetItem(int index) { return index >= 0 && index < items.Count ? items[index] : null; }
