@@ -1,0 +1,85 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+/// <summary>Single play from the main menu: the track and mission lists, their start button and the race to its end.</summary>
+public class SinglePlayTests
+{
+    const string ToMainMenu = "wait 4; tap; wait 2; native NativeHelper UserAgreeResult true; wait 4; press okBtn; wait 1; press btn_close; wait 2; ";
+    const string Locked = "msgBox(Clone)/message  SpriteText  \"This track is still locked.";
+
+    static string[] Shows(string output)
+    {
+        return Regex.Matches(output, @"scene: [\s\S]*?popups: [^\n]*").Select(m => m.Value).ToArray();
+    }
+
+    static string Text(string show, string path)
+    {
+        return Regex.Match(show, Regex.Escape(path) + "  SpriteText  \"([^\"]*)\"").Groups[1].Value;
+    }
+
+    [Fact]
+    public void ItemSpeedAndMissionReachTheRaceAndLockedEntriesAreRefused()
+    {
+        string[] dirs = { HostRun.NewDataDir(), HostRun.NewDataDir(), HostRun.NewDataDir() };
+        File.WriteAllText(Path.Combine(dirs[0], "gameserver-users.json"), "{ \"NextChar\": 2, \"Users\": [ { \"Id\": \"device-0001\", "
+            + "\"Name\": \"RUSH\", \"CharId\": 1, \"Records\": [ { \"Track\": 2, \"Mode\": 0, \"Record\": 83456 } ] } ] }");
+        string[] commands = {
+            "press main_item/touchArea; wait 1; press list_item_menu_front_1/touchArea; press menu_item(Clone)/explain/btn; wait 1; show; "
+                + "press okBtn; press list_item_menu_front_2/touchArea; press menu_item(Clone)/explain/btn; wait 2; show",
+            "press main_speed/touchArea; wait 1; press menu_speed(Clone)/explain/btn; wait 2; show",
+            "press main_mission/touchArea; wait 1; press list_mission_menu_front_1/touchArea; press menu_mission(Clone)/explain/btn; wait 1; show; "
+                + "press okBtn; press list_mission_menu_front_0/touchArea; press menu_mission(Clone)/explain/btn; wait 2; show",
+        };
+        string[] runs = new string[3];
+        Parallel.For(0, 3, i => runs[i] = HostRun.Run(dirs[i], ToMainMenu + commands[i], withLog: true));
+
+        string[] item = Shows(runs[0]);
+        Assert.Contains(Locked, item[0]);
+        Assert.Equal("Desert Dunes", Text(item[0], "menu_item(Clone)/explain/mainModeTitle"));
+        Assert.Equal("1:23:45", Text(item[0], "list_item_menu_front_2/best_number"));
+        Assert.Contains("scene: track_ccao", item[1]);
+        Assert.Equal("1/2", Text(item[1], "minimap/lab"));
+        Assert.Contains("### LOAD RESOURCE ###\ntrack_harbor", runs[0]);
+
+        string speed = Shows(runs[1])[0];
+        Assert.Contains("scene: track_ccao", speed);
+        Assert.Equal("1/3", Text(speed, "minimap/lab"));
+        Assert.Contains("[game] race on track 0, mode 1", runs[1]);
+
+        string[] mission = Shows(runs[2]);
+        Assert.Contains(Locked, mission[0]);
+        Assert.Equal("Dune Duel", Text(mission[0], "menu_mission(Clone)/explain/mainModeTitle"));
+        Assert.Contains("scene: track_ccao", mission[1]);
+        Assert.Contains("### LOAD RESOURCE ###\ntrack_village", runs[2]);
+        Assert.DoesNotContain("[game] race on track", runs[2]);
+    }
+
+    [Fact]
+    public void RaceHudBrakePauseAndEndWithTheNewBestTimeInTheList()
+    {
+        string content = Path.Combine(HostRun.NewDataDir(), "content");
+        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string tracks = Path.Combine(content, "1.0", "TrackDefinition.xml");
+        File.WriteAllText(tracks, File.ReadAllText(tracks).Replace("<Maxlap>3</Maxlap>", "<Maxlap>1</Maxlap>"));
+        string output = HostRun.Run(HostRun.NewDataDir(), ToMainMenu + "press main_item/touchArea; wait 1; press menu_item(Clone)/explain/btn; "
+            + "wait 7; show; hold gamePanelB/breakBtn 1; show; press gamePanelB/pauseBtn; show; wait 1; show; press resumeBtn; wait 1; show; wait 40; show",
+            content);
+        string[] shows = Shows(output);
+        System.Func<int, int> speed = i => int.Parse(Text(shows[i], "speedgun/ingame_speedgun_text").Replace("Km", ""));
+        System.Func<int, string> clock = i => Text(shows[i], "minimap/curtime");
+
+        Assert.Equal(6, shows.Length);
+        Assert.True(speed(1) < speed(0), speed(1) + " after braking, " + speed(0) + " before");
+        Assert.NotEqual(clock(0), clock(1));
+        Assert.Contains("ui_pause(Clone)", shows[2]);
+        Assert.Equal(clock(2), clock(3));
+        Assert.NotEqual(clock(3), clock(4));
+        Assert.Contains("[game] 54 ", output);
+        Assert.Contains("[game] 10 ", output);
+        Assert.Contains("scene: track_menu", shows[5]);
+        Assert.Matches("^0:[34]\\d:\\d\\d$", Text(shows[5], "list_item_menu_front_0/best_number"));
+    }
+}
