@@ -121,6 +121,8 @@ public class MENUScript : MonoBehaviour
 	/// <summary>The prefabs that the current menu put on screen.</summary>
 	readonly List<string> menuPrefabs_ = new List<string>();
 	int shownListIndex_ = -1;
+	/// <summary>The selection of the list when the menu scene ended: the race's HUD reads its track by it.</summary>
+	static int leftListIndex_;
 
 	void Awake()
 	{
@@ -136,6 +138,7 @@ public class MENUScript : MonoBehaviour
 	{
 		if (Instance == this)
 			Instance = null;
+		leftListIndex_ = !ReferenceEquals(list, null) ? shownListIndex_ : 0;
 		list = null;
 	}
 
@@ -230,9 +233,14 @@ public class MENUScript : MonoBehaviour
 		return (int)MENU_TYPE.GAME_CONTROL;
 	}
 
-	/// <summary>The selected entry of the current menu's list: the item scrolled to (0 without a list).</summary>
+	/// <summary>
+	/// The selected entry of the current menu's list: the item scrolled to (0 without a list);
+	/// out of the menu scene, the one selected when it ended.
+	/// </summary>
 	public static int getListIndex()
 	{
+		if (Instance == null)
+			return leftListIndex_;
 		if (list == null || list.Count == 0)
 			return 0;
 		return Mathf.RoundToInt(Mathf.Clamp01(list.ScrollPosition) * (list.Count - 1));
