@@ -57,6 +57,30 @@ public class SinglePlayTests
         Assert.DoesNotContain("[game] race on track", runs[2]);
     }
 
+    /// <summary>The counts of a finished race, in the game's own classes (no start program).</summary>
+    [Fact]
+    public void FinishedRacesKeepTheLowestTimeAndOnlyAFirstPlaceClearsTheChosenMission()
+    {
+        UnityEngine.Application.DataRoot = HostRun.NewDataDir();
+        string defs = Path.Combine(InitSceneTests.RepoRoot(), "content", "1.0");
+        TrackAssetDefinitionManager.Instance.Initialize(new UnityEngine.TextAsset(File.ReadAllText(Path.Combine(defs, "TrackDefinition.xml")), null));
+        MissionAssetDefinitionManager.Instance.Initialize(new UnityEngine.TextAsset(File.ReadAllText(Path.Combine(defs, "MissionDefinition.xml")), null));
+        KartOptions options = KartOptions.Instance;
+        options.TotalClearedMission = 0;
+        RushProtectData.Instance.encSelList = "0";
+
+        Statistics.Instance.RaceFinished(0, GameMode.SPEED_MODE, GameType.MISSION, 2, 50f);
+        Assert.False(Statistics.Instance.IsTrackOpened(1));
+        Statistics.Instance.RaceFinished(0, GameMode.SPEED_MODE, GameType.MISSION, 1, 60f);
+        Assert.True(Statistics.Instance.IsTrackOpened(1));
+        Assert.Equal(50f, options.GetBestTime(0, (int)GameMode.SPEED_MODE));
+        Assert.Equal(1, options.GetWinCounter(0)[(int)GameMode.SPEED_MODE]);
+        // Winning the same mission again does not clear the next one.
+        Statistics.Instance.RaceFinished(0, GameMode.SPEED_MODE, GameType.MISSION, 1, 40f);
+        Assert.Equal(1, options.TotalClearedMission);
+        Assert.Equal(40f, options.GetBestTime(0, (int)GameMode.SPEED_MODE));
+    }
+
     [Fact]
     public void RaceHudBrakePauseAndEndWithTheNewBestTimeInTheList()
     {
