@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>The game-server login after sign-in, through the real client against the stand-in server.</summary>
@@ -15,5 +16,17 @@ public class GameServerLoginTests
         Assert.Contains("[game] 2 from device-0001", output);
         Assert.Contains("\"Id\": \"device-0001\"", File.ReadAllText(Path.Combine(dir, "gameserver-users.json")));
         Assert.Contains("mainmenu_myInfo_myLucci_text  SpriteText  \"0\"", output);
+    }
+
+    [Fact]
+    public void ServerStoppedMidSessionGivesTheReconnectBox()
+    {
+        string dir = HostRun.NewDataDir();
+        GameServer server = new GameServer(Path.Combine(dir, "server.json")) { Log = TextWriter.Null }.Start();
+        Task stop = Task.Delay(25000).ContinueWith(t => server.Stop());
+        string output = HostRun.Run(dir, ToMenu + "; wait 20; press main_multi/touchArea; wait 1; show", gameServerPort: server.Port);
+        stop.Wait();
+        Assert.Contains("mainmenu_myInfo_myLucci_text  SpriteText  \"0\"", output);
+        Assert.Contains("The connection to the server was lost.", output);
     }
 }

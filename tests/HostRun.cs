@@ -13,7 +13,7 @@ public static class HostRun
     }
 
     /// <summary>What the start program printed; with withLog, the game's log (standard error) after it.</summary>
-    public static string Run(string dataDir, string commands, string contentDir = null, bool withLog = false)
+    public static string Run(string dataDir, string commands, string contentDir = null, bool withLog = false, int gameServerPort = 0)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll"))
         {
@@ -24,6 +24,7 @@ public static class HostRun
         };
         psi.Environment["KART_DATA"] = dataDir;
         if (contentDir != null) psi.Environment["KART_CONTENT"] = contentDir;
+        if (gameServerPort != 0) psi.Environment["KART_GAMESERVER_PORT"] = gameServerPort.ToString();
         using (Process p = Process.Start(psi))
         {
             System.Text.StringBuilder log = new System.Text.StringBuilder();
