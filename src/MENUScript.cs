@@ -280,20 +280,29 @@ public class MENUScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes an item off (wear false): every item slot holding assetId is emptied. Putting one on
-	/// is not asked for by any caller.
+	/// Puts an item on (wear true) in the slot its ItemDefinition "Wear" names (Hand, Head, Face,
+	/// Kart), or takes it off (wear false): every item slot holding assetId is emptied. The slot
+	/// type names the item slots as a whole.
 	/// </summary>
 	public static void WearItem(EquipedItemSlotType slot, int assetId, bool wear)
 	{
-		if (wear)
+		KartOptions options = KartOptions.Instance;
+		if (!wear)
 		{
-			Debug.LogError("MENUScript.WearItem: only taking an item off is done here");
+			if (options.ItemHand == assetId) options.ItemHand = KartOptions.NO_ITEM;
+			if (options.ItemHead == assetId) options.ItemHead = KartOptions.NO_ITEM;
+			if (options.ItemFace == assetId) options.ItemFace = KartOptions.NO_ITEM;
+			if (options.ItemKart == assetId) options.ItemKart = KartOptions.NO_ITEM;
 			return;
 		}
-		KartOptions options = KartOptions.Instance;
-		if (options.ItemHand == assetId) options.ItemHand = KartOptions.NO_ITEM;
-		if (options.ItemHead == assetId) options.ItemHead = KartOptions.NO_ITEM;
-		if (options.ItemFace == assetId) options.ItemFace = KartOptions.NO_ITEM;
-		if (options.ItemKart == assetId) options.ItemKart = KartOptions.NO_ITEM;
+		AssetDefinition def = ItemAssetDefinitionManager.Instance.GetAssetDefinitionList().Find(d => d.GetAssetId() == assetId);
+		switch (def == null ? null : def.GetXmlData("Wear"))
+		{
+		case "Hand": options.ItemHand = assetId; break;
+		case "Head": options.ItemHead = assetId; break;
+		case "Face": options.ItemFace = assetId; break;
+		case "Kart": options.ItemKart = assetId; break;
+		default: Debug.LogError("MENUScript.WearItem: item " + assetId + " has no slot to go on"); break;
+		}
 	}
 }

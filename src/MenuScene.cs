@@ -113,12 +113,13 @@ public class MenuScene : MonoBehaviourStage
 
         // Expired subscription items are replaced by the item stored under key 0 of the same
         // dictionary, so key 0 must exist. Slot 0 of ChangeKartCharacter is the character and slot
-        // 1 is the kart.
+        // 1 is the kart. A subscription's remains_ is the seconds it had left at purchasedTime_
+        // (when the garage got it), so it has run out once that many seconds have passed.
         foreach(KeyValuePair<int, RushItemInfo> p in GarageManager.Instance.myItems[AssetType.CHARACTER])
         {
             if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION)
             {
-                int userTime = System.DateTime.Now.Millisecond - p.Value.purchasedTime_.Millisecond;
+                int userTime = (int)(System.DateTime.Now - p.Value.purchasedTime_).TotalSeconds;
                 
                 if(p.Value.remains_ <= userTime)
                 {
@@ -132,7 +133,7 @@ public class MenuScene : MonoBehaviourStage
         {
             if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION)
             {
-                int userTime = System.DateTime.Now.Millisecond - p.Value.purchasedTime_.Millisecond;
+                int userTime = (int)(System.DateTime.Now - p.Value.purchasedTime_).TotalSeconds;
                 
                 if(p.Value.remains_ <= userTime)
                 {
@@ -155,7 +156,7 @@ public class MenuScene : MonoBehaviourStage
             }     
             else if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION) 
             {
-                int userTime = System.DateTime.Now.Millisecond - p.Value.purchasedTime_.Millisecond;
+                int userTime = (int)(System.DateTime.Now - p.Value.purchasedTime_).TotalSeconds;
                 
                 if(p.Value.remains_ <= userTime)
                 {

@@ -679,6 +679,12 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			garage.SetLoginTime((AssetType)itemType[i], itemID[i], DateTime.Now);
 		}
 		garage.SaveRushPurchasedProductList();
+		// The reply comes after the menu opened: what it shows used up or run out is put back to
+		// the default, as the menu does on entry, and the viewer shows the result.
+		KartOptions o = KartOptions.Instance;
+		o.CheckItem();
+		o.SaveRegistry();
+		GUIKartViewer.Instance.ChangeKartCharacter((byte)o.Kart, (byte)o.Character, (byte)o.ItemHand, (byte)o.ItemHead, (byte)o.ItemFace, (byte)o.ItemKart);
 	}
 
 	/// <summary>
