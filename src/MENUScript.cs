@@ -183,6 +183,18 @@ public class MENUScript : MonoBehaviour
 			}
 		}
 		shownListIndex_ = getListIndex();
+
+		// The ranking menu asks the game server for every ranking userData keeps; each reply
+		// refreshes the rows.
+		if (currentMenuPos == MENU_POS_RANKING)
+		{
+			foreach (int key in userData.Instance.mRankingDataDict.Keys)
+			{
+				MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+				sMsg.Initialize(key, CMDMESSAGE.TRACK_RANKING);
+				MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
+			}
+		}
 	}
 
 	/// <summary>Opens a menu position (a MENU_TYPE or MENU_POS value).</summary>

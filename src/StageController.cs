@@ -143,6 +143,11 @@ public class StageController : MonoBehaviour
 
     void Update()
     {
+        // The music follows the sound setting (PlayerPrefs "SOUND") as soon as it changes.
+        AudioSource bgm = sources_[(int)AudioSourceType.BGM];
+        if (state_ == StageControllerState.NO_FADE && bgm.isPlaying != (bgm_ != null && IsSoundOn()))
+            BeginStage();
+
         if (state_ != StageControllerState.FADE_OUT || Time.time < fadeEnd_)
             return;
 

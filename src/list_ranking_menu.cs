@@ -21,7 +21,7 @@ public class list_ranking_menu : MonoBehaviour {
 	private string language;
 	
 	/// <summary>
-	/// These strings are never assigned in the shown code, so the text set from them stays null.
+	/// Set in Start from userData's ranking of the row's track and mode (item i: track i / 2, mode i % 2).
 	/// </summary>
 	private string myRanking;
 	private string myRecord;
@@ -46,6 +46,10 @@ public class list_ranking_menu : MonoBehaviour {
 		newItem = (IUIListObject)go.GetComponent(typeof(IUIListObject));
 		fontEffect = MENUScript.FONT_EFFECT;
 		language = MENUScript.LANGUAGE;
+		RankingData r = userData.Instance.mRankingDataDict[newItem.Index / 2 * 10 + newItem.Index % 2];
+		myRanking = r.myRanking.ToString(); myRecord = Record(r.myRecord);
+		user1 = r.UserName[0]; user2 = r.UserName[1]; user3 = r.UserName[2]; user4 = r.UserName[3]; user5 = r.UserName[4];
+		record1 = Record(r.UserRecord[0]); record2 = Record(r.UserRecord[1]); record3 = Record(r.UserRecord[2]); record4 = Record(r.UserRecord[3]); record5 = Record(r.UserRecord[4]);
 		spriteTextArray = ((IUIObject)newItem).gameObject.GetComponentsInChildren (typeof(SpriteText), true);
 		
 		// Each group is a separate if chain, so a label name matches at most one branch per pass;
@@ -168,5 +172,17 @@ public class list_ranking_menu : MonoBehaviour {
 				st.Text = record5;
 			}
 		}
+	}
+
+	/// <summary>A record in milliseconds as the menus show times, m:ss:hh.</summary>
+	static string Record(int ms)
+	{
+		return string.Format("{0}:{1:00}:{2:00}", ms / 60000, ms / 1000 % 60, ms % 1000 / 10);
+	}
+
+	/// <summary>A ranking reply has come in (or the selection moved): the rows are set again.</summary>
+	void RefreshList()
+	{
+		Start();
 	}
 }
