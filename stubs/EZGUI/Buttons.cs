@@ -40,6 +40,7 @@ public class UIStateToggleBtn : AutoSpriteControlBase
     int view_state;
 
     public int StateNum { get { return view_state; } }
+    public string StateName { get { return states[view_state]; } }
 
     public void SetToggleState(int state)
     {
