@@ -1,0 +1,32 @@
+using System.IO;
+using System.Threading.Tasks;
+using Xunit;
+
+/// <summary>The game-server login after sign-in, through the real client against the stand-in server.</summary>
+public class GameServerLoginTests
+{
+    const string ToMenu = "wait 4; tap; wait 2; native NativeHelper UserAgreeResult true; wait 4; press okBtn; wait 1; press btn_close; wait 3; show";
+
+    [Fact]
+    public void FirstLoginMakesTheRecordAndTheGameConnectionFollows()
+    {
+        string dir = HostRun.NewDataDir();
+        string output = HostRun.Run(dir, ToMenu);
+        Assert.Contains("[game] 1 -> 2 packet(s)", output);
+        Assert.Contains("[game] 2 from device-0001", output);
+        Assert.Contains("\"Id\": \"device-0001\"", File.ReadAllText(Path.Combine(dir, "gameserver-users.json")));
+        Assert.Contains("mainmenu_myInfo_myLucci_text  SpriteText  \"0\"", output);
+    }
+
+    [Fact]
+    public void ServerStoppedMidSessionGivesTheReconnectBox()
+    {
+        string dir = HostRun.NewDataDir();
+        GameServer server = new GameServer(Path.Combine(dir, "server.json")) { Log = TextWriter.Null }.Start();
+        Task stop = Task.Delay(25000).ContinueWith(t => server.Stop());
+        string output = HostRun.Run(dir, ToMenu + "; wait 20; press main_multi/touchArea; wait 1; show", gameServerPort: server.Port);
+        stop.Wait();
+        Assert.Contains("mainmenu_myInfo_myLucci_text  SpriteText  \"0\"", output);
+        Assert.Contains("The connection to the server was lost.", output);
+    }
+}
