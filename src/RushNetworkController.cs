@@ -76,10 +76,15 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		RushServer.Inst.PacketHandler = this;
 	}
 
+	/// <summary>
+	/// Registers as the client (RUSHCLIENT_MESSAGE) and as the receiver of the local network work
+	/// (RUSHSERVER_MESSAGE, MonoBehaviourMessageCategory.NETWORK1025).
+	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
 		RegistMonoBehaviour((int)MonoBehaviourSortOrder.RUSH_CLIENT);
+		RegistMonoBehaviour((int)MonoBehaviourMessageCategory.NETWORK1025);
 	}
 
 	public override void ReceiveMessage(int senderId, MonoBehaviourMessage msg)
@@ -87,10 +92,12 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		base.ReceiveMessage(senderId, msg);
 
 		MonoBehaviourMessage2Param<int, int> m = msg as MonoBehaviourMessage2Param<int, int>;
-		if (m == null || msg.type_ != MonoBehaviourMessageType.RUSHCLIENT_MESSAGE)
+		if (m == null)
 			return;
-
-		Request(m.param2_, m.param1_);
+		if (msg.type_ == MonoBehaviourMessageType.RUSHCLIENT_MESSAGE)
+			Request(m.param2_, m.param1_);
+		else if (msg.type_ == MonoBehaviourMessageType.RUSHSERVER_MESSAGE && m.param2_ == CMDMESSAGE.ROOM_LEAVE)
+			LeaveRoom(false);
 	}
 
 	/// <summary>
@@ -107,12 +114,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			RushServerInfo.serverInfo.ResetSession();
 			return;
 		case CMDMESSAGE.ROOM_LEAVE:
-			Queue(RushServerType.TYPE_GAME, new RushPacket(), cmd, arg);
-			RushServer.Inst.RelayClose(false);
-			RushServer.Inst.Mode = RushSessionMode.CLIENT;
-			userData.Instance.mWaitRoomData.bInGame = false;
-			if (MENUScript.Instance != null)
-				MENUScript.Instance.InvokeRoomList();
+			LeaveRoom(true);
 			return;
 		}
 
@@ -464,7 +466,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			(p, arg) => FriendResult("Add", ((GFriendAddPacket)p).nResponse, ((GFriendAddPacket)p).kpJSONData));
 		commands_[CMDMESSAGE.FRIEND_DELETE] = new Command(GAME,
 			arg => new GFriendDeletePacket(),
-			(p, arg) => FriendResult("Delete", ((GFriendDeletePacket)p).nResponse, null));
+			(p, arg) => FriendResult("Delete", ((GFriendDeletePacket)p).nResponse, JSONObject.StringType(((GFriendDeletePacket)p).n32CharacterID.ToString())));
 		commands_[CMDMESSAGE.FRIEND_LIST] = new Command(GAME,
 			arg => new GFriendListPacket(),
 			(p, arg) => FriendResult("List", ((GFriendListPacket)p).nResponse, ((GFriendListPacket)p).kpJSONFriendList));
@@ -639,6 +641,23 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 
 	#endregion
 
+	/// <summary>
+	/// Leaves the room (a server room tells the game server; a computer room is left here alone)
+	/// and goes back to the room list.
+	/// </summary>
+	private void LeaveRoom(bool serverRoom)
+	{
+		if (serverRoom)
+			Queue(RushServerType.TYPE_GAME, new RushPacket(), CMDMESSAGE.ROOM_LEAVE, 0);
+		RushServer.Inst.RelayClose(false);
+		RushServer.Inst.Mode = RushSessionMode.CLIENT;
+		userData.Instance.mWaitRoomData.bInGame = false;
+		userData.Instance.mWaitRoomData.RoomNumber = 0;
+		userData.Instance.mWaitRoomData.RoomTicket = 0;
+		if (MENUScript.Instance != null)
+			MENUScript.Instance.InvokeRoomList();
+	}
+
 	private void EnterRoom(long roomNumber, string ip, int port, long ticket, RushSessionMode mode)
 	{
 		userData.Instance.mWaitRoomData.RoomNumber = roomNumber;
@@ -709,11 +728,19 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 	}
 
 	/// <summary>
-	/// Friend replies go back to the phone's friend list (opened by NXMPFriendListLaunch).
+	/// A friend reply goes back to the phone's friend list, the one that asked for it, while that
+	/// list is open (MenuScene's NXMPFriendListLaunch sets "ShowFriendList", the phone's
+	/// InformerNXMPFriendListClose clears it): the request's kind, the server's response and, on
+	/// success, the JSON the packet built (the friend added, the friend list, the id deleted).
 	/// </summary>
 	private static void FriendResult(string kind, int response, JSONObject data)
 	{
 		string json = (response == 0 && data != null) ? data.print() : string.Empty;
+		if (PlayerPrefs.GetInt("ShowFriendList", 0) != 1)
+		{
+			Debug.Log("[RushNetworkController] friend " + kind + " : " + response + " " + json + " (the friend list is closed)");
+			return;
+		}
 		AndroidJavaClass native = new AndroidJavaClass(NATIVE_CLASS);
 		native.CallStatic("NXMPFriendResult", kind, response, json);
 	}

@@ -50,6 +50,7 @@ namespace UnityEngine
             else if (method == "getLanguage") ret = Language;
             else if (method == "getLocale") ret = Locale;
             else if (method == "getCarrier") ret = Carrier;
+            else if (method == "NXMPFriendListLaunch") ret = 1;   // the phone opens its friend list
             Log.WriteLine("[phone] " + call + (ret != null ? " -> " + ret : ""));
             if (ret == null) return default(T);
             return (T)Convert.ChangeType(ret, typeof(T));
