@@ -5,6 +5,8 @@ using Xunit;
 public class MultiplayTests
 {
     const string RoomList = "press main_multi/touchArea; wait 2; show";
+    const string InRoomList = "menu_multi(Clone)/buttons/joinBtn";
+    const string InWaitingRoom = "menu_multi_waitingroom(Clone)/title_frame/title  SpriteText  \"Waiting Room\"";
 
     [Fact]
     public void OneMakesRoomOtherSeesAndEntersItThenLeavesIt()
@@ -14,29 +16,29 @@ public class MultiplayTests
         using (Player b = players[1])
         {
             a.Type("press main_multi/touchArea; wait 2; press createBtn; press modeBtn; press makeBtn; wait 2; show");
-            Assert.True(a.Until("popups: menu_multi_waitingroom(Clone)"));
+            Assert.True(a.Until(InWaitingRoom));
             Assert.Contains("[game] 15 from phone-a", a.Output);
 
             b.Type(RoomList);
-            Assert.True(b.Until("popups: menu_frame(Clone), menu_multi(Clone)"));
+            Assert.True(b.Until(InRoomList));
             // The server's room comes first, with its host's name; computer rooms fill the other nine.
             Assert.Contains("room0/mainModeTitle  SpriteText  \"Village Loop\"", b.Output);
             Assert.Contains("room0/id_text  SpriteText  \"RUSH\"", b.Output);
             Assert.Equal(9, Regex.Matches(b.Output, "id_text  SpriteText  \"AI - ").Count);
 
             b.Type("press room0/touchArea; press joinBtn; wait 2; show");
-            Assert.True(b.Until("popups: menu_multi_waitingroom(Clone)"));
+            Assert.True(b.Until(InWaitingRoom));
             Assert.True(a.Until("[game] 16 from phone-b"));
             Assert.Contains("buttons/startBtn  UIButton  \"Start\"  disabled", b.Output);
 
             // Leaving a server room tells the server (17), and the list is asked for again.
             b.Type("press menuBack_Btn; wait 2; show");
             Assert.True(a.Until("[game] 17 from phone-b"));
-            Assert.True(b.Until("popups: menu_frame(Clone), menu_multi(Clone)", 2));
+            Assert.True(b.Until(InRoomList, 2));
             a.Type("press menuBack_Btn; wait 2");
             Assert.True(a.Until("[game] 17 from phone-a"));
             b.Type("press menuBack_Btn; wait 1; " + RoomList);
-            Assert.True(b.Until("popups: menu_frame(Clone), menu_multi(Clone)", 3));
+            Assert.True(b.Until(InRoomList, 3));
             string last = b.Output.Substring(b.Output.LastIndexOf("scene: track_menu"));
             Assert.Equal(10, Regex.Matches(last, "id_text  SpriteText  \"AI - ").Count);
         }
@@ -49,7 +51,7 @@ public class MultiplayTests
             + "; press room4/touchArea; press joinBtn; wait 1; show; press menuBack_Btn; wait 2; show; "
             + "press room1/touchArea; press joinBtn; press startBtn; wait 2; show", withLog: true);
         Assert.Contains("room4/id_text  SpriteText  \"AI - ", output);
-        Assert.Contains("popups: menu_multi_waitingroom(Clone)", output);
+        Assert.Contains(InWaitingRoom, output);
         Assert.DoesNotContain("[game] 17 ", output);
         Assert.Equal(2, Regex.Matches(output, @"\[game\] 14 ").Count);
         Assert.Equal(6, Regex.Matches(output, "kart_body_: = ").Count);
