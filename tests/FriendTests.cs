@@ -14,6 +14,9 @@ public class FriendTests
         string port = Regex.Match(a.Output, @"\[game\] server on 127\.0\.0\.1:(\d+)").Groups[1].Value;
         Player b = new Player("phone-b", port).Type(GuestInMenu);
         Assert.True(a.Until("[game] 2 from phone-b"));
+        // A second for each to read the server's answer before the test's own commands.
+        a.Type("wait 1");
+        b.Type("wait 1");
         return new[] { a, b };
     }
 

@@ -9,7 +9,7 @@ public class MultiplayTests
     const string InWaitingRoom = "menu_multi_waitingroom(Clone)/title_frame/title  SpriteText  \"Waiting Room\"";
 
     [Fact]
-    public void OneMakesRoomOtherSeesAndEntersItThenLeavesIt()
+    public void OneMakesRoomOtherSeesEntersAndLeavesItThenItIsGone()
     {
         Player[] players = FriendTests.TwoPlayers();
         using (Player a = players[0])
@@ -35,9 +35,11 @@ public class MultiplayTests
             b.Type("press menuBack_Btn; wait 2; show");
             Assert.True(a.Until("[game] 17 from phone-b"));
             Assert.True(b.Until(InRoomList, 2));
+            // The room is gone once its last player leaves: entering it is refused, and the list comes again.
             a.Type("press menuBack_Btn; wait 2");
             Assert.True(a.Until("[game] 17 from phone-a"));
-            b.Type("press menuBack_Btn; wait 1; " + RoomList);
+            b.Type("press room0/touchArea; press joinBtn; wait 2; show");
+            Assert.True(a.Until("[game] 16 from phone-b", 2));
             Assert.True(b.Until(InRoomList, 3));
             string last = b.Output.Substring(b.Output.LastIndexOf("scene: track_menu"));
             Assert.Equal(10, Regex.Matches(last, "id_text  SpriteText  \"AI - ").Count);
