@@ -113,7 +113,8 @@ public class MenuScene : MonoBehaviourStage
 
         // Expired subscription items are replaced by the item stored under key 0 of the same
         // dictionary, so key 0 must exist. Slot 0 of ChangeKartCharacter is the character and slot
-        // 1 is the kart.
+        // 1 is the kart. A subscription's remains_ is the seconds it had left at purchasedTime_
+        // (when the garage got it), so it has run out once that many seconds have passed.
         foreach(KeyValuePair<int, RushItemInfo> p in GarageManager.Instance.myItems[AssetType.CHARACTER])
         {
             if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION)
@@ -262,10 +263,13 @@ public class MenuScene : MonoBehaviourStage
         else if(msg.type_ == MonoBehaviourMessageType.CHANGE_SCENE)
         {
             // Which resources load depends on the menu the scene change started from. For
-            // multiplayer trial or ranking, userData loads them.
+            // multiplayer trial or ranking, userData loads them. The speed and item menus start
+            // single races.
             if(MENUScript.currentMenuPos == MENUScript.MENU_POS_GARAGE || 
                MENUScript.currentMenuPos == MENUScript.MENU_POS_RANKING ||
-               MENUScript.currentMenuPos == MENUScript.MENU_POS_SHOP
+               MENUScript.currentMenuPos == MENUScript.MENU_POS_SHOP ||
+               MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.SPEED ||
+               MENUScript.currentMenuPos == (int)MENUScript.MENU_TYPE.ITEM
                )
             {
                 singleManager.Instance.LoadResources();

@@ -386,7 +386,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			(p, arg) => OnGetRecord((GetRecordPacket)p));
 		commands_[CMDMESSAGE.RECORD_UPDATE] = new Command(GAME,
 			arg => new RecordUpdatePacket(KartOptions.Instance.DefaultUserSN, RaceTrack(), RaceMode(), arg, (short)KartManager.Instance.parameter_.gameType_),
-			(p, arg) => Debug.Log("[RushNetworkController] record update : " + ((RecordUpdatePacket)p).Response));
+			(p, arg) => OnRecordUpdate((RecordUpdatePacket)p, arg));
 		commands_[CMDMESSAGE.TRACK_RANKING] = new Command(GAME, arg =>
 		{
 			TrackRankingPacket p = new TrackRankingPacket();
@@ -502,6 +502,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		SetUser(p.RushPoint, p.Lucci, p.Win, p.Lose, p.TotalClearedMission, p.name);
 		SetItems(p.myItemCount, p.PurchasedID, p.ProductID, p.ItemType, p.ItemID, p.ItemUseType, p.remainCount);
 		nextHeartBeat_ = Time.realtimeSinceStartup + HEART_INTERVAL;
+		Request(CMDMESSAGE.GET_RECORD, 0);
 	}
 
 	/// <summary>
@@ -560,6 +561,10 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		GarageManager.Instance.SaveRushPurchasedProductList();
 	}
 
+	/// <summary>
+	/// The server's records are the player's best times (kept where they beat the stored ones)
+	/// and the ranking's own records.
+	/// </summary>
 	private void OnGetRecord(GetRecordPacket p)
 	{
 		if (p.Response != 0)
@@ -567,11 +572,28 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		Dictionary<int, RankingData> ranking = userData.Instance.mRankingDataDict;
 		for (int i = 0; i < p.TrackCount; i++)
 		{
+			KartOptions.Instance.SetBestTime(p.Track[i], p.GameMode[i], p.Record[i] / 1000f);
 			int key = p.Track[i] * 10 + p.GameMode[i];
 			if (ranking.ContainsKey(key))
 				userData.Instance.setMyRanking(key, ranking[key].myRanking, p.Record[i]);
 		}
+		KartOptions.Instance.SaveRegistry();
 		Notify("RefreshList");
+	}
+
+	/// <summary>
+	/// The server took the race's time (arg, in milliseconds): the player's records count the
+	/// race (Statistics).
+	/// </summary>
+	private void OnRecordUpdate(RecordUpdatePacket p, int arg)
+	{
+		if (p.Response != 0)
+		{
+			Debug.LogError("[RushNetworkController] record refused : " + p.Response);
+			return;
+		}
+		KartManager manager = KartManager.Instance;
+		Statistics.Instance.RaceFinished(RaceTrack(), (GameMode)RaceMode(), manager.parameter_.gameType_, manager.finishRank_, arg / 1000f);
 	}
 
 	private void OnTrackRanking(TrackRankingPacket p)
@@ -698,6 +720,12 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			garage.SetLoginTime((AssetType)itemType[i], itemID[i], DateTime.Now);
 		}
 		garage.SaveRushPurchasedProductList();
+		// The reply comes after the menu opened: what it shows used up or run out is put back to
+		// the default, as the menu does on entry, and the viewer shows the result.
+		KartOptions o = KartOptions.Instance;
+		o.CheckItem();
+		o.SaveRegistry();
+		GUIKartViewer.Instance.ChangeKartCharacter((byte)o.Kart, (byte)o.Character, (byte)o.ItemHand, (byte)o.ItemHead, (byte)o.ItemFace, (byte)o.ItemKart);
 	}
 
 	/// <summary>

@@ -25,7 +25,7 @@ public sealed class Player : IDisposable
         };
         psi.Environment["KART_DATA"] = DataDir;
         psi.Environment["KART_DEVICE"] = device;
-        if (gameServer != null) psi.Environment["KART_GAME_SERVER"] = gameServer;
+        if (gameServer != null) psi.Environment["KART_GAMESERVER_PORT"] = gameServer;
         p = Process.Start(psi);
         p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (all) all.AppendLine(e.Data); };
         p.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (all) all.AppendLine(e.Data); };
