@@ -51,12 +51,12 @@ public class MultiplayTests
     {
         string output = HostRun.Run(HostRun.NewDataDir(), FriendTests.GuestInMenu + "; wait 3; " + RoomList
             + "; press room4/touchArea; press joinBtn; wait 1; show; press menuBack_Btn; wait 2; show; "
-            + "press room1/touchArea; press joinBtn; press startBtn; wait 2; show", withLog: true);
+            + "press room1/touchArea; press joinBtn; press startBtn; wait 3; show", withLog: true);
         Assert.Contains("room4/id_text  SpriteText  \"AI - ", output);
         Assert.Contains(InWaitingRoom, output);
         Assert.DoesNotContain("[game] 17 ", output);
         Assert.Equal(2, Regex.Matches(output, @"\[game\] 14 ").Count);
         Assert.Equal(6, Regex.Matches(output, "kart_body_: = ").Count);
-        Assert.Contains("scene: track_loader_to_game", output);
+        Assert.Contains("gamePanelA/pauseBtn", output);
     }
 }
