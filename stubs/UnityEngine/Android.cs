@@ -58,6 +58,7 @@ namespace UnityEngine
             else if (method == "IsLTEDevice") ret = LteDevice ? 1 : 0;
             else if (method == "IsLTEService") ret = LteMember == "yes" ? 1 : 0;
             else if (method == "ShowNotice") ShowPage((string)args[0]);
+            else if (method == "NXMPFriendListLaunch") ret = 1;   // the phone opens its friend list
             Log.WriteLine("[phone] " + call + (ret != null ? " -> " + ret : ""));
             if (method == "RequestPushToken") Send(PushReceiver, "OnRegistPush", PushToken);
             if (ret == null) return default(T);
