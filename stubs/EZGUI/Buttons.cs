@@ -39,7 +39,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase
     public string[] states = { "on", "off" };
     int view_state;
 
-    public int StateNum { get { return view_state; } }
     public string StateName { get { return states[view_state]; } }
 
     public void SetToggleState(int state)

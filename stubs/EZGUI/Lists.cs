@@ -33,13 +33,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
         Add(item);
         return item;
     }
-    public void AddItem(GameObject itemGO)
-    {
-        IUIListObject item = (IUIListObject)itemGO.GetComponent(typeof(IUIListObject));
-        if (item == null) { Debug.LogError("UIScrollList: " + itemGO.name + " is no list item"); return; }
-        itemGO.transform.parent = transform;
-        Add(item);
-    }
     void Add(IUIListObject item)
     {
         item.Index = items.Count;

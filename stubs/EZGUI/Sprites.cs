@@ -93,7 +93,6 @@ public class SpriteText : MonoBehaviour
         this.font = font;
         renderer.material = material;
     }
-    public void Hide(bool tf) { view_hidden = tf; }
     public bool IsHidden() { return view_hidden; }
 }
 

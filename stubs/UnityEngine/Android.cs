@@ -15,7 +15,6 @@ namespace UnityEngine
         public void CallStatic(string method, params object[] args) { Device.Answer<object>(method, args); }
         public T Call<T>(string method, params object[] args) { return Device.Answer<T>(method, args); }
         public void Call(string method, params object[] args) { Device.Answer<object>(method, args); }
-        public T GetStatic<T>(string field) { return Device.Answer<T>(field, new object[0]); }
         public void Dispose() { }
     }
 

@@ -2,7 +2,6 @@
 // TextAssets, a ".view" file is a prefab, an image path with no file is a blank Texture2D), the
 // renderer-side components as plain holders (no drawing), and WWW doing real HTTP.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -33,14 +32,12 @@ namespace UnityEngine
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetTexture(string prop, Texture t) { textures[prop] = t; }
         public Texture GetTexture(string prop) { Texture t; return textures.TryGetValue(prop, out t) ? t : null; }
-        public void SetColor(string prop, Color c) { color = c; }
     }
     public class Renderer : Component
     {
         public bool enabled = true;
         Material material_;
         public Material material { get { return material_ ?? (material_ = new Material()); } set { material_ = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         /// <summary>Nothing is drawn: the bounds are the object's place and scale.</summary>
         public Bounds bounds { get { return new Bounds(transform.position, transform.localScale); } }
         internal override void CopyFrom(Component c) { enabled = ((Renderer)c).enabled; }
@@ -53,8 +50,7 @@ namespace UnityEngine
     }
     public class Collider : Component { public bool enabled = true; }
     public class BoxCollider : Collider { }
-    public class Rigidbody : Component { public Vector3 velocity; public bool isKinematic; }
-    public class Camera : Behaviour { public static Camera main; }
+    public class Rigidbody : Component { public Vector3 velocity; }
     public class GUIText : Behaviour { public string text = ""; public Material material = new Material(); }
     public class Animation : Behaviour
     {
@@ -74,7 +70,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
     /// <summary>The listener: volume 0 silences every sound.</summary>
     public class AudioListener : Behaviour { public static float volume = 1f; }
@@ -88,10 +83,7 @@ namespace UnityEngine
             return new AssetBundle { name = Path.GetFileNameWithoutExtension(path), bytes = File.ReadAllBytes(path) };
         }
     }
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-    }
+    public class ScriptableObject : Object { }
 
     public static class Resources
     {
@@ -141,7 +133,6 @@ namespace UnityEngine
         }
 
         public static void UnloadUnusedAssets() { }
-        public static void UnloadAsset(Object o) { }
     }
 
     /// <summary>
@@ -207,13 +198,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WWWForm
-    {
-        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        public void AddField(string k, string v) { fields.Add(new KeyValuePair<string, string>(k, v)); }
-        public void AddField(string k, int v) { AddField(k, v.ToString()); }
-    }
-
     /// <summary>A request over real HTTP (or a file:// read); isDone turns true when it ends.</summary>
     public class WWW : IDisposable
     {
@@ -223,16 +207,10 @@ namespace UnityEngine
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
         public Texture2D texture { get { Texture2D t = new Texture2D(1, 1); t.LoadImage(bytes); return t; } }
 
-        public WWW(string url) : this(url, (HttpContent)null) { }
-        public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
-        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
-        public WWW(string url, byte[] postData, Hashtable headers) : this(url, new ByteArrayContent(postData)) { }
-
-        WWW(string url, HttpContent post)
+        public WWW(string url)
         {
             this.url = url;
             bytes = new byte[0];
@@ -241,7 +219,7 @@ namespace UnityEngine
                 try
                 {
                     if (url.StartsWith("file://")) { bytes = File.ReadAllBytes(url.Substring(7)); return; }
-                    HttpResponseMessage r = post == null ? await http.GetAsync(url) : await http.PostAsync(url, post);
+                    HttpResponseMessage r = await http.GetAsync(url);
                     byte[] body = await r.Content.ReadAsByteArrayAsync();
                     if (r.IsSuccessStatusCode) bytes = body;
                     else error = (int)r.StatusCode + " " + r.ReasonPhrase;
@@ -249,8 +227,6 @@ namespace UnityEngine
                 catch (Exception e) { error = e.Message; }
             });
         }
-        /// <summary>Waits until the request ends (for the start program and tests).</summary>
-        public void Wait() { task.Wait(); }
         public void Dispose() { }
     }
 
@@ -258,7 +234,6 @@ namespace UnityEngine
     {
         public string ip { get; private set; }
         public bool isDone { get { return true; } }
-        public int time { get { return 0; } }
         public Ping(string address) { ip = address; }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         string name_;
         public virtual string name { get { return name_; } set { name_ = value; } }
         internal bool destroyed;
-        public HideFlags hideFlags;
 
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -24,7 +23,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return base.GetHashCode(); }
 
         public static void Destroy(Object o) { Destroy(o, 0f); }
         public static void Destroy(Object o, float t)
@@ -35,7 +33,6 @@ namespace UnityEngine
             else if (o is Component c) c.gameObject.RemoveComponent(c);
             else o.destroyed = true;
         }
-        public static void DestroyImmediate(Object o) { Destroy(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o is Component c ? c.gameObject : o as GameObject;
@@ -55,7 +52,6 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
         public static Object Instantiate(Object original) { return Instantiate(original, Vector3.zero, Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -74,8 +70,6 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
     }
-
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
 
     public class GameObject : Object
     {
@@ -101,8 +95,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
-        public bool active { get { return activeSelf_; } set { SetActive(value); } }
-        public bool activeSelf { get { return activeSelf_; } }
         public bool activeInHierarchy
         {
             get { return activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -136,9 +128,7 @@ namespace UnityEngine
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>() ?? AddComponent<GUIText>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public Component AddComponent(Type t)
         {
@@ -149,7 +139,6 @@ namespace UnityEngine
             return c;
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(string typeName) { return AddComponent(Engine.FindType(typeName)); }
         internal void RemoveComponent(Component c)
         {
             if (c is MonoBehaviour m) m.Finish();
@@ -161,15 +150,12 @@ namespace UnityEngine
         public T GetComponent<T>() { return (T)(object)components.FirstOrDefault(c => c is T); }
         public Component GetComponent(string typeName) { return components.FirstOrDefault(c => c.GetType().Name == typeName); }
         public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c)).ToArray(); }
-        public Component[] GetComponentsInChildren(Type t) { return GetComponentsInChildren(t, false); }
         public Component[] GetComponentsInChildren(Type t, bool includeInactive)
         {
             return transform.Tree().Where(x => includeInactive || x.gameObject.activeInHierarchy)
                 .SelectMany(x => x.gameObject.components.Where(c => t.IsInstanceOfType(c))).ToArray();
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -182,15 +168,11 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + method + " has no receiver on " + name);
         }
-        public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string method, object value, SendMessageOptions options)
         {
             foreach (Transform t in transform.Tree().ToArray())
                 if (t.gameObject.activeInHierarchy) t.gameObject.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         /// <summary>Finds an active object by name, or by a path of names ("a/b/c") from a root.</summary>
         public static GameObject Find(string path)
@@ -215,7 +197,6 @@ namespace UnityEngine
             return Engine.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
         internal GameObject Clone(Transform parent)
         {
@@ -258,14 +239,11 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public Renderer renderer { get { return owner.renderer; } }
         public Collider collider { get { return owner.collider; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
         public Animation animation { get { return owner.animation; } }
-        public AudioSource audio { get { return owner.audio; } }
         public GUIText guiText { get { return owner.guiText; } }
-        public Camera camera { get { return owner.camera; } }
 
         /// <summary>Copies the public fields of a prefab's component into its instance.</summary>
         internal virtual void CopyFrom(Component c)
@@ -277,27 +255,13 @@ namespace UnityEngine
         }
 
         public Component GetComponent(Type t) { return owner.GetComponent(t); }
-        public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(string typeName) { return owner.GetComponent(typeName); }
-        public Component[] GetComponents(Type t) { return owner.GetComponents(t); }
-        public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return owner.GetComponentsInChildren(t, includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public void SendMessage(string method) { owner.SendMessage(method); }
         public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
         public void SendMessage(string method, object value, SendMessageOptions o) { owner.SendMessage(method, value, o); }
-        public void BroadcastMessage(string method) { owner.BroadcastMessage(method); }
-        public void BroadcastMessage(string method, object value) { owner.BroadcastMessage(method, value); }
-        public bool CompareTag(string t) { return owner.tag == t; }
     }
 
     public class SerializeField : Attribute { }
-    public class HideInInspector : Attribute { }
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
-    public class ExecuteInEditMode : Attribute { }
 
     public class Transform : Component, System.Collections.IEnumerable
     {
@@ -323,7 +287,6 @@ namespace UnityEngine
             if (p != null) p.children.Add(this);
         }
         public Transform root { get { Transform t = this; while (t.parent_ != null) t = t.parent_; return t; } }
-        public int childCount { get { return children.Count; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int i) { return children[i]; }
         public Transform Find(string path)
@@ -336,7 +299,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
         public System.Collections.IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal IEnumerable<Transform> Tree()
         {
@@ -354,14 +316,6 @@ namespace UnityEngine
             get { return parent_ == null ? localPosition : parent_.position + localPosition; }
             set { localPosition = parent_ == null ? value : value - parent_.position; }
         }
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-        public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value.x, value.y, value.z); } }
-        public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
         public Vector3 forward { get { return localRotation * Vector3.forward; } }
-        public Vector3 right { get { return localRotation * Vector3.right; } }
-        public Vector3 up { get { return localRotation * Vector3.up; } }
-        public void Translate(Vector3 v) { localPosition += v; }
-        public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e.x, e.y, e.z); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         internal static void Advance(float dt)
         {
             deltaTime = dt * timeScale;
@@ -24,22 +23,10 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Menu, Space, Return }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public int fingerId; public Vector2 position; public TouchPhase phase; }
-
     public static class Input
     {
         static bool tapped, tapNow;
         public static bool anyKeyDown { get { return tapNow; } }
-        public static bool anyKey { get { return tapNow; } }
-        public static int touchCount { get { return tapNow ? 1 : 0; } }
-        public static Touch GetTouch(int i) { return new Touch { phase = TouchPhase.Began }; }
-        public static bool GetKeyDown(KeyCode k) { return false; }
-        public static bool GetKey(KeyCode k) { return false; }
-        public static bool GetMouseButtonDown(int b) { return tapNow; }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
         /// <summary>A touch anywhere on the screen: it is seen during the next frame.</summary>
         public static void Tap() { tapped = true; tapNow = true; }
         internal static void EndFrame() { if (tapped) tapped = false; else tapNow = false; }
@@ -51,24 +38,17 @@ namespace UnityEngine
         /// <summary>Where the game's log goes; the start program may quiet it.</summary>
         public static TextWriter Out = Console.Error;
         public static void Log(object m) { Out.WriteLine("[log] " + m); }
-        public static void Log(object m, Object ctx) { Log(m); }
         public static void LogWarning(object m) { Out.WriteLine("[warning] " + m); }
-        public static void LogWarning(object m, Object ctx) { LogWarning(m); }
         public static void LogError(object m) { Out.WriteLine("[error] " + m); }
-        public static void LogError(object m, Object ctx) { LogError(m); }
         public static void LogException(Exception e) { Out.WriteLine("[exception] " + e); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void Break() { }
     }
 
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { IPhonePlayer, Android }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 
     public static class Application
@@ -80,11 +60,7 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return Path.Combine(DataRoot, "cache"); } }
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static string unityVersion = "3.5.7f6";
-        public static bool isEditor { get { return false; } }
-        public static string loadedLevelName { get { return Engine.LoadedScene; } }
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static int targetFrameRate = 30;
-        public static bool runInBackground;
         public static readonly List<string> OpenedUrls = new List<string>();
 
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
@@ -95,7 +71,6 @@ namespace UnityEngine
             Engine.Post(() => { Engine.LoadScene(name, true); op.isDone = true; });
             return op;
         }
-        public static void LoadLevelAdditive(string name) { Engine.LoadScene(name, true); }
         public static void Quit() { Debug.Log("Application.Quit"); Quitting = true; }
         public static bool Quitting;
     }
@@ -104,8 +79,6 @@ namespace UnityEngine
     {
         public static int width = 800;
         public static int height = 480;
-        public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
-        public static int sleepTimeout;
     }
 
     public static class iPhoneKeyboard
@@ -143,9 +116,6 @@ namespace UnityEngine
                 return values;
             }
         }
-        /// <summary>Forgets what was read, so the next read comes from the file (a restart).</summary>
-        public static void Reload() { values = null; }
-
         public static void SetString(string k, string v) { Values[k] = "s" + v; }
         public static void SetInt(string k, int v) { Values[k] = "i" + v; }
         public static void SetFloat(string k, float v) { Values[k] = "f" + v.ToString(System.Globalization.CultureInfo.InvariantCulture); }
@@ -159,9 +129,7 @@ namespace UnityEngine
             string v;
             return Values.TryGetValue(k, out v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : d;
         }
-        public static bool HasKey(string k) { return Values.ContainsKey(k); }
         public static void DeleteKey(string k) { Values.Remove(k); }
-        public static void DeleteAll() { Values.Clear(); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.DataRoot);
