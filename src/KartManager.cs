@@ -123,11 +123,6 @@ public class KartManager
 		return playTime_;
 	}
 
-	public bool IsPaused
-	{
-		get { return paused_; }
-	}
-
 	/// <summary>
 	/// Starts a race from parameter_: a kart under stage for each filled slot (the player's slot
 	/// always), placed on the grid by startPositions_, with the controls reset to accelerating.

@@ -20,11 +20,6 @@ public class MaintainedLerpSpeedController
 		maintainDuration_ = maintainDuration;
 	}
 
-	public SpeedControllerType Type
-	{
-		get { return SpeedControllerType.MAINTAINED_LERP; }
-	}
-
 	public bool IsFinished
 	{
 		get { return elapsed_ >= lerpDuration_ + maintainDuration_; }

@@ -45,12 +45,4 @@ public class NameTextureManager
             textures_[i] = texture;
         }
     }
-
-    /// <summary>
-    /// The tag of a kart slot, or null.
-    /// </summary>
-    public Texture2D GetTexture(int slot)
-    {
-        return slot >= 0 && slot < textures_.Length ? textures_[slot] : null;
-    }
 }
