@@ -9,8 +9,6 @@ public class KartBasicController : MonoBehaviour
 {
 	/// <summary>The kart's slot in KartManager.parameter_.kart_.</summary>
 	public int index_;
-	/// <summary>The kart's parameters; null for a player slot the menus left empty.</summary>
-	public KartParameter param_;
 	public KartState state_ = KartState.NO_STATE;
 	/// <summary>Metres driven from the start line; negative on the grid behind it.</summary>
 	public float distance_;

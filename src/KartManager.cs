@@ -166,7 +166,6 @@ public class KartManager
 				kart = go.AddComponent<AIController>();
 			}
 			kart.index_ = i;
-			kart.param_ = karts[i];
 
 			List<int> grid = parameter_.startPositions_;
 			goCourse_.AddKart(kart, (grid != null && i < grid.Count) ? grid[i] : i);

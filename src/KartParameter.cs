@@ -7,18 +7,12 @@ using UnityEngine;
 public class KartParameter
 {
 	public byte body_;
-	public byte shadow_;
 	public byte character_;
 	public string name_;
-	public PlayerType playerType_;
-	/// <summary>The driver's extra key; empty for the local player and AI.</summary>
-	public string user_;
 	public byte itemHand_;
 	public byte itemHead_;
 	public byte itemFace_;
 	public byte itemKart_;
-	/// <summary>The member's user id in a multiplayer room; empty otherwise.</summary>
-	public string userId_;
 	public byte index_;
 
 	public KartParameter(byte body, byte shadow, byte character, string name, PlayerType playerType, string user,
@@ -31,16 +25,12 @@ public class KartParameter
 		byte itemHand, byte itemHead, byte itemFace, byte itemKart, string userId)
 	{
 		body_ = body;
-		shadow_ = shadow;
 		character_ = character;
 		name_ = name;
-		playerType_ = playerType;
-		user_ = user;
 		itemHand_ = itemHand;
 		itemHead_ = itemHead;
 		itemFace_ = itemFace;
 		itemKart_ = itemKart;
-		userId_ = userId;
 		index_ = body;
 	}
 }
