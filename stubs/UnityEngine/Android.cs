@@ -9,8 +9,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public string ClassName { get; private set; }
-        public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
         public T CallStatic<T>(string method, params object[] args) { return Device.Answer<T>(method, args); }
         public void CallStatic(string method, params object[] args) { Device.Answer<object>(method, args); }
         public T Call<T>(string method, params object[] args) { return Device.Answer<T>(method, args); }

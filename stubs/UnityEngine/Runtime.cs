@@ -71,8 +71,7 @@ namespace UnityEngine
             Engine.Post(() => { Engine.LoadScene(name, true); op.isDone = true; });
             return op;
         }
-        public static void Quit() { Debug.Log("Application.Quit"); Quitting = true; }
-        public static bool Quitting;
+        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class Screen

@@ -21,12 +21,9 @@ public class WebViewObject : MonoBehaviour
     /// <summary>Whether the page is on screen.</summary>
     public bool Visible { get; private set; }
 
-    Action<string> callback;
-
-    /// <summary>Sets up the view; the callback gets the page's messages (none here).</summary>
+    /// <summary>Sets up the view; the page sends no messages here.</summary>
     public void Init(Action<string> cb, bool transparent, bool zoom, bool ua)
     {
-        callback = cb;
     }
 
     static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
