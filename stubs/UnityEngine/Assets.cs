@@ -55,9 +55,8 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public bool isPlaying { get; private set; }
-        public string Playing;
         public bool Play() { isPlaying = true; return true; }
-        public bool Play(string clip) { Playing = clip; isPlaying = true; return true; }
+        public bool Play(string clip) { isPlaying = true; return true; }
         public void Stop() { isPlaying = false; }
         public void CrossFade(string clip) { Play(clip); }
     }
@@ -73,14 +72,13 @@ namespace UnityEngine
     }
     /// <summary>The listener: volume 0 silences every sound.</summary>
     public class AudioListener : Behaviour { public static float volume = 1f; }
-    /// <summary>A bundle file read from disk; its content stays as bytes.</summary>
+    /// <summary>A bundle file on disk, known by its name; its content is not read.</summary>
     public class AssetBundle : Object
     {
-        public byte[] bytes { get; private set; }
         public static AssetBundle CreateFromFile(string path)
         {
             if (!File.Exists(path)) return null;
-            return new AssetBundle { name = Path.GetFileNameWithoutExtension(path), bytes = File.ReadAllBytes(path) };
+            return new AssetBundle { name = Path.GetFileNameWithoutExtension(path) };
         }
     }
     public class ScriptableObject : Object { }
