@@ -29,16 +29,6 @@ public class AssetDefinitionManager
     }
 
     /// <summary>
-    /// From a file or web address.
-    /// </summary>
-    public void Initialize(string url)
-    {
-        XMLElement root = new XMLElement();
-        root.parseFromUrl(url);
-        Load(root);
-    }
-
-    /// <summary>
     /// From downloaded bytes.
     /// </summary>
     public void InitializeMemory(MemoryStream ms)

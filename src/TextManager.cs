@@ -53,13 +53,6 @@ public class TextManager
         Load(root);
     }
 
-    public void Initialize(string url)
-    {
-        XMLElement root = new XMLElement();
-        root.parseFromUrl(url);
-        Load(root);
-    }
-
     public void InitializeMemory(MemoryStream ms)
     {
         XMLElement root = new XMLElement();

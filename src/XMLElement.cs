@@ -37,13 +37,6 @@ public class XMLElement
         elem_ = doc.DocumentElement;
     }
 
-    public void parseFromUrl(string url)
-    {
-        XmlDocument doc = new XmlDocument();
-        doc.Load(url);
-        elem_ = doc.DocumentElement;
-    }
-
     public string getName()
     {
         return elem_ == null ? string.Empty : elem_.Name;
