@@ -12,8 +12,6 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args) { }
         public T CallStatic<T>(string method, params object[] args) { return Device.Answer<T>(method, args); }
         public void CallStatic(string method, params object[] args) { Device.Answer<object>(method, args); }
-        public T Call<T>(string method, params object[] args) { return Device.Answer<T>(method, args); }
-        public void Call(string method, params object[] args) { Device.Answer<object>(method, args); }
         public void Dispose() { }
     }
 

@@ -257,8 +257,6 @@ namespace UnityEngine
         public Component GetComponent(Type t) { return owner.GetComponent(t); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string method) { owner.SendMessage(method); }
-        public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
-        public void SendMessage(string method, object value, SendMessageOptions o) { owner.SendMessage(method, value, o); }
     }
 
     public class SerializeField : Attribute { }
@@ -289,16 +287,6 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.parent_ != null) t = t.parent_; return t; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int i) { return children[i]; }
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
         public System.Collections.IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal IEnumerable<Transform> Tree()
         {

@@ -71,7 +71,6 @@ namespace UnityEngine
             Engine.Post(() => { Engine.LoadScene(name, true); op.isDone = true; });
             return op;
         }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class Screen

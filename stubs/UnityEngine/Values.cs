@@ -93,7 +93,6 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
     }
 
     public static class Random
