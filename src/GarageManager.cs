@@ -88,8 +88,8 @@ public class ReceiptData
 		// second, with no separators.
 		string tid = string.Format("{0}{1:00}{2:00}{3:00}{4:00}{5:00}",_time.Year, _time.Month,_time.Day, _time.Hour,_time.Minute,_time.Second);
 		
-		// Fields are separated by '#' and the record ends with '$'.
-		string value = string.Format("{0}#{1}#{2}#{3}#{4}$", _pid, _tid, tid, (int)_type , _asset);
+		// Fields are separated by '/' and the record ends with ';', as ReceiptManager.LoadRegistry reads them.
+		string value = string.Format("{0}/{1}/{2}/{3}/{4};", _pid, _tid, tid, (int)_type , _asset);
 
 		return value;
 	}
