@@ -142,8 +142,18 @@ public class list_shop_menu_front : MonoBehaviour {
 		RefreshSoldout();
 	}
 	
+	/// <summary>Shows the price with its currency, and "owned" once the player has the product for good.</summary>
 	private void RefreshSoldout()
 	{
+		if (!bIsInitialized)
+			return;
+		foreach (SpriteText st in transform.parent.gameObject.GetComponentsInChildren(typeof(SpriteText), true))
+		{
+			if (st.name == "Price")
+				st.Text = comp_explain_shop.PriceText(productDisplay);
+			else if (st.name == "soldOut")
+				st.Text = comp_explain_shop.IsSoldOut(productDisplay) ? MenuTextManager.Inst.GetText("SHOP_SOLD_OUT") : string.Empty;
+		}
 	}
 	
 	private void RefreshList()
