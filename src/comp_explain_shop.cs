@@ -112,6 +112,11 @@ public class comp_explain_shop : MonoBehaviour
 		RefreshList();
 	}
 
+	/// <summary>Another tab was chosen: the menu puts that tab's own panel up in place of this one.</summary>
+	void ShopMenuChanged()
+	{
+	}
+
 	/// <summary>Opens the purchase popup for the selected product.</summary>
 	void buyBtnClicked()
 	{

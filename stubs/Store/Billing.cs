@@ -33,15 +33,15 @@ public static class Billing
         {
             offered.Clear();
             offered.AddRange(((string)a[1]).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries));
-            Device.Send("NativeHelper", "ResPurchaseInit", "");
+            Reply("ResPurchaseInit", "");
             return null;
         };
-        Device.Answers["PurchaseReqInfomation"] = a => { Device.Send("NativeHelper", "ResPurchaseInfo", Info()); return null; };
+        Device.Answers["PurchaseReqInfomation"] = a => { Reply("ResPurchaseInfo", Info()); return null; };
         Device.Answers["PurchaseReqBuy"] = a => { Buy((string)a[0]); return null; };
-        Device.Answers["PurchaseReqQuery"] = a => { Device.Send("NativeHelper", "ResPurchaseQuery", string.Join(";", Pending.Values)); return null; };
+        Device.Answers["PurchaseReqQuery"] = a => { Reply("ResPurchaseQuery", string.Join(";", Pending.Values)); return null; };
         Device.Answers["PurchaseReqConfirm"] = a =>
         {
-            if (Pending.Remove((string)a[0])) Device.Send("NativeHelper", "ResPurchaseConfirm", (string)a[0]);
+            if (Pending.Remove((string)a[0])) Reply("ResPurchaseConfirm", (string)a[0]);
             return null;
         };
         Device.Answers["PurchaseReqRelease"] = a => { offered.Clear(); return null; };
@@ -59,6 +59,9 @@ public static class Billing
                 Catalogue[code] = new[] { (string)e.Element("Asset"), "₩" + price.ToString("#,##0", CultureInfo.InvariantCulture) };
         }
     }
+
+    /// <summary>The plugin answers after the call has returned, on a later frame.</summary>
+    static void Reply(string method, string arg) { Engine.Post(() => Device.Send("NativeHelper", method, arg)); }
 
     static string B64(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
 
@@ -78,7 +81,7 @@ public static class Billing
     {
         if (!Pays || !Catalogue.ContainsKey(code))
         {
-            Device.Send("NativeHelper", "ResPurchaseFail", NotPaid);
+            Reply("ResPurchaseFail", NotPaid);
             return;
         }
         string order = "GPA." + Guid.NewGuid().ToString("N");
@@ -86,6 +89,6 @@ public static class Billing
             ? B64("{\"orderId\":\"" + order + "\",\"productId\":\"" + code + "\",\"purchaseTime\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"purchaseState\":0}") + "/" + B64("sign-" + order)
             : B64(order) + "/" + B64("sign-" + order) + "/" + B64(code);
         Pending[code] = receipt;
-        Device.Send("NativeHelper", "ResPurchaseBuy", receipt);
+        Reply("ResPurchaseBuy", receipt);
     }
 }
