@@ -58,6 +58,8 @@ public class ShopTests
         shop.SaveReceipt(new RSReceipt(1004, "RUSH", "order-1", 1, "sign", 3, "data") { BillingCode = "rush.char.tess" });
         RSShopMgr later = new RSShopMgr();
         later.LoadReceipt();
+        later.LoadReceipt();
+        Assert.Equal(1, later.GetReceiptCount());
         RSReceipt kept = later.GetReceipt("rush.char.tess");
         Assert.Equal(("order-1", 1004, 3), (kept.OrderID, kept.ProductID, kept.TryCount));
         later.SetProcessDone(kept);

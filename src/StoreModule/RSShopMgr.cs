@@ -262,8 +262,8 @@ namespace StoreModule
         }
 
         /// <summary>
-        /// Appends every receipt found in proc to mReceipt without clearing the list first, so
-        /// calling it twice adds duplicates.
+        /// Appends every receipt found in proc to mReceipt, except one already held (by OrderID),
+        /// such as a receipt the store's query has just handed over.
         /// </summary>
         public void LoadReceipt()
         {
@@ -290,7 +290,8 @@ namespace StoreModule
                             //!< Player를 바이너리로 직렬화 시킴. 
                             receipt = bf.Deserialize(fs) as RSReceipt;
 
-                            mReceipt.Add(receipt);
+                            if (!mReceipt.Exists(r => r.OrderID == receipt.OrderID))
+                                mReceipt.Add(receipt);
 
                             //!< 다 사용한 파일 객체는 닫아준다.
                             fs.Close();
