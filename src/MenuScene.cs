@@ -113,7 +113,8 @@ public class MenuScene : MonoBehaviourStage
 
         // Expired subscription items are replaced by the item stored under key 0 of the same
         // dictionary, so key 0 must exist. Slot 0 of ChangeKartCharacter is the character and slot
-        // 1 is the kart.
+        // 1 is the kart. A subscription's remains_ is the seconds it had left at purchasedTime_
+        // (when the garage got it), so it has run out once that many seconds have passed.
         foreach(KeyValuePair<int, RushItemInfo> p in GarageManager.Instance.myItems[AssetType.CHARACTER])
         {
             if(p.Value.useType_ == RushItemUseType.USE_SUBSCRIPTION)
