@@ -19,10 +19,11 @@ public class ShopTests
         string users = Path.Combine(dir, "gameserver-users.json");
         File.WriteAllText(users, "{ \"NextChar\": 2, \"Users\": [ { \"Id\": \"device-0001\", \"Name\": \"RUSH\", \"CharId\": 1, \"Lucci\": 2500 } ] }");
         string output = HostRun.Run(dir, ToMenu + "press main_shop/touchArea; wait 1; " + Buy
-            + "press shop_row1/touchArea; " + Buy + "press selectType1; wait 0.5; " + Buy);
+            + "press shop_row1/touchArea; " + Buy + "press selectType1; wait 0.5; " + Buy
+            + "press menuBack_Btn; wait 0.5; press main_garage/touchArea; wait 1; show");
         string[] shows = Regex.Matches(output, @"scene: [\s\S]*?popups: [^\n]*").Select(m => m.Value).ToArray();
 
-        Assert.Equal(3, shows.Length);
+        Assert.Equal(4, shows.Length);
         Assert.Contains("message  SpriteText  \"Thank you! Your purchase is complete.\"", shows[0]);
         Assert.Contains("myLucci_title  SpriteText  \"500\"", shows[0]);
         Assert.Contains("shop_row0/soldOut  SpriteText  \"Owned\"", shows[0]);
@@ -38,6 +39,7 @@ public class ShopTests
         Assert.Contains("explainPrice  SpriteText  \"3000 Lucci\"", shows[2]);
         Assert.Contains("message  SpriteText  \"The purchase did not go through.\"", shows[2]);
         Assert.Contains("myLucci_title  SpriteText  \"500\"", shows[2]);
+        Assert.Contains("garage_row1/Title  SpriteText  \"Rolo\"", shows[3]);
     }
 
     [Fact]
