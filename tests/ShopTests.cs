@@ -9,8 +9,8 @@ using Xunit;
 /// <summary>The shop from the main menu: Lucci buys through the game server, cash buys through the store; receipts kept.</summary>
 public class ShopTests
 {
-    const string ToMenu = "wait 4; tap; wait 2; native NativeHelper UserAgreeResult true; wait 4; press okBtn; wait 1; press btn_close; wait 2; ";
-    const string Buy = "press buyBtn; wait 0.2; press popupShopPurchase(Clone)/yesBtn; wait 1; show; press okBtn; ";
+    const string ToMenu = "wait 4; tap; wait 2; native NativeHelper UserAgreeResult true; wait 4; press okBtn; wait 1; press btn_close; wait 3; ";
+    const string Buy = "press buyBtn; wait 0.2; press popupShopPurchase(Clone)/yesBtn; wait 2; show; press okBtn; ";
 
     [Fact]
     public void LucciBuyTakesThePriceTooLittleLucciAndUnpaidCashAreRefused()
