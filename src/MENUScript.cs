@@ -7,7 +7,8 @@ using UnityEngine;
 /// the view Resources/Prefabs/TARGET_MODE/name, shown with playPrefab and taken off with
 /// removePrefab. In the menu scene one MENUScript object shows the current menu: the prefabs that
 /// MenuDefinition.xml lists under "Prefab" (names separated by ',') for the entry of that
-/// position, and the menu's list (a UIScrollList named "ScrollList...").
+/// position, and the menu's list (a UIScrollList named "ScrollList..."), filled with the menu's
+/// rows when it has a row prefab (see FillList).
 /// </summary>
 public class MENUScript : MonoBehaviour
 {
@@ -120,6 +121,8 @@ public class MENUScript : MonoBehaviour
 	/// <summary>The prefabs that the current menu put on screen.</summary>
 	readonly List<string> menuPrefabs_ = new List<string>();
 	int shownListIndex_ = -1;
+	/// <summary>The selection of the list when the menu scene ended: the race's HUD reads its track by it.</summary>
+	static int leftListIndex_;
 
 	void Awake()
 	{
@@ -135,6 +138,7 @@ public class MENUScript : MonoBehaviour
 	{
 		if (Instance == this)
 			Instance = null;
+		leftListIndex_ = !ReferenceEquals(list, null) ? shownListIndex_ : 0;
 		list = null;
 	}
 
@@ -182,6 +186,7 @@ public class MENUScript : MonoBehaviour
 				break;
 			}
 		}
+		FillList(MenuAssetDefinitionManager.Instance.GetXmlData("Asset", currentMenuPos));
 		shownListIndex_ = getListIndex();
 
 		// The ranking menu asks the game server for every ranking userData keeps; each reply
@@ -194,6 +199,29 @@ public class MENUScript : MonoBehaviour
 				sMsg.Initialize(key, CMDMESSAGE.TRACK_RANKING);
 				MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
 			}
+		}
+	}
+
+	/// <summary>
+	/// An empty list of a menu that has a row prefab (list/list_ASSET_menu_front) gets one row a
+	/// mission for the mission menu, one a track for the others; row i is named ROWPREFAB_i.
+	/// </summary>
+	static void FillList(string asset)
+	{
+		if (list == null || list.Count > 0 || string.IsNullOrEmpty(asset))
+			return;
+		string rowName = "list_" + asset + "_menu_front";
+		GameObject row = (GameObject)Resources.Load("Prefabs/" + TARGET_MODE + "/list/" + rowName, typeof(GameObject));
+		if (row == null)
+			return;
+		int count = currentMenuPos == (int)MENU_TYPE.MISSION
+			? MissionAssetDefinitionManager.Instance.GetAssetCount()
+			: TrackAssetDefinitionManager.Instance.GetAssetCount();
+		for (int i = 0; i < count; i++)
+		{
+			IUIListObject item = list.CreateItem(row);
+			if (item != null)
+				item.gameObject.name = rowName + "_" + i;
 		}
 	}
 
@@ -217,9 +245,14 @@ public class MENUScript : MonoBehaviour
 		return (int)MENU_TYPE.GAME_CONTROL;
 	}
 
-	/// <summary>The selected entry of the current menu's list: the item scrolled to (0 without a list).</summary>
+	/// <summary>
+	/// The selected entry of the current menu's list: the item scrolled to (0 without a list);
+	/// out of the menu scene, the one selected when it ended.
+	/// </summary>
 	public static int getListIndex()
 	{
+		if (Instance == null)
+			return leftListIndex_;
 		if (list == null || list.Count == 0)
 			return 0;
 		return Mathf.RoundToInt(Mathf.Clamp01(list.ScrollPosition) * (list.Count - 1));

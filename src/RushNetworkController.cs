@@ -76,10 +76,15 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		RushServer.Inst.PacketHandler = this;
 	}
 
+	/// <summary>
+	/// Registers as the client (RUSHCLIENT_MESSAGE) and as the receiver of the local network work
+	/// (RUSHSERVER_MESSAGE, MonoBehaviourMessageCategory.NETWORK1025).
+	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
 		RegistMonoBehaviour((int)MonoBehaviourSortOrder.RUSH_CLIENT);
+		RegistMonoBehaviour((int)MonoBehaviourMessageCategory.NETWORK1025);
 	}
 
 	public override void ReceiveMessage(int senderId, MonoBehaviourMessage msg)
@@ -87,10 +92,12 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		base.ReceiveMessage(senderId, msg);
 
 		MonoBehaviourMessage2Param<int, int> m = msg as MonoBehaviourMessage2Param<int, int>;
-		if (m == null || msg.type_ != MonoBehaviourMessageType.RUSHCLIENT_MESSAGE)
+		if (m == null)
 			return;
-
-		Request(m.param2_, m.param1_);
+		if (msg.type_ == MonoBehaviourMessageType.RUSHCLIENT_MESSAGE)
+			Request(m.param2_, m.param1_);
+		else if (msg.type_ == MonoBehaviourMessageType.RUSHSERVER_MESSAGE && m.param2_ == CMDMESSAGE.ROOM_LEAVE)
+			LeaveRoom(false);
 	}
 
 	/// <summary>
@@ -107,12 +114,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			RushServerInfo.serverInfo.ResetSession();
 			return;
 		case CMDMESSAGE.ROOM_LEAVE:
-			Queue(RushServerType.TYPE_GAME, new RushPacket(), cmd, arg);
-			RushServer.Inst.RelayClose(false);
-			RushServer.Inst.Mode = RushSessionMode.CLIENT;
-			userData.Instance.mWaitRoomData.bInGame = false;
-			if (MENUScript.Instance != null)
-				MENUScript.Instance.InvokeRoomList();
+			LeaveRoom(true);
 			return;
 		}
 
@@ -384,7 +386,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			(p, arg) => OnGetRecord((GetRecordPacket)p));
 		commands_[CMDMESSAGE.RECORD_UPDATE] = new Command(GAME,
 			arg => new RecordUpdatePacket(KartOptions.Instance.DefaultUserSN, RaceTrack(), RaceMode(), arg, (short)KartManager.Instance.parameter_.gameType_),
-			(p, arg) => Debug.Log("[RushNetworkController] record update : " + ((RecordUpdatePacket)p).Response));
+			(p, arg) => OnRecordUpdate((RecordUpdatePacket)p, arg));
 		commands_[CMDMESSAGE.TRACK_RANKING] = new Command(GAME, arg =>
 		{
 			TrackRankingPacket p = new TrackRankingPacket();
@@ -464,7 +466,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			(p, arg) => FriendResult("Add", ((GFriendAddPacket)p).nResponse, ((GFriendAddPacket)p).kpJSONData));
 		commands_[CMDMESSAGE.FRIEND_DELETE] = new Command(GAME,
 			arg => new GFriendDeletePacket(),
-			(p, arg) => FriendResult("Delete", ((GFriendDeletePacket)p).nResponse, null));
+			(p, arg) => FriendResult("Delete", ((GFriendDeletePacket)p).nResponse, JSONObject.StringType(((GFriendDeletePacket)p).n32CharacterID.ToString())));
 		commands_[CMDMESSAGE.FRIEND_LIST] = new Command(GAME,
 			arg => new GFriendListPacket(),
 			(p, arg) => FriendResult("List", ((GFriendListPacket)p).nResponse, ((GFriendListPacket)p).kpJSONFriendList));
@@ -500,6 +502,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		SetUser(p.RushPoint, p.Lucci, p.Win, p.Lose, p.TotalClearedMission, p.name);
 		SetItems(p.myItemCount, p.PurchasedID, p.ProductID, p.ItemType, p.ItemID, p.ItemUseType, p.remainCount);
 		nextHeartBeat_ = Time.realtimeSinceStartup + HEART_INTERVAL;
+		Request(CMDMESSAGE.GET_RECORD, 0);
 	}
 
 	/// <summary>
@@ -558,6 +561,10 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		GarageManager.Instance.SaveRushPurchasedProductList();
 	}
 
+	/// <summary>
+	/// The server's records are the player's best times (kept where they beat the stored ones)
+	/// and the ranking's own records.
+	/// </summary>
 	private void OnGetRecord(GetRecordPacket p)
 	{
 		if (p.Response != 0)
@@ -565,11 +572,28 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		Dictionary<int, RankingData> ranking = userData.Instance.mRankingDataDict;
 		for (int i = 0; i < p.TrackCount; i++)
 		{
+			KartOptions.Instance.SetBestTime(p.Track[i], p.GameMode[i], p.Record[i] / 1000f);
 			int key = p.Track[i] * 10 + p.GameMode[i];
 			if (ranking.ContainsKey(key))
 				userData.Instance.setMyRanking(key, ranking[key].myRanking, p.Record[i]);
 		}
+		KartOptions.Instance.SaveRegistry();
 		Notify("RefreshList");
+	}
+
+	/// <summary>
+	/// The server took the race's time (arg, in milliseconds): the player's records count the
+	/// race (Statistics).
+	/// </summary>
+	private void OnRecordUpdate(RecordUpdatePacket p, int arg)
+	{
+		if (p.Response != 0)
+		{
+			Debug.LogError("[RushNetworkController] record refused : " + p.Response);
+			return;
+		}
+		KartManager manager = KartManager.Instance;
+		Statistics.Instance.RaceFinished(RaceTrack(), (GameMode)RaceMode(), manager.parameter_.gameType_, manager.finishRank_, arg / 1000f);
 	}
 
 	private void OnTrackRanking(TrackRankingPacket p)
@@ -638,6 +662,23 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 	}
 
 	#endregion
+
+	/// <summary>
+	/// Leaves the room (a server room tells the game server; a computer room is left here alone)
+	/// and goes back to the room list.
+	/// </summary>
+	private void LeaveRoom(bool serverRoom)
+	{
+		if (serverRoom)
+			Queue(RushServerType.TYPE_GAME, new RushPacket(), CMDMESSAGE.ROOM_LEAVE, 0);
+		RushServer.Inst.RelayClose(false);
+		RushServer.Inst.Mode = RushSessionMode.CLIENT;
+		userData.Instance.mWaitRoomData.bInGame = false;
+		userData.Instance.mWaitRoomData.RoomNumber = 0;
+		userData.Instance.mWaitRoomData.RoomTicket = 0;
+		if (MENUScript.Instance != null)
+			MENUScript.Instance.InvokeRoomList();
+	}
 
 	private void EnterRoom(long roomNumber, string ip, int port, long ticket, RushSessionMode mode)
 	{
@@ -715,11 +756,19 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 	}
 
 	/// <summary>
-	/// Friend replies go back to the phone's friend list (opened by NXMPFriendListLaunch).
+	/// A friend reply goes back to the phone's friend list, the one that asked for it, while that
+	/// list is open (MenuScene's NXMPFriendListLaunch sets "ShowFriendList", the phone's
+	/// InformerNXMPFriendListClose clears it): the request's kind, the server's response and, on
+	/// success, the JSON the packet built (the friend added, the friend list, the id deleted).
 	/// </summary>
 	private static void FriendResult(string kind, int response, JSONObject data)
 	{
 		string json = (response == 0 && data != null) ? data.print() : string.Empty;
+		if (PlayerPrefs.GetInt("ShowFriendList", 0) != 1)
+		{
+			Debug.Log("[RushNetworkController] friend " + kind + " : " + response + " " + json + " (the friend list is closed)");
+			return;
+		}
 		AndroidJavaClass native = new AndroidJavaClass(NATIVE_CLASS);
 		native.CallStatic("NXMPFriendResult", kind, response, json);
 	}
