@@ -22,8 +22,15 @@ public class GameServerLoginTests
     public void ServerStoppedMidSessionGivesTheReconnectBox()
     {
         string dir = HostRun.NewDataDir();
-        GameServer server = new GameServer(Path.Combine(dir, "server.json")) { Log = TextWriter.Null }.Start();
-        Task stop = Task.Delay(25000).ContinueWith(t => server.Stop());
+        StringWriter log = new StringWriter();
+        GameServer server = new GameServer(Path.Combine(dir, "server.json")) { Log = TextWriter.Synchronized(log) }.Start();
+        // The server goes down two seconds after the game connection is made.
+        Task stop = Task.Run(async () =>
+        {
+            for (int i = 0; i < 1200 && !log.ToString().Contains("2 from device-0001"); i++) await Task.Delay(100);
+            await Task.Delay(2000);
+            server.Stop();
+        });
         string output = HostRun.Run(dir, ToMenu + "; wait 20; press main_multi/touchArea; wait 1; show", gameServerPort: server.Port);
         stop.Wait();
         Assert.Contains("mainmenu_myInfo_myLucci_text  SpriteText  \"0\"", output);
