@@ -24,7 +24,7 @@ public class InitSceneTests
         File.WriteAllText(version, File.ReadAllText(version).Replace("<Min>1.0.0</Min>", "<Min>2.0.0</Min>").Replace("<Max>1.0.0</Max>", "<Max>2.0.0</Max>"));
         string output = HostRun.Run(HostRun.NewDataDir(), "wait 3; tap; wait 1; show", content);
         Assert.DoesNotContain("GET /1.0/AssetList.xml", output);
-        Assert.Contains("msgBox(Clone)/message", output);
+        Assert.Contains("msgBox(Clone)/message  SpriteText  \"A new version of the game is out.", output);
         Assert.DoesNotContain("scene: track_eula", output);
     }
 
