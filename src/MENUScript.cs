@@ -217,11 +217,29 @@ public class MENUScript : MonoBehaviour
 		int count = currentMenuPos == (int)MENU_TYPE.MISSION
 			? MissionAssetDefinitionManager.Instance.GetAssetCount()
 			: TrackAssetDefinitionManager.Instance.GetAssetCount();
+		FillRows(row, count, rowName + "_");
+	}
+
+	/// <summary>
+	/// Empties the menu's list and gives it count rows of the row prefab, named PREFIX0, PREFIX1…;
+	/// the row prefab is the menu's ListPrefabFront when none is given. Nothing without a list or row.
+	/// </summary>
+	public static void FillRows(GameObject row, int count, string prefix)
+	{
+		if (row == null)
+		{
+			string rowName = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", currentMenuPos);
+			if (!string.IsNullOrEmpty(rowName))
+				row = (GameObject)Resources.Load("Prefabs/" + TARGET_MODE + "/" + rowName, typeof(GameObject));
+		}
+		if (list == null || row == null)
+			return;
+		list.ClearList(true);
 		for (int i = 0; i < count; i++)
 		{
 			IUIListObject item = list.CreateItem(row);
 			if (item != null)
-				item.gameObject.name = rowName + "_" + i;
+				item.gameObject.name = prefix + i;
 		}
 	}
 

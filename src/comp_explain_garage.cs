@@ -45,19 +45,7 @@ public class comp_explain_garage : MonoBehaviour
 
 	void FillList()
 	{
-		UIScrollList list = MENUScript.list;
-		string rowName = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", MENUScript.currentMenuPos);
-		GameObject row = string.IsNullOrEmpty(rowName) ? null
-			: (GameObject)Resources.Load("Prefabs/" + MENUScript.TARGET_MODE + "/" + rowName, typeof(GameObject));
-		if (list == null || row == null)
-			return;
-		list.ClearList(true);
-		for (int i = 0; i < GarageManager.Instance.myItems[curAssetType].Count; i++)
-		{
-			IUIListObject item = list.CreateItem(row);
-			if (item != null)
-				item.gameObject.name = "garage_row" + i;
-		}
+		MENUScript.FillRows(null, GarageManager.Instance.myItems[curAssetType].Count, "garage_row");
 	}
 
 	/// <summary>The asset of the selected row: the rows follow the garage's key order.</summary>

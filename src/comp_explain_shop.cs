@@ -47,19 +47,10 @@ public class comp_explain_shop : MonoBehaviour
 	/// <summary>One row per display slot; the rows read their product by their index.</summary>
 	void FillList()
 	{
-		UIScrollList list = MENUScript.list;
-		string rowName = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", MENUScript.currentMenuPos);
-		GameObject row = string.IsNullOrEmpty(rowName) ? null
-			: (GameObject)Resources.Load("Prefabs/" + MENUScript.TARGET_MODE + "/" + rowName, typeof(GameObject));
-		if (list == null || row == null)
-			return;
-		list.ClearList(true);
-		for (int i = 0; shopManager.Instance.productDisplayDict[curAssetType].ContainsKey(i); i++)
-		{
-			IUIListObject item = list.CreateItem(row);
-			if (item != null)
-				item.gameObject.name = "shop_row" + i;
-		}
+		int count = 0;
+		while (shopManager.Instance.productDisplayDict[curAssetType].ContainsKey(count))
+			count++;
+		MENUScript.FillRows(null, count, "shop_row");
 	}
 
 	RushProduct Selected()
