@@ -152,7 +152,7 @@ public class list_multi_menu_waitingroom_s : MonoBehaviour
 		bIsInitialized = true;
 		
 		// Only the host may touch a slot; Btn is null here if no child is named touchArea.
-		if(RushNetworkManager.Inst.RushServer.Mode ==  RushSessionMode.HOST)
+		if(CanPickTrack())
 		{
 			Btn.collider.enabled = true;
 			GameTrackChanged();
@@ -242,11 +242,20 @@ public class list_multi_menu_waitingroom_s : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// The host picks the track; on the make-room screen (menu position 6) the player making the
+	/// room is its host-to-be.
+	/// </summary>
+	private bool CanPickTrack()
+	{
+		return RushNetworkManager.Inst.RushServer.Mode == RushSessionMode.HOST || MENUScript.currentMenuPos == 6;
+	}
+	
+	/// <summary>
 	/// Reached by name from the touchArea button; non-hosts never scroll.
 	/// </summary>
 	private void touchArea()
 	{		
-		if(RushNetworkManager.Inst.RushServer.Mode == RushSessionMode.HOST)
+		if(CanPickTrack())
 		{
 			MENUScript.list.ScrollToItem(newItem.Index, 1.0f);
 		}
