@@ -1,22 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// A computer-driven kart. Its pace is a delta tick: the share of a lap it drives a second, drawn
-/// once per race; a speed controller (AISpeedEnhancer's) may change it for a while.
+/// A computer-driven kart. Its pace is a delta tick: the share of a lap it drives a second, set
+/// once per race by its kart body's grade; a speed controller (AISpeedEnhancer's) may change it for
+/// a while.
 /// </summary>
 public class AIController : KartBasicController
 {
-	/// <summary>Range of the drawn delta tick; 0.0278 is the player's top speed on a lap.</summary>
-	public const float MIN_DELTA_TICK = 0.024f;
-	public const float MAX_DELTA_TICK = 0.030f;
+	/// <summary>Pace of a grade-3 body: the player's top speed on a lap. Each grade below drives
+	/// GRADE_STEP less; each kart differs by up to SPREAD either way.</summary>
+	public const float TOP_DELTA_TICK = 0.0278f;
+	public const float GRADE_STEP = 0.0022f;
+	public const float SPREAD = 0.0003f;
 
 	float baseDeltaTick_;
 	float deltaTick_;
 	MaintainedLerpSpeedController speedController_;
 
-	void Awake()
+	/// <summary>
+	/// The pace of the kart body (KartParameter.body_) by its Grade in the kart definitions, 1
+	/// weakest to 3.
+	/// </summary>
+	public void SetBody(byte body)
 	{
-		baseDeltaTick_ = Random.Range(MIN_DELTA_TICK, MAX_DELTA_TICK);
+		int grade = int.Parse(KartAssetDefinitionManager.Instance.GetXmlDataById("Grade", body));
+		baseDeltaTick_ = TOP_DELTA_TICK - (3 - grade) * GRADE_STEP + Random.Range(-SPREAD, SPREAD);
 		deltaTick_ = baseDeltaTick_;
 	}
 

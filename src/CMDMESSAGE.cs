@@ -19,16 +19,12 @@ public static class CMDMESSAGE
 	public const int PURCHASE_ITEM = 6;
 	/// <summary>LucciItemBuyPacket; argument: the product id.</summary>
 	public const int LUCCI_ITEM_BUY = 7;
-	/// <summary>UseItemPacket; argument: the purchase id of the item used.</summary>
-	public const int USE_ITEM = 8;
 	/// <summary>GetRecordPacket: the player's records on the server.</summary>
 	public const int GET_RECORD = 9;
 	/// <summary>RecordUpdatePacket of the current race; argument: the record in milliseconds.</summary>
 	public const int RECORD_UPDATE = 10;
 	/// <summary>TrackRankingPacket; argument: the ranking key of userData, track * 10 + mode.</summary>
 	public const int TRACK_RANKING = 11;
-	/// <summary>SingleCompensationPacket of the current race; argument: the player's rank.</summary>
-	public const int SINGLE_COMPENSATION = 12;
 	/// <summary>AIGameEndPacket of the current room race; argument: the player's rank.</summary>
 	public const int AI_GAME_END = 13;
 	/// <summary>RoomListPacket; argument: 0 for every room, 1 for rooms with friends.</summary>
@@ -39,6 +35,8 @@ public static class CMDMESSAGE
 	public const int ROOM_CHECK_IN = 16;
 	/// <summary>Leaves the room: tells the game server and closes the relay connection.</summary>
 	public const int ROOM_LEAVE = 17;
+	/// <summary>MissionDataSave2Packet of the current race; argument: the mission cleared in it.</summary>
+	public const int MISSION_DATA_SAVE = 18;
 	public const int FRIEND_ADD = 20;
 	public const int FRIEND_DELETE = 21;
 	public const int FRIEND_LIST = 22;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The race scene's stage: starts KartManager's race from its parameters, runs it each frame and
 /// takes the pause buttons' GAMESTAGE_COMMAND (sent to MonoBehaviourSortOrder.GAME_STAGE): PAUSE
 /// stops the race clock and the karts, RESUME lets them go on. After the player's goal it goes
-/// back to the menus.
+/// back to the menus. Of the two control panels only the chosen one (A or B) shows.
 /// </summary>
 public class GameStage : MonoBehaviourStage
 {
@@ -15,6 +15,9 @@ public class GameStage : MonoBehaviourStage
 		StageController.Instance.SetBgm(StageType.GAME);
 		StageController.Instance.BeginStage();
 		KartManager.Instance.BeginRace(transform);
+		// Only the control panel of the chosen layout (InputController.Type) shows.
+		GameObject.Find("gamePanelA").SetActive(InputController.Instance.Type == InputControllerType.A);
+		GameObject.Find("gamePanelB").SetActive(InputController.Instance.Type == InputControllerType.B);
 	}
 
 	/// <summary>Seconds from the player's goal to the change back to the menus.</summary>

@@ -125,7 +125,8 @@ public class KartManager
 
 	/// <summary>
 	/// Starts a race from parameter_: a kart under stage for each filled slot (the player's slot
-	/// always), placed on the grid by startPositions_, with the controls reset to accelerating.
+	/// always), placed on the grid by startPositions_, with the controls reset to accelerating. A
+	/// computer kart's pace follows its body (AIController.SetBody).
 	/// </summary>
 	public void BeginRace(Transform stage)
 	{
@@ -163,7 +164,9 @@ public class KartManager
 			}
 			else
 			{
-				kart = go.AddComponent<AIController>();
+				AIController ai = go.AddComponent<AIController>();
+				ai.SetBody(karts[i].body_);
+				kart = ai;
 			}
 			kart.index_ = i;
 

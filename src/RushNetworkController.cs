@@ -373,14 +373,6 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		commands_[CMDMESSAGE.LUCCI_ITEM_BUY] = new Command(GAME,
 			arg => new LucciItemBuyPacket(arg),
 			(p, arg) => OnLucciItemBuy((LucciItemBuyPacket)p));
-		commands_[CMDMESSAGE.USE_ITEM] = new Command(GAME, arg =>
-		{
-			UseItemPacket p = new UseItemPacket();
-			p.isCyletixIDLogin = (byte)KartOptions.Instance.IsCyletixUser;
-			p.UserID = KartOptions.Instance.DefaultUserSN;
-			p.PurchaseHistoryID = arg;
-			return p;
-		}, (p, arg) => OnUseItem((UseItemPacket)p));
 		commands_[CMDMESSAGE.GET_RECORD] = new Command(GAME,
 			arg => new GetRecordPacket(),
 			(p, arg) => OnGetRecord((GetRecordPacket)p));
@@ -394,13 +386,13 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			p.myMode = (byte)(arg % 10);
 			return p;
 		}, (p, arg) => OnTrackRanking((TrackRankingPacket)p));
-		commands_[CMDMESSAGE.SINGLE_COMPENSATION] = new Command(GAME, arg =>
+		commands_[CMDMESSAGE.MISSION_DATA_SAVE] = new Command(GAME, arg =>
 		{
-			SingleCompensationPacket p = new SingleCompensationPacket();
+			MissionDataSave2Packet p = new MissionDataSave2Packet();
 			p.Track = RaceTrack();
 			p.GameMode = RaceMode();
-			p.Level = (byte)KartManager.Instance.parameter_.gameType_;
-			p.Ranking = (byte)arg;
+			p.MissionCleared = (byte)arg;
+			p.Ranking = (byte)KartManager.Instance.finishRank_;
 			p.Kart = (short)KartOptions.Instance.Kart;
 			p.Character = (short)KartOptions.Instance.Character;
 			p.Record = RaceRecord();
@@ -409,9 +401,8 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			return p;
 		}, (p, arg) =>
 		{
-			SingleCompensationPacket s = (SingleCompensationPacket)p;
-			if (s.Response == 0)
-				Reward(s.RushPoint, s.Lucci);
+			if (((MissionDataSave2Packet)p).Response != 0)
+				Debug.LogError("[RushNetworkController] cleared mission " + arg + " refused : " + ((MissionDataSave2Packet)p).Response);
 		});
 		commands_[CMDMESSAGE.AI_GAME_END] = new Command(GAME, arg =>
 		{
@@ -546,21 +537,6 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 		RSShopMgr.Inst.PurchaseMessage(done ? RSShopMgr.ProcResult.ProcResult_Success : RSShopMgr.ProcResult.ProcResult_Hold);
 	}
 
-	private void OnUseItem(UseItemPacket p)
-	{
-		if (p.Response != 0)
-			return;
-		foreach (Dictionary<int, RushItemInfo> items in GarageManager.Instance.myItems.Values)
-		{
-			foreach (RushItemInfo item in items.Values)
-			{
-				if (item.purchasedId_ == p.PurchaseHistoryID)
-					item.remains_ = p.CurItemCount;
-			}
-		}
-		GarageManager.Instance.SaveRushPurchasedProductList();
-	}
-
 	/// <summary>
 	/// The server's records are the player's best times (kept where they beat the stored ones)
 	/// and the ranking's own records.
@@ -583,7 +559,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 
 	/// <summary>
 	/// The server took the race's time (arg, in milliseconds): the player's records count the
-	/// race (Statistics).
+	/// race (Statistics), and a mission cleared in it goes to the server (MISSION_DATA_SAVE).
 	/// </summary>
 	private void OnRecordUpdate(RecordUpdatePacket p, int arg)
 	{
@@ -593,7 +569,10 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 			return;
 		}
 		KartManager manager = KartManager.Instance;
+		int cleared = KartOptions.Instance.TotalClearedMission;
 		Statistics.Instance.RaceFinished(RaceTrack(), (GameMode)RaceMode(), manager.parameter_.gameType_, manager.finishRank_, arg / 1000f);
+		if (KartOptions.Instance.TotalClearedMission > cleared)
+			Request(CMDMESSAGE.MISSION_DATA_SAVE, cleared);
 	}
 
 	private void OnTrackRanking(TrackRankingPacket p)

@@ -15,14 +15,16 @@ public class MultiplayTests
         using (Player a = players[0])
         using (Player b = players[1])
         {
-            a.Type("press main_multi/touchArea; wait 2; press createBtn; press modeBtn; press makeBtn; wait 2; show");
+            a.Type("press main_multi/touchArea; wait 2; press createBtn; press track2/touchArea; press modeBtn; press makeBtn; wait 2; show");
             Assert.True(a.Until(InWaitingRoom));
             Assert.Contains("[game] 15 from phone-a", a.Output);
 
             b.Type(RoomList);
             Assert.True(b.Until(InRoomList));
-            // The server's room comes first, with its host's name; computer rooms fill the other nine.
-            Assert.Contains("room0/mainModeTitle  SpriteText  \"Village Loop\"", b.Output);
+            // The server's room comes first, on the host's track and mode, with its host's name;
+            // computer rooms fill the other nine.
+            Assert.Contains("room0/mainModeTitle  SpriteText  \"Harbor Run\"", b.Output);
+            Assert.Contains("room0/speed_item  AutoSprite  mode_speed", b.Output);
             Assert.Contains("room0/id_text  SpriteText  \"RUSH\"", b.Output);
             Assert.Equal(9, Regex.Matches(b.Output, "id_text  SpriteText  \"AI - ").Count);
 
@@ -30,6 +32,7 @@ public class MultiplayTests
             Assert.True(b.Until(InWaitingRoom));
             Assert.True(a.Until("[game] 16 from phone-b"));
             Assert.Contains("buttons/startBtn  UIButton  \"Start\"  disabled", b.Output);
+            Assert.Contains("ScrollListV/track2/selectImg  AutoSprite  slot_select_bg", b.Output);
 
             // Leaving a server room tells the server (17), and the list is asked for again.
             b.Type("press menuBack_Btn; wait 2; show");
@@ -57,6 +60,7 @@ public class MultiplayTests
         Assert.DoesNotContain("[game] 17 ", output);
         Assert.Equal(2, Regex.Matches(output, @"\[game\] 14 ").Count);
         Assert.Equal(6, Regex.Matches(output, "kart_body_: = ").Count);
-        Assert.Contains("gamePanelA/pauseBtn", output);
+        Assert.Contains("gamePanelB/pauseBtn", output);
+        Assert.DoesNotContain("gamePanelA", output);
     }
 }

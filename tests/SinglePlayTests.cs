@@ -81,29 +81,88 @@ public class SinglePlayTests
         Assert.Equal(40f, options.GetBestTime(0, (int)GameMode.SPEED_MODE));
     }
 
-    [Fact]
-    public void RaceHudBrakePauseAndEndWithTheNewBestTimeInTheList()
+    /// <summary>The content with one lap a track, for short races.</summary>
+    static string OneLapContent()
     {
         string content = Path.Combine(HostRun.NewDataDir(), "content");
         InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
         string tracks = Path.Combine(content, "1.0", "TrackDefinition.xml");
         File.WriteAllText(tracks, File.ReadAllText(tracks).Replace("<Maxlap>3</Maxlap>", "<Maxlap>1</Maxlap>"));
+        return content;
+    }
+
+    /// <summary>
+    /// Mission 0 raced without braking is won against the weakest computer karts; the cleared
+    /// mission reaches the game server, so the next login keeps mission 1 open and its reward in the
+    /// garage, while another player on that server still finds mission 1 locked.
+    /// </summary>
+    [Fact]
+    public void WonMissionReachesTheServerAndSurvivesTheNextLogin()
+    {
+        string dir = HostRun.NewDataDir();
+        string race = HostRun.Run(dir, ToMainMenu + "press main_mission/touchArea; wait 1; press menu_mission(Clone)/explain/btn; wait 55", OneLapContent());
+        Assert.Contains("[game] 18 from device-0001 -> 1 packet(s)", race);
+        Assert.Contains("\"Cleared\": 1,", File.ReadAllText(Path.Combine(dir, "gameserver-users.json")));
+
+        const string Mission1 = "press main_mission/touchArea; wait 1; press list_mission_menu_front_1/touchArea; press menu_mission(Clone)/explain/btn; wait 2; show";
+        using (Player a = new Player("device-0001", null, d => InitSceneTests.CopyDir(dir, d)))
+        {
+            a.Type(FriendTests.GuestInMenu);
+            Assert.True(a.Until("[game] 2 from device-0001"));
+            string port = Regex.Match(a.Output, @"\[game\] server on 127\.0\.0\.1:(\d+)").Groups[1].Value;
+            using (Player b = new Player("phone-b", port))
+            {
+                b.Type(FriendTests.GuestInMenu + "; wait 2; " + Mission1);
+                Assert.True(b.Until(Locked));
+            }
+            a.Type("wait 1; press main_garage/touchArea; wait 0.5; press selectType3; wait 0.5; show; press menuBack_Btn; wait 1; " + Mission1);
+            Assert.True(a.Until("scene: track_ccao"));
+            Assert.Contains("garage_row0/Title  SpriteText  \"Racing Cap\"", a.Output);
+            Assert.DoesNotContain(Locked, a.Output);
+        }
+    }
+
+    /// <summary>A computer kart's pace by its body's grade (KartDefinition.xml: body 0 grade 1, 1 grade 2, 2 grade 3).</summary>
+    [Fact]
+    public void ComputerKartsPaceFollowsTheGradeOfTheirBody()
+    {
+        string defs = Path.Combine(InitSceneTests.RepoRoot(), "content", "1.0");
+        KartAssetDefinitionManager.Instance.Initialize(new UnityEngine.TextAsset(File.ReadAllText(Path.Combine(defs, "KartDefinition.xml")), null));
+        System.Func<byte, float> pace = body =>
+        {
+            AIController ai = new UnityEngine.GameObject("ai").AddComponent<AIController>();
+            ai.SetBody(body);
+            return ai.GetCurrentDeltaTick();
+        };
+        float top = GoPlayKart.MAX_SPEED / 3.6f / GoCourse.LAP_LENGTH;
+        Assert.True(pace(0) < 0.9f * top, pace(0) + " for grade 1");
+        Assert.True(pace(0) < pace(1) && pace(1) < pace(2), pace(1) + " for grade 2");
+        Assert.InRange(pace(2), 0.98f * top, 1.02f * top);
+    }
+
+    /// <summary>The brake held for most of the race leaves the player behind the computer karts.</summary>
+    [Fact]
+    public void RaceHudBrakePauseAndEndWithTheNewBestTimeInTheList()
+    {
         string output = HostRun.Run(HostRun.NewDataDir(), ToMainMenu + "press main_item/touchArea; wait 1; press menu_item(Clone)/explain/btn; "
-            + "wait 7; show; hold gamePanelB/breakBtn 1; show; press gamePanelB/pauseBtn; show; wait 1; show; press resumeBtn; wait 1; show; wait 40; show",
-            content);
+            + "wait 7; show; hold gamePanelB/breakBtn 25; show; press gamePanelB/pauseBtn; show; wait 1; show; press resumeBtn; wait 1; show; "
+            + "wait 20; show; wait 20; show", OneLapContent());
         string[] shows = Shows(output);
         System.Func<int, int> speed = i => int.Parse(Text(shows[i], "speedgun/ingame_speedgun_text").Replace("Km", ""));
         System.Func<int, string> clock = i => Text(shows[i], "minimap/curtime");
 
-        Assert.Equal(6, shows.Length);
+        Assert.Equal(7, shows.Length);
+        Assert.Contains("gamePanelB/pauseBtn", shows[0]);
+        Assert.DoesNotContain("gamePanelA", shows[0]);
         Assert.True(speed(1) < speed(0), speed(1) + " after braking, " + speed(0) + " before");
         Assert.NotEqual(clock(0), clock(1));
         Assert.Contains("ui_pause(Clone)", shows[2]);
         Assert.Equal(clock(2), clock(3));
         Assert.NotEqual(clock(3), clock(4));
+        Assert.Equal("6th", Text(shows[5], "minimap/no"));
         Assert.Contains("[game] 54 ", output);
         Assert.Contains("[game] 10 ", output);
-        Assert.Contains("scene: track_menu", shows[5]);
-        Assert.Matches("^0:[34]\\d:\\d\\d$", Text(shows[5], "list_item_menu_front_0/best_number"));
+        Assert.Contains("scene: track_menu", shows[6]);
+        Assert.Matches("^1:0\\d:\\d\\d$", Text(shows[6], "list_item_menu_front_0/best_number"));
     }
 }
