@@ -279,8 +279,8 @@ public class GarageManager {
 	}
 	
 	/// <summary>
-	/// Keyed by asset id alone, not by asset type. Each entry holds the latest item info for that
-	/// id.
+	/// Keyed by asset type and id (PurchasedKey), as ids repeat across types. Each entry holds the
+	/// latest item info for that asset.
 	/// </summary>
 	public Dictionary<int, RushProductInfo> RushPurchasedDict
 	{
@@ -300,6 +300,11 @@ public class GarageManager {
 	}
 
 	private Dictionary<int, RushProductInfo> purchasedProductDict_;
+
+	static int PurchasedKey(AssetType assetType, int assetId)
+	{
+		return ((int)assetType << 16) + assetId;
+	}
 
     public void SetLoginTime(AssetType assetType, int assetId, DateTime time)
 	{
@@ -381,13 +386,14 @@ public class GarageManager {
 			
             // The same RushItemInfo object is shared by myItems and RushPurchasedDict, so later
             // changes to one show in the other.
-            if (RushPurchasedDict.ContainsKey(itemInfo.assetId_))
+            int key = PurchasedKey(itemInfo.assetType_, itemInfo.assetId_);
+            if (RushPurchasedDict.ContainsKey(key))
 			{
-                RushPurchasedDict[itemInfo.assetId_].SetRushItemInfo(itemInfo);
+                RushPurchasedDict[key].SetRushItemInfo(itemInfo);
             }
 			else
 			{
-                RushPurchasedDict.Add(itemInfo.assetId_, new RushProductInfo(itemInfo));
+                RushPurchasedDict.Add(key, new RushProductInfo(itemInfo));
             }
         }
         catch (Exception e)

@@ -44,6 +44,9 @@ public class GarageTests
         string[] first = Shows(HostRun.Run(dir, ToGarage + Pick(2) + Use + Karts + Pick(2) + Use + Items + Use + "show; " + Use + "show; " + Use));
         Assert.Contains(Selected + "\"Take off\"", first[0]);
         Assert.Contains(Selected + "\"Wear\"", first[1]);
+        // The saved purchases keep the driver, the kart and the item of one id apart.
+        string saved = File.ReadAllLines(Path.Combine(dir, "PlayerPrefs.txt")).Single(l => l.StartsWith("GarageInfo\t"));
+        Assert.Equal(5, Uri.UnescapeDataString(saved).Split(';', StringSplitOptions.RemoveEmptyEntries).Length);
 
         string[] second = Shows(HostRun.Run(dir, ToGarage + Pick(2) + "show; " + Karts + Pick(2) + "show; " + Items + "show"));
         Assert.Contains("explainName  SpriteText  \"Tess\"", second[0]);

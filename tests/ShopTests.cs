@@ -69,4 +69,23 @@ public class ShopTests
         Assert.True(File.Exists(later.DONE_DIR + "order-1"));
         Assert.Null(later.GetLastReceipt());
     }
+
+    /// <summary>A retry pass goes on to the next receipt when one runs out of tries; a receipt file that cannot be opened is set aside.</summary>
+    [Fact]
+    public void RetryPassReachesEachReceiptAndAnUnopenableFileIsSetAside()
+    {
+        Application.DataRoot = HostRun.NewDataDir();
+        RSShopMgr shop = new RSShopMgr();
+        foreach (string order in new[] { "order-a", "order-b", "order-c" })
+            shop.SetReceiptByData(order, "code-" + order, null);
+        shop.GetReceipt("code-order-a").TryCount = 1;
+        shop.SetProcess(shop.GetNextReceipt());
+        Assert.True(File.Exists(shop.DONE_DIR + "order-a"));
+        Assert.Equal("order-b", shop.GetNextReceipt().OrderID);
+
+        File.WriteAllText(shop.PROCESS_DIR + "order-d", "");
+        using (new FileStream(shop.PROCESS_DIR + "order-d", FileMode.Open, FileAccess.Read, FileShare.None))
+            shop.LoadReceipt();
+        Assert.True(File.Exists(shop.DONE_DIR + "e_order-d"));
+    }
 }

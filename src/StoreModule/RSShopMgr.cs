@@ -306,7 +306,8 @@ namespace StoreModule
                         catch (Exception e)
                         {
                             Debug.LogError("_____# [RSShopMgr - LoadReceipt] : " + e.ToString());
-                            fs.Close();
+                            if (fs != null)
+                                fs.Close();
                             // A file that cannot be read or deserialized is set aside with the
                             // "e_" prefix, so it is not loaded again.
                             MoveErrorFile(receipt, filePath);
@@ -367,9 +368,12 @@ namespace StoreModule
             if (receipt != null)
             {
                 // Each timeout costs one try. When TryCount reaches 0, SaveReceipt moves the file
-                // to done and removes it from mReceipt, which shrinks the count checked next.
+                // to done and removes it from mReceipt, which shrinks the count checked next; the
+                // pointer steps back onto the receipt that took its place.
                 receipt.TryCount--;
                 SaveReceipt(receipt);
+                if (!mReceipt.Contains(receipt))
+                    mReceiptPtrIndex--;
 
                 if (mReceiptPtrIndex >= mReceipt.Count)
                 {

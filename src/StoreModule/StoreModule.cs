@@ -13,7 +13,7 @@ namespace StoreModule
         public override string ToString()
         {
             // The price is stored as display text, not as a number.
-            return string.Format("[RSShop] : " + title + ", " + price + ", " + billingcode);
+            return string.Format("[RSShop] : {0}, {1}, {2}", title, price, billingcode);
         }
     }
 
