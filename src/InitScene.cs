@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// First scene. It checks LTE membership and cheats, loads the version and definition XML, verifies
@@ -176,11 +177,15 @@ public class InitScene : MonoBehaviour
                     switch (iOSUtil.isXMLParsingDone)
                     {
                         case 0:
-                            // An empty response is not parsed, so the step is retried on later
-                            // frames.
+                            // An empty response is not parsed: the request is sent again and
+                            // the step is retried on later frames.
                             if ( iOSUtil.wwwKartVerURL.isDone && iOSUtil.wwwKartVerURL.text.Length > 0 )
                             {                            
                                 iOSUtil.SetKartXmlData();                            
+                            }
+                            else if ( iOSUtil.wwwKartVerURL.isDone )
+                            {
+                                StartCoroutine(iOSUtil.GetKartplusXml());
                             }
                             break;
                         case 1:
@@ -251,11 +256,11 @@ public class InitScene : MonoBehaviour
 
                 break;
             case INITSCENE_CHECK_STATUS.CHECKING_VERSION:
-                float fVer = Convert.ToSingle( iOSUtil.sKartVersion );
+                float fVer = Convert.ToSingle( iOSUtil.sKartVersion, CultureInfo.InvariantCulture );
                 string strCurrentKartVersion = KartOptions.Instance.KartVersion;
                 // An empty stored version counts as 1.0, so only a server version above 1.0 is
                 // treated as an update.
-                float fCurrentVer = (strCurrentKartVersion.Length > 0) ? Convert.ToSingle(KartOptions.Instance.KartVersion)
+                float fCurrentVer = (strCurrentKartVersion.Length > 0) ? Convert.ToSingle(KartOptions.Instance.KartVersion, CultureInfo.InvariantCulture)
                                                                         : 1.0f;                
                 if ( fVer > fCurrentVer ) 
                 {            

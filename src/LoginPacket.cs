@@ -58,11 +58,12 @@ public class LoginPacket : RushPacket{
 		//LTE서비스 여부 확인위한 유심정보 확인
 		writer.Write((byte)iOSUtil.IsLteService());
 
-		// The strings below are sent as an Int16 character count followed by that many bytes,
-		// which assumes one byte per character.
-		writer.Write((Int16)(UserID.Length));	// ID길이
+		// The ID is sent as an Int16 byte count followed by its bytes. The strings after the name
+		// are sent as an Int16 character count followed by that many bytes, which assumes one
+		// byte per character.
 		byte[] record = Encoding.Default.GetBytes (UserID);
-		writer.Write(record, 0, UserID.Length);
+		writer.Write((Int16)(record.Length));	// ID길이
+		writer.Write(record, 0, record.Length);
 
 		//사용자 이름(2.0이상 버전에서만 추가됨)
 		record = Encoding.UTF8.GetBytes(name);

@@ -500,9 +500,9 @@ public class RecordUpdatePacket : RushPacket
 	{
 		base.WriteTo(writer);
 		
-		writer.Write( (short)UserID.Length );
 		byte[] array = System.Text.Encoding.Default.GetBytes( UserID.Trim() );
-		writer.Write( array, 0, UserID.Length );
+		writer.Write( (short)array.Length );
+		writer.Write( array, 0, array.Length );
 		writer.Write( Track );
 		writer.Write( GameMode );
 		// Record is followed by Level as an Int16 here, while single-play packets send a byte
@@ -858,9 +858,9 @@ public class UseItemPacket : RushPacket
 		base.WriteTo(writer);
 		// The login-type flag byte precedes the length-prefixed user id.
 		writer.Write( isCyletixIDLogin );
-		writer.Write( (short)UserID.Length );
 		byte[] array = System.Text.Encoding.Default.GetBytes( UserID.Trim() );
-		writer.Write( array, 0, UserID.Length );
+		writer.Write( (short)array.Length );
+		writer.Write( array, 0, array.Length );
 		writer.Write( PurchaseHistoryID );
 		
 	}
@@ -994,9 +994,9 @@ public class AIGameEndPacket : RushPacket
 		// The other entries of UserID, Rank, Character, Kart and Record are ignored.
 		writer.Write ((short)1);
 
-			writer.Write( (short)UserID[0].Length );
 			byte[] array = System.Text.Encoding.Default.GetBytes( UserID[0].Trim() );
-			writer.Write( array, 0, UserID[0].Length );
+			writer.Write( (short)array.Length );
+			writer.Write( array, 0, array.Length );
 			writer.Write( Rank[0] );
 			writer.Write( Character[0] );
 			writer.Write( Kart[0] );

@@ -368,6 +368,8 @@ public class RushServer
 		{
 			Debug.LogError("[RsuSession.cs - LoginConnectCallback] Code : " + e.Source);
 			state_ = RushServerState.NOT_AVAILABLE;
+			((Socket)ar.AsyncState).Close();
+			RushNetworkManager.Inst.NetworkProcess = RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE;
 		}
 	}
 
@@ -390,6 +392,8 @@ public class RushServer
 		{
 			Debug.LogError("[RsuSession.cs - GameConnectCallback] Code : " + e.Source);
 			state_ = RushServerState.NOT_AVAILABLE;
+			((Socket)ar.AsyncState).Close();
+			RushNetworkManager.Inst.NetworkProcess = RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE;
 		}
 	}
 
@@ -412,6 +416,8 @@ public class RushServer
 		{
 			Debug.LogError("[RsuSession.cs - RelayConnectCallback] Code : " + e.Source);
 			state_ = RushServerState.NOT_AVAILABLE;
+			((Socket)ar.AsyncState).Close();
+			RushNetworkManager.Inst.NetworkProcess = RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE;
 		}
 	}	
 
@@ -431,6 +437,7 @@ public class RushServer
 		{
 			Debug.Log("ConnectCallback e.ToString : " + e.ToString());
 			state_ = RushServerState.NOT_AVAILABLE;
+			((Socket)ar.AsyncState).Close();
 		}
 	}
 

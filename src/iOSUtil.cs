@@ -59,8 +59,8 @@ public static class iOSUtil
     static public string RushServerName = "login.game.example";
     static public int RushServerPort = 30001;
 
-    static public string HttpServerName = "http://cdn.game.example/KartRider/";
-    static public string HttpServerName_LTE = "http://cdn.game.example:8080/KartRider/";
+    static public string HttpServerName = "https://cdn.game.example/KartRider/";
+    static public string HttpServerName_LTE = "https://cdn.game.example:8080/KartRider/";
 
     static public WWW wwwCheatURL = null;
     static public WWW wwwKartVerURL = null;
@@ -289,8 +289,8 @@ public static class iOSUtil
             HttpAssetUrl = HttpServerName + "assetbundles/" + Application.unityVersion + "/android/";
             if (iOSUtil.bIsLocalLoad)
             {
-                LocalXmlDir = Application.dataPath + "/!/xml/android/";
-                LocalAssetDir = Application.dataPath + "/!/assets/android/";
+                LocalXmlDir = Application.dataPath + "!/xml/android/";
+                LocalAssetDir = Application.dataPath + "!/assets/android/";
                 LocalAssetPath = "jar:file://" + LocalAssetDir;
             }
             else
@@ -582,7 +582,7 @@ public static class iOSUtil
 
 
 
-        if (cReviewVersion == Convert.ToSingle(sVersion)) { 
+        if (cReviewVersion == Convert.ToSingle(sVersion, System.Globalization.CultureInfo.InvariantCulture)) { 
             sKartVersion = sVersion;
         }
 
@@ -728,12 +728,18 @@ public static class iOSUtil
         WWW www = new WWW(strURL);
 
         yield return www;
-        FileStream fs = new FileStream(contentsPath, FileMode.Create);
-        fs.Seek(0, SeekOrigin.Begin);
-        fs.Write(www.bytes, 0, www.bytes.Length);
-        fs.Close();
-        iOSUtil.newAssetList.Remove(FileName);
-        iOSUtil.isDownloading = false;
+        // A failed download writes nothing and stays in the list, so it is fetched again.
+        try {
+            if (www.error == null) {
+                using (FileStream fs = new FileStream(contentsPath, FileMode.Create)) {
+                    fs.Seek(0, SeekOrigin.Begin);
+                    fs.Write(www.bytes, 0, www.bytes.Length);
+                }
+                iOSUtil.newAssetList.Remove(FileName);
+            }
+        } finally {
+            iOSUtil.isDownloading = false;
+        }
     }
 
     private static bool IsPathInsideDir(string baseDir, string path)

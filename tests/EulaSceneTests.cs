@@ -45,6 +45,27 @@ public class EulaSceneTests
         Assert.Contains("scene: track_menu", second);
     }
 
+    /// <summary>A bundle the server fails to send is not written: it is asked for again until it comes.</summary>
+    [Fact]
+    public void BundleTheServerFailsToSendIsFetchedAgainNotWritten()
+    {
+        string content = Path.Combine(HostRun.NewDataDir(), "content");
+        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string served = Path.Combine(content, "assetbundles/3.5.7f6/android/track_village.assetbundle");
+        byte[] bundle = File.ReadAllBytes(served);
+        File.Delete(served);
+        using (Player p = new Player("device-0001", content: content))
+        {
+            p.Type(Start + "press agree; wait 2");
+            Assert.True(p.Until("track_village.assetbundle -> 404", 2));
+            Assert.False(File.Exists(Path.Combine(Bundles(p.DataDir), "track_village.assetbundle")));
+            File.WriteAllBytes(served, bundle);
+            p.Type("wait 2; show");
+            Assert.True(p.Until("scene: track_menu"));
+            Assert.Equal(bundle, File.ReadAllBytes(Path.Combine(Bundles(p.DataDir), "track_village.assetbundle")));
+        }
+    }
+
     /// <summary>The phone's answer on the terms page decides the login: the client sends
     /// EulaAgreed in its LoginPacket and the game server refuses a player who declined.</summary>
     [Fact]

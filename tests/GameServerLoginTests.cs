@@ -36,4 +36,21 @@ public class GameServerLoginTests
         Assert.Contains("mainmenu_myInfo_myLucci_text  SpriteText  \"0\"", output);
         Assert.Contains("The connection to the server was lost.", output);
     }
+
+    /// <summary>A connection that cannot be made ends the connecting and closes its socket.</summary>
+    [Fact]
+    public void FailedConnectEndsTheConnecting()
+    {
+        System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        RushServer server = RushServer.Inst;
+        RushServerInfo.serverInfo.m_ip[2] = "127.0.0.1";
+        RushServerInfo.serverInfo.m_port[2] = port;
+        server.Connect(RushServerType.TYPE_RELAY);
+        for (int i = 0; i < 100 && RushNetworkManager.Inst.NetworkProcess == RushNetworkManager.NetProcType.NET_PROC_CONNECTING; i++)
+            System.Threading.Thread.Sleep(50);
+        Assert.Equal(RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE, RushNetworkManager.Inst.NetworkProcess);
+    }
 }

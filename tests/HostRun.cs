@@ -12,8 +12,8 @@ public static class HostRun
         return dir;
     }
 
-    /// <summary>What the start program printed; with withLog, the game's log (standard error) after it.</summary>
-    public static string Run(string dataDir, string commands, string contentDir = null, bool withLog = false, int gameServerPort = 0)
+    /// <summary>What the start program printed; with withLog, the game's log (standard error) after it; culture: the phone's locale.</summary>
+    public static string Run(string dataDir, string commands, string contentDir = null, bool withLog = false, int gameServerPort = 0, string culture = null)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll"))
         {
@@ -25,6 +25,7 @@ public static class HostRun
         psi.Environment["KART_DATA"] = dataDir;
         if (contentDir != null) psi.Environment["KART_CONTENT"] = contentDir;
         if (gameServerPort != 0) psi.Environment["KART_GAMESERVER_PORT"] = gameServerPort.ToString();
+        if (culture != null) psi.Environment["LC_ALL"] = culture;
         using (Process p = Process.Start(psi))
         {
             System.Text.StringBuilder log = new System.Text.StringBuilder();

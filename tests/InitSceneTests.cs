@@ -28,6 +28,34 @@ public class InitSceneTests
         Assert.DoesNotContain("scene: track_eula", output);
     }
 
+    /// <summary>A phone whose locale writes decimals with a comma reads the version file all the same.</summary>
+    [Fact]
+    public void CommaDecimalLocaleStillReadsTheVersionsAndStarts()
+    {
+        string output = HostRun.Run(HostRun.NewDataDir(), "wait 4; show; wait 0.5; show; tap; wait 1; show", culture: "fr_FR.UTF-8");
+        Assert.Contains("PushMe  SpriteText  \"Touch the screen to start\"", output);
+        Assert.Contains("scene: track_eula", output);
+    }
+
+    /// <summary>The version file comes back empty at first: it is asked for again until it has a body.</summary>
+    [Fact]
+    public void EmptyVersionFileIsAskedForAgain()
+    {
+        string content = Path.Combine(HostRun.NewDataDir(), "content");
+        CopyDir(Path.Combine(RepoRoot(), "content"), content);
+        string version = Path.Combine(content, "KartRiderRush.xml");
+        string body = File.ReadAllText(version);
+        File.WriteAllText(version, "");
+        using (Player p = new Player("device-0001", content: content))
+        {
+            p.Type("wait 3");
+            Assert.True(p.Until("GET /KartRiderRush.xml", 2));
+            File.WriteAllText(version, body);
+            p.Type("wait 3; show; wait 0.5; show");
+            Assert.True(p.Until("PushMe  SpriteText  \"Touch the screen to start\""));
+        }
+    }
+
     internal static string RepoRoot()
     {
         DirectoryInfo d = new DirectoryInfo(System.AppContext.BaseDirectory);

@@ -15,8 +15,8 @@ public sealed class Player : IDisposable
 
     public readonly string DataDir = HostRun.NewDataDir();
 
-    /// <summary>device: the phone's id; gameServer: the port of another player's game server (null: its own).</summary>
-    public Player(string device, string gameServer = null, Action<string> prepare = null)
+    /// <summary>device: the phone's id; gameServer: the port of another player's game server (null: its own); content: another content folder.</summary>
+    public Player(string device, string gameServer = null, Action<string> prepare = null, string content = null)
     {
         if (prepare != null) prepare(DataDir);
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll"))
@@ -26,6 +26,7 @@ public sealed class Player : IDisposable
         psi.Environment["KART_DATA"] = DataDir;
         psi.Environment["KART_DEVICE"] = device;
         if (gameServer != null) psi.Environment["KART_GAMESERVER_PORT"] = gameServer;
+        if (content != null) psi.Environment["KART_CONTENT"] = content;
         p = Process.Start(psi);
         p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (all) all.AppendLine(e.Data); };
         p.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (all) all.AppendLine(e.Data); };

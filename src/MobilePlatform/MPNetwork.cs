@@ -18,7 +18,7 @@ namespace MobilePlatform
 		
 		public static UserInfo mUser { get; private set; }
 
-		private static string MP_BASE_URL = "http://platform-api.example:20002";
+		private static string MP_BASE_URL = "https://platform-api.example:20002";
 		private static string PORTAL_BASE_URL = "https://openapi.example";
 		public static string PHOTO_BASE_URL = "http://photo.example/ShowUserThumbnail.nhs?Key=";
 		public static string PHOTO_END_URL = "&Size=130";
