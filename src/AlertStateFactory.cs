@@ -10,8 +10,8 @@ public class AlertStateFactory
         }
     }
     /// <summary>
-    /// One slot per AlertStateType value, sized by its COUNT entry.
+    /// One slot per AlertStateType value, sized by its SIZE entry.
     /// </summary>
-    private AlertState[] alertStates_ = new AlertState[(int)AlertStateType.COUNT];
+    private AlertState[] alertStates_ = new AlertState[(int)AlertStateType.SIZE];
     private AlertStateFactory() { }
 }

@@ -56,7 +56,7 @@ public class list_main_menu : MonoBehaviour
 			
 				
 				st = fontManager.changeFont(st,language,"normal");
-				st.Text = TextManager.Instance.getValue((int)TextType.MENU_MAIN, MENUScript.MAINMENU_[newItem.Index].id, "Name");
+				st.Text = TextManager.Instance.getValue((int)TextType.MENU_MAIN, MENUScript.MAINMENU_[newItem.Index].id, "Explain");
 			}
 				
 		}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// ChangeStage fades out, then sends CHANGE_SCENE to the current MonoBehaviourStage, which
 /// answers with ReadyToChangeScene; the next stage's scene is then loaded with
 /// Application.LoadLevel (with no live stage it is loaded at once after the fade). Sound plays
-/// only while PlayerPrefs "SOUND" is 1.
+/// only while PlayerPrefs "SOUND" is 1 (or not yet set).
 /// </summary>
 public class StageController : MonoBehaviour
 {
@@ -52,7 +52,7 @@ public class StageController : MonoBehaviour
 
     static bool IsSoundOn()
     {
-        return PlayerPrefs.GetInt("SOUND") == 1;
+        return PlayerPrefs.GetInt("SOUND", 1) == 1;
     }
 
     static AudioClip LoadClip(string path)

@@ -112,10 +112,10 @@ public class userData
         UnityEngine.Debug.Log("_______trackNumber::" + mWaitRoomData.TrackNumber);
         // The table is cleared first because Dictionary.Add throws on a key that already exists.
         instance_.mUserDataDict.Clear();
-        // The local player's ID is DefaultUserSN. LoadResources marks a slot as the player only
-        // when its UserID equals the chosen SN, so these two must agree.
+        // The local player's ID is the SN that LoadResources chooses (CyletixUserSN when set, else
+        // DefaultUserSN). It marks a slot as the player only when its UserID equals that SN.
         instance_.mUserDataDict.Add(AI_MYINFO_INDEX, new MultiUserData(false,
-                                                                    KartOptions.Instance.DefaultUserSN,
+                                                                    KartOptions.Instance.CyletixUserSN != 0 ? KartOptions.Instance.CyletixUserSN.ToString() : KartOptions.Instance.DefaultUserSN,
                                                                    KartOptions.Instance.DefaultUserName,
                                                                     KartOptions.Instance.Character,
                                                                     KartOptions.Instance.Kart,

@@ -78,9 +78,8 @@ public class comp_cyletixBtn : MonoBehaviour
 		display_bg.transform.localScale = new Vector3(fWidth, 1f, 1f);
 		
 		int sound_flag = 1;
-		// GetInt returns 0 when the key is missing, so the default of 1 above is overwritten and a
-		// first run shows the sound as off.
-		sound_flag = PlayerPrefs.GetInt ("SOUND");
+		// A missing key keeps the default of 1 above: the sound shows as on.
+		sound_flag = PlayerPrefs.GetInt ("SOUND", sound_flag);
 		
 		if(sound_flag == 1) {
 			optionBtn.SetToggleState("on");
@@ -156,7 +155,7 @@ public class comp_cyletixBtn : MonoBehaviour
 	private void clickOptionBtn()
 	{
 		int sound_flag = 1;
-		sound_flag = PlayerPrefs.GetInt ("SOUND");
+		sound_flag = PlayerPrefs.GetInt ("SOUND", sound_flag);
 		
 		if(sound_flag != 1) {  // on
 			AudioListener.volume = 1;

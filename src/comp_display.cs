@@ -75,7 +75,9 @@ public class comp_display : MonoBehaviour {
 	void Update () {
 		// Scroll speed falls as the notice gets longer. A 100 character notice moves 0.0025 per
 		// frame.
-		scroll.ScrollListTo (scroll.ScrollPosition + (0.25f/nTextLenght));
+		// With no notice there is nothing to scroll.
+		if (nTextLenght > 0)
+			scroll.ScrollListTo (scroll.ScrollPosition + (0.25f/nTextLenght));
 
         if (st_item[0].IsHidden()) 
 		{

@@ -51,7 +51,7 @@ public class comp_explain_track : MonoBehaviour
 	void click_btn()
 	{
 		int track = MENUScript.getListIndex();
-		if (!Statistics.Instance.IsTrackOpened(TrackAssetDefinitionManager.Instance.GetAssetId(track)))
+		if (!Statistics.Instance.IsTrackOpened(track))
 		{
 			popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("COMMON_ERROR_TRACK"));
 			return;

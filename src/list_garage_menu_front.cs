@@ -72,7 +72,7 @@ public class list_garage_menu_front : MonoBehaviour
 				break;
 			}
 			else if(btnArray[i].name == "under_bar")
-				Btn.Text = "";
+				((UIButton)btnArray[i]).Text = "";
 		}
 		
 		for(int i = 0; i < spriteTextArray.Length; i++)
@@ -161,10 +161,10 @@ public class list_garage_menu_front : MonoBehaviour
 					TimeSpan t = TimeSpan.FromSeconds(Convert.ToDouble(resRemainTime));
 
 					
-					// Any part day rounds up, hence Days+1; under a day shows hh:mm:ss.
+					// Any part day rounds up; under a day shows hh:mm:ss.
 					if(0 < t.Days)
 					{
-						timeText.Text = "D-" + (t.Days+1) + MenuTextManager.Inst.GetText("MAIN_DAY_TEXT");
+						timeText.Text = "D-" + Math.Ceiling(t.TotalDays) + MenuTextManager.Inst.GetText("MAIN_DAY_TEXT");
 					}
 					else
 					{

@@ -75,8 +75,9 @@ public class list_item_menu_front : MonoBehaviour
 			{
 				s = (AutoSprite)spriteArray[i];
 				
-				// Unlocked tracks show the star0 image in place of the lock.
-				if(Statistics.Instance.IsTrackOpened(assetId))
+				// Unlocked tracks (by track index, as in the mission list) show the star0 image in
+				// place of the lock.
+				if(Statistics.Instance.IsTrackOpened(newItem.Index))
 				{
 					
 					path = string.Format("image/singleplay/star0");

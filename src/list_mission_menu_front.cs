@@ -54,7 +54,7 @@ public class list_mission_menu_front : MonoBehaviour
 		for(int i = 0; i < spriteArray.Length; i++)
 		{	
 			// Looked up again for every sprite; a null level skips all images and logs an error
-			// per sprite, leaving selected unset.
+			// per sprite, leaving selected unset (RefreshList then skips it).
 			string starCount = MissionAssetDefinitionManager.Instance.GetXmlData("Level", newItem.Index);
 			if(starCount != null)
 			{	
@@ -142,7 +142,8 @@ public class list_mission_menu_front : MonoBehaviour
 	{
 		
 		
-		if(bIsInitialized)
+		// A row without mission level data has no selection sprite.
+		if(bIsInitialized && selected != null)
 		{
  			if(newItem.Index == MENUScript.getListIndex())
 			{

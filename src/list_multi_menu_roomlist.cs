@@ -140,7 +140,9 @@ public class list_multi_menu_roomlist : MonoBehaviour
 					TrackAssetDefinitionManager.Instance.GetMainAsset(userData.instance_.mRoomDataDict[newItem.Index].TrackNumber));
 			texture = (Texture2D)Resources.Load(path_track, typeof(Texture2D));
 			
-			s_track.gameObject.renderer.material.SetTexture("_MainTex", texture);
+			// A missing track image leaves the sprite as it was, as in Start.
+			if (texture != null)
+				s_track.gameObject.renderer.material.SetTexture("_MainTex", texture);
 		}
 	}
 	

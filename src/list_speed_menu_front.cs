@@ -71,7 +71,8 @@ public class list_speed_menu_front : MonoBehaviour {
 			else if( spriteArray[i].name == "lockImg" ) 
 			{
 				s = (AutoSprite)spriteArray[i];
-				if( Statistics.Instance.IsTrackOpened(assetId))
+				// Lock state is keyed by the track index, as in the mission list.
+				if( Statistics.Instance.IsTrackOpened(newItem.Index))
 				{
 					path = string.Format("image/singleplay/star0");
 				}

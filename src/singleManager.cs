@@ -185,7 +185,7 @@ public class singleManager
 		
 		List<int> charList;
 			// The pool holds every character index except the player's. An AI may not repeat the
-			// player, but the mission rival is put first.
+			// player, but the mission rival is moved to the front.
 			TelvimexUtil.GetRandomList( 0, CharacterAssetDefinitionManager.Instance.GetAssetCount() - 1, out charList );
 		charList.Remove((int)KartManager.Instance.parameter_.kart_[KartManager.PLAYER_KART_IDX].character_);
 		
@@ -197,6 +197,7 @@ public class singleManager
 			// "0" in the Vs column means no rival. The index is still looked up before this check.
 			if (vsCharacter != "0")
 			{
+				charList.Remove(val);
 				charList.Insert(0, val);
 			}
 					

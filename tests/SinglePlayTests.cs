@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -164,5 +165,63 @@ public class SinglePlayTests
         Assert.Contains("[game] 10 ", output);
         Assert.Contains("scene: track_menu", shows[6]);
         Assert.Matches("^1:0\\d:\\d\\d$", Text(shows[6], "list_item_menu_front_0/best_number"));
+    }
+
+    /// <summary>The mission's rival is moved to the front of the computer drivers, not added twice.</summary>
+    [Fact]
+    public void MissionRivalDrivesOneKartOnly()
+    {
+        UnityEngine.Application.DataRoot = HostRun.NewDataDir();
+        string defs = Path.Combine(InitSceneTests.RepoRoot(), "content", "1.0");
+        System.Func<string, UnityEngine.TextAsset> xml = name => new UnityEngine.TextAsset(File.ReadAllText(Path.Combine(defs, name)), null);
+        KartAssetDefinitionManager.Instance.Initialize(xml("KartDefinition.xml"));
+        CharacterAssetDefinitionManager.Instance.Initialize(xml("CharacterDefinition.xml"));
+        TrackAssetDefinitionManager.Instance.Initialize(xml("TrackDefinition.xml"));
+        MissionAssetDefinitionManager.Instance.Initialize(xml("MissionDefinition.xml"));
+        KartManager.Instance.parameter_.gameType_ = GameType.MISSION;
+        KartOptions.Instance.SelectMissionTrack = 1;
+        KartOptions.Instance.Character = 0;
+        for (int run = 0; run < 10; run++)
+        {
+            singleManager.Instance.LoadResources();
+            byte[] drivers = KartManager.Instance.parameter_.kart_.Take(KartManager.PLAYER_MAX_KART)
+                .Where((k, i) => i != KartManager.PLAYER_KART_IDX).Select(k => k.character_).ToArray();
+            Assert.Equal(1, drivers[0]);
+            Assert.Equal(drivers.Length, drivers.Distinct().Count());
+        }
+    }
+
+    /// <summary>The race reports give the player's id as its encoded bytes, trimmed, after their count.</summary>
+    [Fact]
+    public void RaceReportsCountTheIdInBytes()
+    {
+        RushPacket[] reports = {
+            new RecordUpdatePacket(" r\u00e9mi ", 2, 1, 83456, 0),
+            new AIGameEndPacket { UserID = new List<string> { " r\u00e9mi " }, Rank = new List<byte> { 1 }, Character = new List<short> { 0 },
+                Kart = new List<short> { 0 }, Record = new List<int> { 83456 }, UserItemType = new List<short>(), UserItemIndex = new List<short>() },
+        };
+        foreach (RushPacket report in reports)
+        {
+            BinaryReader r = new BinaryReader(new MemoryStream(report.ToBytes()));
+            r.ReadBytes(RushPacket.HEADER_SIZE + (report is AIGameEndPacket ? 10 : 0));
+            Assert.Equal("r\u00e9mi", System.Text.Encoding.UTF8.GetString(r.ReadBytes(r.ReadInt16())));
+            Assert.Equal(report is AIGameEndPacket ? 1 : 2, report is AIGameEndPacket ? r.ReadByte() : r.ReadInt16());
+        }
+    }
+
+    /// <summary>The locks follow the track of each row when the track ids are not the rows' order (village has id 1, desert id 0).</summary>
+    [Fact]
+    public void LocksFollowTheTrackOfEachRowWhateverItsId()
+    {
+        string content = Path.Combine(HostRun.NewDataDir(), "content");
+        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string tracks = Path.Combine(content, "1.0", "TrackDefinition.xml");
+        File.WriteAllText(tracks, File.ReadAllText(tracks).Replace("<Id>0</Id><Asset>track_village", "<Id>1</Id><Asset>track_village")
+            .Replace("<Id>1</Id><Asset>track_desert", "<Id>0</Id><Asset>track_desert"));
+        string[] shows = Shows(HostRun.Run(HostRun.NewDataDir(), ToMainMenu + "press main_item/touchArea; wait 1; show; press menuBack_Btn; wait 0.5; "
+            + "press main_mission/touchArea; wait 1; show", content));
+        Assert.Contains("list_item_menu_front_0/lockImg  AutoSprite  star0", shows[0]);
+        Assert.Contains("list_item_menu_front_1/lockImg  AutoSprite  lock", shows[0]);
+        Assert.Contains("list_mission_menu_front_1/lockImg  AutoSprite  lock", shows[1]);
     }
 }
