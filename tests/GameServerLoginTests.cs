@@ -45,10 +45,10 @@ public class GameServerLoginTests
         closed.Start();
         int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
         closed.Stop();
-        RushServer server = RushServer.Inst;
         RushServerInfo.serverInfo.m_ip[2] = "127.0.0.1";
         RushServerInfo.serverInfo.m_port[2] = port;
-        server.Connect(RushServerType.TYPE_RELAY);
+        // Not RushServer.Inst: that one takes the login server's name when first made.
+        new RushServer().Connect(RushServerType.TYPE_RELAY);
         for (int i = 0; i < 100 && RushNetworkManager.Inst.NetworkProcess == RushNetworkManager.NetProcType.NET_PROC_CONNECTING; i++)
             System.Threading.Thread.Sleep(50);
         Assert.Equal(RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE, RushNetworkManager.Inst.NetworkProcess);
