@@ -30,8 +30,7 @@ public class EulaSceneTests
     [Fact]
     public void BundleNotMatchingItsMd5IsFetchedAgainAtEachStart()
     {
-        string content = Path.Combine(HostRun.NewDataDir(), "content");
-        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string content = InitSceneTests.ContentCopy();
         File.AppendAllText(Path.Combine(content, "assetbundles/3.5.7f6/android/kart_solo.assetbundle"), "changed");
         string data = HostRun.NewDataDir();
         string first = HostRun.Run(data, Start + "native NativeHelper UserAgreeResult true; wait 2; show", content);
@@ -49,8 +48,7 @@ public class EulaSceneTests
     [Fact]
     public void BundleTheServerFailsToSendIsFetchedAgainNotWritten()
     {
-        string content = Path.Combine(HostRun.NewDataDir(), "content");
-        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string content = InitSceneTests.ContentCopy();
         string served = Path.Combine(content, "assetbundles/3.5.7f6/android/track_village.assetbundle");
         byte[] bundle = File.ReadAllBytes(served);
         File.Delete(served);

@@ -18,8 +18,7 @@ public class InitSceneTests
     [Fact]
     public void OutdatedClientEndsInVersionErrorBox()
     {
-        string content = Path.Combine(HostRun.NewDataDir(), "content");
-        CopyDir(Path.Combine(RepoRoot(), "content"), content);
+        string content = ContentCopy();
         string version = Path.Combine(content, "KartRiderRush.xml");
         File.WriteAllText(version, File.ReadAllText(version).Replace("<Min>1.0.0</Min>", "<Min>2.0.0</Min>").Replace("<Max>1.0.0</Max>", "<Max>2.0.0</Max>"));
         string output = HostRun.Run(HostRun.NewDataDir(), "wait 3; tap; wait 1; show", content);
@@ -41,8 +40,7 @@ public class InitSceneTests
     [Fact]
     public void EmptyVersionFileIsAskedForAgain()
     {
-        string content = Path.Combine(HostRun.NewDataDir(), "content");
-        CopyDir(Path.Combine(RepoRoot(), "content"), content);
+        string content = ContentCopy();
         string version = Path.Combine(content, "KartRiderRush.xml");
         string body = File.ReadAllText(version);
         File.WriteAllText(version, "");
@@ -61,6 +59,14 @@ public class InitSceneTests
         DirectoryInfo d = new DirectoryInfo(System.AppContext.BaseDirectory);
         while (!Directory.Exists(Path.Combine(d.FullName, "content"))) d = d.Parent;
         return d.FullName;
+    }
+
+    /// <summary>A copy of the content folder, for a test to change.</summary>
+    internal static string ContentCopy()
+    {
+        string content = Path.Combine(HostRun.NewDataDir(), "content");
+        CopyDir(Path.Combine(RepoRoot(), "content"), content);
+        return content;
     }
 
     internal static void CopyDir(string from, string to)

@@ -85,8 +85,7 @@ public class SinglePlayTests
     /// <summary>The content with one lap a track, for short races.</summary>
     static string OneLapContent()
     {
-        string content = Path.Combine(HostRun.NewDataDir(), "content");
-        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string content = InitSceneTests.ContentCopy();
         string tracks = Path.Combine(content, "1.0", "TrackDefinition.xml");
         File.WriteAllText(tracks, File.ReadAllText(tracks).Replace("<Maxlap>3</Maxlap>", "<Maxlap>1</Maxlap>"));
         return content;
@@ -213,8 +212,7 @@ public class SinglePlayTests
     [Fact]
     public void LocksFollowTheTrackOfEachRowWhateverItsId()
     {
-        string content = Path.Combine(HostRun.NewDataDir(), "content");
-        InitSceneTests.CopyDir(Path.Combine(InitSceneTests.RepoRoot(), "content"), content);
+        string content = InitSceneTests.ContentCopy();
         string tracks = Path.Combine(content, "1.0", "TrackDefinition.xml");
         File.WriteAllText(tracks, File.ReadAllText(tracks).Replace("<Id>0</Id><Asset>track_village", "<Id>1</Id><Asset>track_village")
             .Replace("<Id>1</Id><Asset>track_desert", "<Id>0</Id><Asset>track_desert"));
