@@ -22,7 +22,6 @@ public class list_item_menu_front : MonoBehaviour
 	
 	private string path;
 	
-	private int assetId;
 	private int assetIdx;
 	private string assetName;
 	
@@ -37,8 +36,7 @@ public class list_item_menu_front : MonoBehaviour
 		btnArray			= go.GetComponentsInChildren(typeof(UIButton), true);
 		
 		
-		// The row index doubles as the track index for id, asset name, title and records.
-		assetId = TrackAssetDefinitionManager.Instance.GetAssetId(newItem.Index);
+		// The row index doubles as the track index for the asset name, lock, title and records.
 		assetName = TrackAssetDefinitionManager.Instance.GetMainAsset(newItem.Index);
 		
 				

@@ -23,7 +23,6 @@ public class list_speed_menu_front : MonoBehaviour {
 	
 	private string path;
 	private string assetName;
-	private int assetId;
 	private string language;
 
 	// Use this for initialization
@@ -36,7 +35,6 @@ public class list_speed_menu_front : MonoBehaviour {
 		spriteTextArray = go.GetComponentsInChildren(typeof(SpriteText), true);
 
 		language = MENUScript.LANGUAGE;
-		assetId = TrackAssetDefinitionManager.Instance.GetAssetId(newItem.Index);
 		assetName = TrackAssetDefinitionManager.Instance.GetMainAsset(newItem.Index);
 
 		for(int i=0;i<spriteArray.Length;i++)
