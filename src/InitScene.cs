@@ -39,7 +39,7 @@ public class InitScene : MonoBehaviour
 
     void Init()
     {
-        UnityEngine.Object[] objects = (UnityEngine.Object[])UnityEngine.Object.FindObjectsOfType(typeof(AutoSprite));
+        UnityEngine.Object[] objects = UnityEngine.Object.FindObjectsOfType(typeof(AutoSprite));
         for (int i = 0; i < objects.Length; i++)
         {
             if (objects[i].name == "backImg")
@@ -48,7 +48,7 @@ public class InitScene : MonoBehaviour
             }
         }
 
-        objects = (UnityEngine.Object[])UnityEngine.Object.FindObjectsOfType(typeof(SpriteText));
+        objects = UnityEngine.Object.FindObjectsOfType(typeof(SpriteText));
         for (int i = 0; i < objects.Length; i++)
         {
             if (objects[i].name == "PushMe")

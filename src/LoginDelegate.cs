@@ -138,7 +138,7 @@ public class LoginDelegate : MonoBehaviour
 	// TF Pass
 	void textfieldPassword()
 	{
-		strPassword = ((UITextField)textFields[1]).text;
+		strPassword = textFields[1].text;
 	}
 	
 	/// <summary>

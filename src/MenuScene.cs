@@ -219,17 +219,17 @@ public class MenuScene : MonoBehaviourStage
                         if(RushServer.Inst.IsGameConn() == true)
                         {
                             Debug.Log("_____@[MenuScene.cs] Update : ReLogin");
-                            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
-                            sMsg.Initialize(0, (int)CMDMESSAGE.RELOGIN_REQUEST);
+                            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+                            sMsg.Initialize(0, CMDMESSAGE.RELOGIN_REQUEST);
                             MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
                         }
                         else
                         {
                             Debug.Log("_____@[MenuScene.cs] Update : Login");
-                            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+                            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
                             // The first parameter is IsCyletixUser only when the publisher ID is
                             // in use, otherwise it is 0.
-                            sMsg.Initialize(iOSUtil.bUseCyletixID == true?KartOptions.Instance.IsCyletixUser:0, (int)CMDMESSAGE.LOG_IN);
+                            sMsg.Initialize(iOSUtil.bUseCyletixID == true?KartOptions.Instance.IsCyletixUser:0, CMDMESSAGE.LOG_IN);
                             MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
                         }
                         
@@ -508,15 +508,15 @@ public class MenuScene : MonoBehaviourStage
         KartOptions.Instance.SaveRegistry();
         if(RushServer.Inst.IsGameConn() == true)
         {
-            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
-            sMsg.Initialize(0, (int)CMDMESSAGE.RELOGIN_REQUEST);
+            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+            sMsg.Initialize(0, CMDMESSAGE.RELOGIN_REQUEST);
             MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
         }
         else
         {
-            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
             // IsCyletixUser was set to 0 above, so a guest login always sends 0 here.
-            sMsg.Initialize(iOSUtil.bUseCyletixID == true?KartOptions.Instance.IsCyletixUser:0, (int)CMDMESSAGE.LOG_IN);
+            sMsg.Initialize(iOSUtil.bUseCyletixID == true?KartOptions.Instance.IsCyletixUser:0, CMDMESSAGE.LOG_IN);
             MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
         }
     }
@@ -559,7 +559,7 @@ public class MenuScene : MonoBehaviourStage
 
         if(messageType != 0)
         {
-            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
             sMsg.Initialize(0, messageType);
             MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
         }
@@ -577,7 +577,7 @@ public class MenuScene : MonoBehaviourStage
 
         if(messageType != 0)
         {
-            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+            MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
             sMsg.Initialize(0, messageType);
             MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
         }
@@ -609,7 +609,7 @@ public class MenuScene : MonoBehaviourStage
     private void TryReconnect()
     {
         bool relogin = RushServer.Inst.IsGameConn();
-        MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+        MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
         sMsg.Initialize(!relogin && iOSUtil.bUseCyletixID ? KartOptions.Instance.IsCyletixUser : 0, relogin ? CMDMESSAGE.RELOGIN_REQUEST : CMDMESSAGE.LOG_IN);
         MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
     }
