@@ -198,7 +198,7 @@ public class InitScene : MonoBehaviour
                             }
                             else
                             {
-                                popupManager.Instance.ShowMessageBox(2, SysTextManager.Inst.GetText("VERSION_ERROR_POPUP"));
+                                popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("VERSION_ERROR_POPUP"));
                                 // An outdated client never leaves this step. Any key press opens
                                 // the store.
                                 if (Input.anyKeyDown)
@@ -241,11 +241,11 @@ public class InitScene : MonoBehaviour
                             iOSUtil.isXMLParsingDone = 7;                        
                             // This starts eight parallel requests. The next case waits until all
                             // eight have been counted.
-                            for (int i = 0; i < 8; ++i)                            
+                            for (int i = 0; i < (int)iOSUtil.XmlDef.XML_SIZE; ++i)                            
                                 StartCoroutine(iOSUtil.GetXmlData(i));                                                        
                             break;
                         case 7:
-                            if ( iOSUtil.nXmlFileCount >= 8 )
+                            if ( iOSUtil.nXmlFileCount >= (int)iOSUtil.XmlDef.XML_SIZE )
                                 iOSUtil.isXMLParsingDone= 8;                            
                             break;
                         case 8:                            
@@ -279,7 +279,7 @@ public class InitScene : MonoBehaviour
                 // licence scene.
                 if ( iOSUtil.newAssetList.Count > 0 )
                 {
-                    popupManager.Instance.ShowMessageBox(2, SysTextManager.Inst.GetText("INIT_ASSETBUNDLE_DOWNLOAD"));
+                    popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("INIT_ASSETBUNDLE_DOWNLOAD"));
                 }
                 break;
             case INITSCENE_CHECK_STATUS.CHECKING_UPDATE:

@@ -157,7 +157,7 @@ public static class iOSUtil
         AndroidJavaClass nativesClass = new AndroidJavaClass("com.cyletix.kartriderrush.core.natives");
         iOSUtil.STORE_TYPE = nativesClass.CallStatic<int>("getCarrier");
 
-        wwwXmlListURL = new WWW[8];
+        wwwXmlListURL = new WWW[(int)XmlDef.XML_SIZE];
     }
 
     static public void GoStore()
