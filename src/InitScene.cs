@@ -174,7 +174,7 @@ public class InitScene : MonoBehaviour
                     // starts work or polls for it: 0 version XML, 1 version gate, 2 asset list, 3
                     // checksum choice, 4 checksum list, 5 bundle comparison, 6 to 8 definition
                     // XML.
-                    switch (iOSUtil.isXMLParsingDone)
+                    switch (iOSUtil.nXmlParsingStep)
                     {
                         case 0:
                             // An empty response is not parsed: the request is sent again and
@@ -193,7 +193,7 @@ public class InitScene : MonoBehaviour
                             {                                
                                 // The counter is advanced before the coroutine starts, so the
                                 // asset list is requested only once.
-                                iOSUtil.isXMLParsingDone = 2; // 다음 스탭으로.
+                                iOSUtil.nXmlParsingStep = 2; // 다음 스탭으로.
                                 StartCoroutine(iOSUtil.GetAssetList());                                
                             }
                             else
@@ -214,14 +214,14 @@ public class InitScene : MonoBehaviour
                         case 3:
                             if (iOSUtil.bIsCheckSum) // checksum 기능 사용 여부를 판단하여, 기능을 사용할지 않을지 판단 합니다.
                             {                                
-                                iOSUtil.isXMLParsingDone= 4;
+                                iOSUtil.nXmlParsingStep= 4;
                                 StartCoroutine(iOSUtil.GetCheckAssetListData());                            
                             }
                             else
                             {                                
                                 // Without checksums the scene skips straight to loading the
                                 // definition XML, and no bundles are compared.
-                                iOSUtil.isXMLParsingDone = 6;                            
+                                iOSUtil.nXmlParsingStep = 6;                            
                             }
                             break;
                         case 4:                            
@@ -238,7 +238,7 @@ public class InitScene : MonoBehaviour
 
                         // 서버단일 경우... 사용하여야합니다.                        
                         case 6:                            
-                            iOSUtil.isXMLParsingDone = 7;                        
+                            iOSUtil.nXmlParsingStep = 7;                        
                             // This starts eight parallel requests. The next case waits until all
                             // eight have been counted.
                             for (int i = 0; i < (int)iOSUtil.XmlDef.XML_SIZE; ++i)                            
@@ -246,7 +246,7 @@ public class InitScene : MonoBehaviour
                             break;
                         case 7:
                             if ( iOSUtil.nXmlFileCount >= (int)iOSUtil.XmlDef.XML_SIZE )
-                                iOSUtil.isXMLParsingDone= 8;                            
+                                iOSUtil.nXmlParsingStep= 8;                            
                             break;
                         case 8:                            
                             currentStatus = INITSCENE_CHECK_STATUS.CHECKING_VERSION;

@@ -32,7 +32,7 @@ public static class iOSUtil
 	static private string language_ = null;
 	static public int STORE_TYPE = (int)EDEVICE_PLATFORM.PLATFORM_OZSTORE;
 
-    static public int isXMLParsingDone = 0;
+    static public int nXmlParsingStep = 0;
 
     public enum XmlDef
     {
@@ -378,7 +378,7 @@ public static class iOSUtil
                 dict_md5.Add(szName.InnerText, szMd5.InnerText);
             }
         }
-        iOSUtil.isXMLParsingDone = 5;
+        iOSUtil.nXmlParsingStep = 5;
     }
 
     static public void CheckNewBundle()
@@ -413,7 +413,7 @@ public static class iOSUtil
             foreach (string asset in iOSUtil.newAssetList) {
                 Debug.Log("New Asset Bundle " + cnt++ + " : " + asset);
             }
-            iOSUtil.isXMLParsingDone = 6;
+            iOSUtil.nXmlParsingStep = 6;
         }
 
     }
@@ -588,7 +588,7 @@ public static class iOSUtil
 
         if (Debug.isDebugBuild)
             Debug.Log("_____# [iOSUtil - SetKartXmlData] : v" + sKartVersion);
-        isXMLParsingDone = 1;
+        nXmlParsingStep = 1;
     }
                 
 
@@ -711,7 +711,7 @@ public static class iOSUtil
                 assetDownList.Add(node.InnerText);
             }
         }
-        isXMLParsingDone = 3;
+        nXmlParsingStep = 3;
     }
 
     static public IEnumerator DownloadAssetBundle(string FileName)
