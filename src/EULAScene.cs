@@ -32,7 +32,7 @@ public class EULAScene : MonoBehaviourStage
     /// 0 means setup has not started, 1 means InitializeResources is running, and 2 means it has
     /// finished and the stage may change.
     /// </summary>
-    int bIsResourceInitialized = 0;
+    int nResourceInitStep = 0;
     int prevDownIndex = -1;
     GameObject loadingBar_;
     SpriteText text_;
@@ -131,12 +131,12 @@ public class EULAScene : MonoBehaviourStage
                 text_.Text = string.Format(SysTextManager.Inst.GetText("INIT_WAIT_FORAMOMENT"));
                 break;
             case EULASCENE_CHECK_STATUS.CHECKING_RESOURCE:
-                switch (bIsResourceInitialized)
+                switch (nResourceInitStep)
                 {
                     case 0:
                         // The counter is incremented before the coroutine starts, so later frames
                         // fall into case 1 and setup is never started twice.
-                        ++bIsResourceInitialized;
+                        ++nResourceInitStep;
                         // The base stage start is deferred until the downloads are done, instead
                         // of running in Start.
                         base.Start();
@@ -200,7 +200,7 @@ public class EULAScene : MonoBehaviourStage
 
         // This signals Update that the stage may change, and it happens before the coroutine's
         // first yield.
-        bIsResourceInitialized = 2;
+        nResourceInitStep = 2;
         yield return null;
     }
 }
