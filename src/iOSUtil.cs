@@ -339,9 +339,9 @@ public static class iOSUtil
 
         try {
             if (iOSUtil.dict_md5 != null) {
-                string SRC = iOSUtil.dict_md5[asset];
-                string SRC2 = Encryption.GetMD5OfFile(iOSUtil.LocalAssetDir + "/" + asset + ".assetbundle");
-                isOK = SRC2.Equals(SRC);
+                string listMD5 = iOSUtil.dict_md5[asset];
+                string fileMD5 = Encryption.GetMD5OfFile(iOSUtil.LocalAssetDir + "/" + asset + ".assetbundle");
+                isOK = fileMD5.Equals(listMD5);
             }
         } catch (System.Exception e) {
             Debug.LogError("[iOSUtil.cs - IsOKMD5Asset] - " + asset);
@@ -354,9 +354,9 @@ public static class iOSUtil
         foreach (string asset in assetDownList)
         {
             try {
-                    string SRC = Encryption.GetMD5OfFile(LocalAssetDir + "/" + asset + ".assetbundle");
+                    string fileMD5 = Encryption.GetMD5OfFile(LocalAssetDir + "/" + asset + ".assetbundle");
                     if (!myMD5File.ContainsKey(asset))
-                        myMD5File.Add(asset, SRC);
+                        myMD5File.Add(asset, fileMD5);
                 } catch(Exception e) {
                 Debug.LogError("ERROR : [MD5 Check] - " + asset);
             }
@@ -371,11 +371,11 @@ public static class iOSUtil
         XmlNodeList list = doc.GetElementsByTagName("asset");
 
         foreach (XmlNode node in list) {
-            XmlNode szName = node.SelectSingleNode("name");
-            XmlNode szMd5 = node.SelectSingleNode("md5");
+            XmlNode nameNode = node.SelectSingleNode("name");
+            XmlNode md5Node = node.SelectSingleNode("md5");
 
-            if (!dict_md5.ContainsKey(szName.InnerText)) {
-                dict_md5.Add(szName.InnerText, szMd5.InnerText);
+            if (!dict_md5.ContainsKey(nameNode.InnerText)) {
+                dict_md5.Add(nameNode.InnerText, md5Node.InnerText);
             }
         }
         iOSUtil.nXmlParsingStep = 5;
@@ -383,25 +383,25 @@ public static class iOSUtil
 
     static public void CheckNewBundle()
     {
-        string SRC = null;
-        string SRC2 = null;
+        string fileMD5 = null;
+        string listMD5 = null;
 
         try {
-            DirectoryInfo fi = new DirectoryInfo(iOSUtil.LocalAssetDir);
-            if (!fi.Exists)
-                fi.Create();
+            DirectoryInfo assetDir = new DirectoryInfo(iOSUtil.LocalAssetDir);
+            if (!assetDir.Exists)
+                assetDir.Create();
 
             foreach (string asset in iOSUtil.assetDownList) {
-                iOSUtil.myMD5File.TryGetValue(asset, out SRC);
-                if (SRC == null) {
+                iOSUtil.myMD5File.TryGetValue(asset, out fileMD5);
+                if (fileMD5 == null) {
                     iOSUtil.newAssetList.Add(asset);
                 } else {
                     try {
-                        SRC2 = iOSUtil.dict_md5[asset];
+                        listMD5 = iOSUtil.dict_md5[asset];
                     } catch (System.Exception e) {
-                        SRC2 = null;
+                        listMD5 = null;
                     }
-                    if (SRC2 == null || SRC != SRC2)
+                    if (listMD5 == null || fileMD5 != listMD5)
                         iOSUtil.newAssetList.Add(asset);
                 }
             }
