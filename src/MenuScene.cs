@@ -464,9 +464,9 @@ public class MenuScene : MonoBehaviourStage
         {
             // Convert.ToInt32 throws on a non-numeric string. With a value of 30, Per 0 to 30
             // shows the ad, which is 31 of 99 outcomes.
-            int lteadsTmp = System.Convert.ToInt32(iOSUtil.cLteAdsChace);
+            int lteAdsChance = System.Convert.ToInt32(iOSUtil.cLteAdsChace);
             int Per = UnityEngine.Random.Range(0, 99);
-            if (lteadsTmp > 0 && Per <= lteadsTmp)
+            if (lteAdsChance > 0 && Per <= lteAdsChance)
             {
                 string Uri = string.Format(iOSUtil.HttpServerName + "config/notice/lte-ads-" + KartOptions.Instance.DefaultLanguage + ".html");
                 iOSEvent.ShowNotice(Uri);
@@ -529,30 +529,30 @@ public class MenuScene : MonoBehaviourStage
         // strParam must contain '_' because IndexOf returns -1 otherwise and Substring throws. It
         // splits at the first '_': "Delete_12345" gives "Delete" and "12345".
         int index = strParam.IndexOf("_");
-        string szColor = strParam.Substring(0, index);
+        string szCommand = strParam.Substring(0, index);
         string szCharID = strParam.Substring(index + 1);
 
-        if(szColor.Equals("Add"))
+        if(szCommand.Equals("Add"))
         {
             PlayerPrefs.SetString("Add_CharName",szCharID);
             messageType = CMDMESSAGE.FRIEND_ADD;
         }
-        else if(szColor.Equals("Delete"))
+        else if(szCommand.Equals("Delete"))
         {
             PlayerPrefs.SetString("Delete_CharID",szCharID);
             messageType = CMDMESSAGE.FRIEND_DELETE;
         }
-        else if(szColor.Equals("Block"))
+        else if(szCommand.Equals("Block"))
         {
             // Block, Accept and Reject only store the id. messageType stays 0, so no server
             // message is sent.
             PlayerPrefs.SetString("Block_CharID",szCharID);
         }
-        else if(szColor.Equals("Accept"))
+        else if(szCommand.Equals("Accept"))
         {
             PlayerPrefs.SetString("Accept_CharID",szCharID);
         }
-        else if(szColor.Equals("Reject"))
+        else if(szCommand.Equals("Reject"))
         {
             PlayerPrefs.SetString("Reject_CharID",szCharID);
         }

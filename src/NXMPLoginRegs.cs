@@ -257,8 +257,8 @@ public class NXMPLoginRegs : MonoBehaviour, IMPListener {
         // it.
         MENUScript.playPrefab("ui_login_wait");
        int iReservedAlarmKey = PlayerPrefs.GetInt(LOGRES_KEY_PUSH_REGIST_ACCEPT, 0);
-       string gettingString = PlayerPrefs.GetString(LOGRES_KEY_PUSH_REGIST_ID, string.Empty);        
-       Debug.Log(@"_____@ [NXMPLoginRegs.cs] RegistDevicePush : " + gettingString);
+       string strPushRegistID = PlayerPrefs.GetString(LOGRES_KEY_PUSH_REGIST_ID, string.Empty);        
+       Debug.Log(@"_____@ [NXMPLoginRegs.cs] RegistDevicePush : " + strPushRegistID);
        // The token comes back through RegistDevicePushFinish, which continues with RegistNXMP.
        iOSEvent.RequestPushToken(iReservedAlarmKey);
     }
