@@ -617,7 +617,7 @@ namespace MobilePlatform
 		
 		public static void OnLoginPortalCallback (LoginPortalResponse response)
 		{
-			if ((int)response.Error.Code == 0) {
+			if (response.Error.Code == ERRORCODE.SUCCESS) {
 				String success = "OnLoginPortalCallback - succeeded";
 				
 				Debug.Log (success);
