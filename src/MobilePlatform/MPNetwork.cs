@@ -618,9 +618,7 @@ namespace MobilePlatform
 		public static void OnLoginPortalCallback (LoginPortalResponse response)
 		{
 			if (response.Error.Code == ERRORCODE.SUCCESS) {
-				String success = "OnLoginPortalCallback - succeeded";
-				
-				Debug.Log (success);
+				Debug.Log ("OnLoginPortalCallback - succeeded");
 				
 				_loginInfo.Token = response.Token;
 				_loginInfo.TokenSecret = response.TokenSecret;
