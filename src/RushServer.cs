@@ -42,8 +42,8 @@ public class RushServer
 			if (null == inst_)
 			{
 				state_ = (Env.IsConnectedToInternet)? RushServerState.AVAILABLE : RushServerState.NOT_AVAILABLE;
-				RushServerInfo.serverInfo.m_ip[0] = iOSUtil.RushServerName;
-				RushServerInfo.serverInfo.m_port[0] = iOSUtil.RushServerPort;
+				RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_LOGIN] = iOSUtil.RushServerName;
+				RushServerInfo.serverInfo.m_port[(int)RushServerType.TYPE_LOGIN] = iOSUtil.RushServerPort;
 				inst_ = new RushServer();
 			}
 
@@ -293,27 +293,27 @@ public class RushServer
 			switch (_type)
 			{
 			case RushServerType.TYPE_LOGIN:
-				Debug.Log("_____ # Login Connect : " + RushServerInfo.serverInfo.m_ip[0]);
+				Debug.Log("_____ # Login Connect : " + RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_LOGIN]);
 				state_ = RushServerState.LOGIN_CONNECTING;
 				loginServerSock_ = newsock;
-				IPAddress[] addresses = Dns.GetHostAddresses(RushServerInfo.serverInfo.m_ip[0]);
-				iep = new IPEndPoint(addresses[0], RushServerInfo.serverInfo.m_port[0]);
+				IPAddress[] addresses = Dns.GetHostAddresses(RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_LOGIN]);
+				iep = new IPEndPoint(addresses[0], RushServerInfo.serverInfo.m_port[(int)RushServerType.TYPE_LOGIN]);
 				newsock.BeginConnect(iep, new AsyncCallback(LoginConnectCallback), newsock);
 				break;
 			case RushServerType.TYPE_GAME:
-				Debug.Log("_____ # Game Connect : " + RushServerInfo.serverInfo.m_ip[1]);
+				Debug.Log("_____ # Game Connect : " + RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_GAME]);
 				state_ = RushServerState.GAME_CONNECTING;
 				gameServerSock_ = newsock;
-				IPAddress HostIP = IPAddress.Parse(RushServerInfo.serverInfo.m_ip[1]);
-				iep = new IPEndPoint(HostIP, RushServerInfo.serverInfo.m_port[1]);
+				IPAddress HostIP = IPAddress.Parse(RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_GAME]);
+				iep = new IPEndPoint(HostIP, RushServerInfo.serverInfo.m_port[(int)RushServerType.TYPE_GAME]);
 				newsock.BeginConnect(iep, new AsyncCallback(GameConnectCallback), newsock);
 				break;
 			case RushServerType.TYPE_RELAY:
-				Debug.Log("_____ # Relay Connect : " + RushServerInfo.serverInfo.m_ip[2]);
+				Debug.Log("_____ # Relay Connect : " + RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_RELAY]);
 				state_ = RushServerState.RELAY_CONNECTING;
 				relayServerSock_ = newsock;
-				IPAddress RelayIP = IPAddress.Parse(RushServerInfo.serverInfo.m_ip[2]);
-				iep = new IPEndPoint(RelayIP, RushServerInfo.serverInfo.m_port[2]);
+				IPAddress RelayIP = IPAddress.Parse(RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_RELAY]);
+				iep = new IPEndPoint(RelayIP, RushServerInfo.serverInfo.m_port[(int)RushServerType.TYPE_RELAY]);
 				newsock.BeginConnect(iep, new AsyncCallback(RelayConnectCallback), newsock);
 				break;
 			}
