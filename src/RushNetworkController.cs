@@ -754,7 +754,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 
 	private static short RaceTrack()
 	{
-		return (short)KartManager.Instance.parameter_.track_;
+		return KartManager.Instance.parameter_.track_;
 	}
 
 	private static byte RaceMode()
