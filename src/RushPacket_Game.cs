@@ -649,10 +649,10 @@ public class TrackRankingPacket : RushPacket
 				// single track and mode.
 				toprankinfo[i].Track = reader.ReadInt16();
 				toprankinfo[i].GameMode = reader.ReadByte();
-				short createStringLen = reader.ReadInt16();
+				short userNameLen = reader.ReadInt16();
 				// Each ranked user name has its own Int16 byte-length prefix inside the per-rank
 				// record.
-				toprankinfo[i].UserName = Encoding.UTF8.GetString( reader.ReadBytes( createStringLen ) );
+				toprankinfo[i].UserName = Encoding.UTF8.GetString( reader.ReadBytes( userNameLen ) );
 				toprankinfo[i].Record = reader.ReadInt32();
 			}
 		}
