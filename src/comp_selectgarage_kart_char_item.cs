@@ -62,7 +62,7 @@ public class comp_selectgarage_kart_char_item : MonoBehaviour
 		if (GarageManager.Instance.myItems[AssetType.ITEM].Count > 0) {
 			MENUScript.SetCurrentMenu((int)MENUScript.MENU_POS.GARAGE_ITEM_SELECT_ITEM);
 		} else {
-			popupManager.Instance.ShowMessageBox(2, SysTextManager.Inst.GetText("COMMON_GARAGE_ITEM_ERROR"));
+			popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, SysTextManager.Inst.GetText("COMMON_GARAGE_ITEM_ERROR"));
 
 			switch (MENUScript.currentMenuPos) {
 			case (int)MENUScript.MENU_POS.KART_GARAGE_ITEM_SELECT_CHARACTER:
