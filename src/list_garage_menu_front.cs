@@ -203,15 +203,15 @@ public class list_garage_menu_front : MonoBehaviour
 			// leaves the previous type.
 			switch (MENUScript.currentMenuPos)
 			{
-			case 8:
+			case (int)MENUScript.MENU_POS.KART_GARAGE_ITEM_SELECT_CHARACTER:
 				typeName = "character";
 				curAssetType = AssetType.CHARACTER;
 				break;
-			case 9:
+			case (int)MENUScript.MENU_POS.KART_GARAGE_ITEM_SELECT_KART:
 				typeName = "kart";
 				curAssetType = AssetType.KART;
 				break;
-			case 10:
+			case (int)MENUScript.MENU_POS.GARAGE_ITEM_SELECT_ITEM:
 				typeName = "gearitem";
 				curAssetType = AssetType.ITEM;
 				break;
