@@ -405,24 +405,24 @@ public class GarageManager {
 	public void AddMissionItemToGarage(string AssetName)
 	{
         int AssetId = -1;
-        AssetType AssetInfo = AssetType.CHARACTER;
+        AssetType assetType = AssetType.CHARACTER;
 
         // A lookup that returns 255 counts as no match. Character, kart and item are tried in that
         // order, and the first match wins.
         if (CharacterAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName) != 255)
         {
             AssetId = CharacterAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName);
-            AssetInfo = AssetType.CHARACTER;
+            assetType = AssetType.CHARACTER;
         }
         else if (KartAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName) != 255)
         {
             AssetId = KartAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName);
-            AssetInfo = AssetType.KART;
+            assetType = AssetType.KART;
         }
 		else if (ItemAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName) != 255)
         {
             AssetId = ItemAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName);
-            AssetInfo = AssetType.ITEM;
+            assetType = AssetType.ITEM;
         }
 		
 		// A name that matches no asset is ignored.
@@ -432,19 +432,19 @@ public class GarageManager {
 			
 			itemInfo.assetId_ = AssetId;
 			itemInfo.asset_ = AssetName;
-			itemInfo.assetType_ = AssetInfo;
+			itemInfo.assetType_ = assetType;
 			itemInfo.productId_ = -1;
 			itemInfo.remains_ = 1;
 			itemInfo.type_ = RushItemType.MISSION_ITEM;
 			itemInfo.useType_ = RushItemUseType.USE_PERMANENT;
 			// An existing entry is kept, so a mission grant never replaces a shop purchase.
-			if (myItems[AssetInfo].ContainsKey(AssetId))
+			if (myItems[assetType].ContainsKey(AssetId))
 			{
 				Debug.Log("Key Already Exists");
 			}
 			else
 			{
-				myItems[AssetInfo].Add(AssetId , itemInfo);
+				myItems[assetType].Add(AssetId , itemInfo);
 			}
 		}
 	}
