@@ -221,17 +221,17 @@ public class GarageManager {
 				{
 					if (item.Length > 0)
 					{
-						string[] v = item.Split('/');
+						string[] fields = item.Split('/');
 
                         // Entries with fewer than six fields are skipped. A non-numeric field
                         // makes Convert.ToInt32 throw, which is caught below and stops loading the
                         // remaining entries.
-                        if (v.Length < 6)
+                        if (fields.Length < 6)
                         {
                             continue;
                         }
 						
-						int assetId = Convert.ToInt32(v[3]);
+						int assetId = Convert.ToInt32(fields[3]);
 						
 						RushProductInfo productInfo;
 						
@@ -244,12 +244,12 @@ public class GarageManager {
 							productInfo = RushPurchasedDict[assetId];
 						}
 						
-						itemInfo.purchasedId_ = Convert.ToInt32(v[0]);
-						itemInfo.productId_ = Convert.ToInt32(v[1]);
-						itemInfo.assetType_ = (AssetType)Convert.ToInt32(v[2]);
+						itemInfo.purchasedId_ = Convert.ToInt32(fields[0]);
+						itemInfo.productId_ = Convert.ToInt32(fields[1]);
+						itemInfo.assetType_ = (AssetType)Convert.ToInt32(fields[2]);
 						itemInfo.assetId_ = assetId;
-						itemInfo.useType_ = (RushItemUseType)Convert.ToInt32(v[4]);
-						itemInfo.remains_ = Convert.ToInt32(v[5]);
+						itemInfo.useType_ = (RushItemUseType)Convert.ToInt32(fields[4]);
+						itemInfo.remains_ = Convert.ToInt32(fields[5]);
 
                         // The asset id and type stored in the garage come from the shop product
                         // found by productId. Only purchasedId and the remaining count are taken
