@@ -347,7 +347,6 @@ public class GarageManager {
 				   break;
 			case RushItemUseType.USE_CONSUMABLE:
 				{
-					RushItemInfo curItem = this.GetGarageItem(itemInfo.assetType_, itemInfo.assetId_);
 					// Counts purchases of this consumable, one more than before.
 					itemInfo.purchasedCnt = 1 + HasGarageItemCnt(itemInfo.assetType_, itemInfo.assetId_); 
 					itemInfo.remains_ = nCount + HasGarageItemRemain(itemInfo.assetType_, itemInfo.assetId_);
