@@ -533,8 +533,7 @@ public class GarageManager {
         try
         {
             string rewards = MissionAssetDefinitionManager.Instance.GetXmlData("Reward1", missionId);
-            string[] r = rewards.Split(',');
-            foreach (string reward in r)
+            foreach (string reward in rewards.Split(','))
             {
                 AddMissionItemToGarage(reward);
             }
@@ -550,8 +549,7 @@ public class GarageManager {
         try
         {
             string rewards = MissionAssetDefinitionManager.Instance.GetXmlData("Reward2", missionId);
-            string[] r = rewards.Split(',');
-            foreach (string reward in r)
+            foreach (string reward in rewards.Split(','))
             {
                 AddMissionItemToGarage(reward);
             }
