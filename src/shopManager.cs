@@ -87,7 +87,7 @@ public class shopManager
 	/// Rebuilds the dictionary in ascending key order. This relies on Dictionary returning
 	/// insertion order, which holds only while no entry has been removed.
 	/// </summary>
-	public Dictionary<int, RushProduct> SortMyDictionaryByValue( Dictionary<int, RushProduct> myDict )
+	public Dictionary<int, RushProduct> SortMyDictionaryByKey( Dictionary<int, RushProduct> myDict )
 	{
 		List<KeyValuePair<int, RushProduct>> myList = new List<KeyValuePair<int, RushProduct>>( myDict );
 
