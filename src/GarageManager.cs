@@ -221,17 +221,17 @@ public class GarageManager {
 				{
 					if (item.Length > 0)
 					{
-						string[] v = item.Split('/');
+						string[] fields = item.Split('/');
 
                         // Entries with fewer than six fields are skipped. A non-numeric field
                         // makes Convert.ToInt32 throw, which is caught below and stops loading the
                         // remaining entries.
-                        if (v.Length < 6)
+                        if (fields.Length < 6)
                         {
                             continue;
                         }
 						
-						int assetId = Convert.ToInt32(v[3]);
+						int assetId = Convert.ToInt32(fields[3]);
 						
 						RushProductInfo productInfo;
 						
@@ -244,12 +244,12 @@ public class GarageManager {
 							productInfo = RushPurchasedDict[assetId];
 						}
 						
-						itemInfo.purchasedId_ = Convert.ToInt32(v[0]);
-						itemInfo.productId_ = Convert.ToInt32(v[1]);
-						itemInfo.assetType_ = (AssetType)Convert.ToInt32(v[2]);
+						itemInfo.purchasedId_ = Convert.ToInt32(fields[0]);
+						itemInfo.productId_ = Convert.ToInt32(fields[1]);
+						itemInfo.assetType_ = (AssetType)Convert.ToInt32(fields[2]);
 						itemInfo.assetId_ = assetId;
-						itemInfo.useType_ = (RushItemUseType)Convert.ToInt32(v[4]);
-						itemInfo.remains_ = Convert.ToInt32(v[5]);
+						itemInfo.useType_ = (RushItemUseType)Convert.ToInt32(fields[4]);
+						itemInfo.remains_ = Convert.ToInt32(fields[5]);
 
                         // The asset id and type stored in the garage come from the shop product
                         // found by productId. Only purchasedId and the remaining count are taken
@@ -347,7 +347,6 @@ public class GarageManager {
 				   break;
 			case RushItemUseType.USE_CONSUMABLE:
 				{
-					RushItemInfo curItem = this.GetGarageItem(itemInfo.assetType_, itemInfo.assetId_);
 					// Counts purchases of this consumable, one more than before.
 					itemInfo.purchasedCnt = 1 + HasGarageItemCnt(itemInfo.assetType_, itemInfo.assetId_); 
 					itemInfo.remains_ = nCount + HasGarageItemRemain(itemInfo.assetType_, itemInfo.assetId_);
@@ -405,24 +404,24 @@ public class GarageManager {
 	public void AddMissionItemToGarage(string AssetName)
 	{
         int AssetId = -1;
-        AssetType AssetInfo = AssetType.CHARACTER;
+        AssetType assetType = AssetType.CHARACTER;
 
         // A lookup that returns 255 counts as no match. Character, kart and item are tried in that
         // order, and the first match wins.
         if (CharacterAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName) != 255)
         {
             AssetId = CharacterAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName);
-            AssetInfo = AssetType.CHARACTER;
+            assetType = AssetType.CHARACTER;
         }
         else if (KartAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName) != 255)
         {
             AssetId = KartAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName);
-            AssetInfo = AssetType.KART;
+            assetType = AssetType.KART;
         }
 		else if (ItemAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName) != 255)
         {
             AssetId = ItemAssetDefinitionManager.Instance.GetAssetIdByAssetName(AssetName);
-            AssetInfo = AssetType.ITEM;
+            assetType = AssetType.ITEM;
         }
 		
 		// A name that matches no asset is ignored.
@@ -432,19 +431,19 @@ public class GarageManager {
 			
 			itemInfo.assetId_ = AssetId;
 			itemInfo.asset_ = AssetName;
-			itemInfo.assetType_ = AssetInfo;
+			itemInfo.assetType_ = assetType;
 			itemInfo.productId_ = -1;
 			itemInfo.remains_ = 1;
 			itemInfo.type_ = RushItemType.MISSION_ITEM;
 			itemInfo.useType_ = RushItemUseType.USE_PERMANENT;
 			// An existing entry is kept, so a mission grant never replaces a shop purchase.
-			if (myItems[AssetInfo].ContainsKey(AssetId))
+			if (myItems[assetType].ContainsKey(AssetId))
 			{
 				Debug.Log("Key Already Exists");
 			}
 			else
 			{
-				myItems[AssetInfo].Add(AssetId , itemInfo);
+				myItems[assetType].Add(AssetId , itemInfo);
 			}
 		}
 	}
@@ -534,8 +533,7 @@ public class GarageManager {
         try
         {
             string rewards = MissionAssetDefinitionManager.Instance.GetXmlData("Reward1", missionId);
-            string[] r = rewards.Split(',');
-            foreach (string reward in r)
+            foreach (string reward in rewards.Split(','))
             {
                 AddMissionItemToGarage(reward);
             }
@@ -551,8 +549,7 @@ public class GarageManager {
         try
         {
             string rewards = MissionAssetDefinitionManager.Instance.GetXmlData("Reward2", missionId);
-            string[] r = rewards.Split(',');
-            foreach (string reward in r)
+            foreach (string reward in rewards.Split(','))
             {
                 AddMissionItemToGarage(reward);
             }
