@@ -144,7 +144,7 @@ public class gamePanelControllerB : MonoBehaviourEx
 	{
 		MENUScript.playPrefab (key1);
 
-		MonoBehaviourExCenter.Instance.SendMessage(0, 2, 
+		MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourSortOrder.GAME_STAGE, 
 		                                           ((MonoBehaviourMessage1Param<GameStageCommand>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.GAMESTAGE_COMMAND)).Initialize(GameStageCommand.PAUSE));
 	}
 	
