@@ -135,7 +135,7 @@ public class comp_minimap : MonoBehaviour {
 			m_bIsSendStart = true;
 			
             MonoBehaviourMessage2Param<int, int> rpMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
-			rpMsg.Initialize(0, 53);
+			rpMsg.Initialize(0, CMDMESSAGE.GAME_START);
             MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourMessageCategory.LOCAL1024, rpMsg);
 		}
 		
