@@ -11,7 +11,7 @@ public class AISpeedEnhancer : MonoBehaviour
         int layerMask = 1 << collider.gameObject.layer;
         // Single-bit masks are compared, so only colliders on layer 14 pass; the AIController is
         // looked up on the collider's parent, not the collider.
-        if (layerMask == 1 << 14) {
+        if (layerMask == (int)LayerConst.AI) {
             AIController aiController = (AIController)collider.transform.parent.gameObject.GetComponent(typeof(AIController));
             if (aiController != null) {
                 float curDeltaTick = aiController.GetCurrentDeltaTick();
