@@ -91,7 +91,7 @@ public class singleManager
 		KartManager.Instance.CheckDirectory();
 		
 		TrackAssetDefinition track = (TrackAssetDefinition) TrackAssetDefinitionManager.Instance.GetAssetDefinition( 
-			(int)	KartManager.Instance.parameter_.track_	);
+			KartManager.Instance.parameter_.track_	);
 		
 		// The lap count is read by the menu list index, not by track_. The two must point at the
 		// same row.
@@ -116,7 +116,7 @@ public class singleManager
 			// skipped.
 			for (int i = 0, length2 = length - 1 - kartIndex.Count; i < length2; ++i )
 			{
-				kartIndex.Add( (int) 0 );
+				kartIndex.Add( 0 );
 			}
 			
 		}
@@ -165,7 +165,7 @@ public class singleManager
 				// list must reach that size.
 				for (int i = 0, length2 = 10; i < length2; ++i )
 				{
-					kartIndex.Add( (int) 0 );
+					kartIndex.Add( 0 );
 				}
 				
 				Debug.Log("________________KartBodySettingType : DEFAULT");
@@ -187,7 +187,7 @@ public class singleManager
 			// The pool holds every character index except the player's. An AI may not repeat the
 			// player, but the mission rival is moved to the front.
 			TelvimexUtil.GetRandomList( 0, CharacterAssetDefinitionManager.Instance.GetAssetCount() - 1, out charList );
-		charList.Remove((int)KartManager.Instance.parameter_.kart_[KartManager.PLAYER_KART_IDX].character_);
+		charList.Remove(KartManager.Instance.parameter_.kart_[KartManager.PLAYER_KART_IDX].character_);
 		
 		if (KartManager.Instance.parameter_.gameType_ == GameType.MISSION)
 		{
@@ -227,7 +227,7 @@ public class singleManager
 			}
 			else
 			{
-				user = CharacterAssetDefinitionManager.Instance.GetAssetDefinition( (int) character).Name;	
+				user = CharacterAssetDefinitionManager.Instance.GetAssetDefinition( character).Name;	
 			}
 			
 			shadowId = (byte) int.Parse(KartAssetDefinitionManager.Instance.GetXmlDataById("Shadow",body));
@@ -258,19 +258,19 @@ public class singleManager
 			{
 				// 255 marks an empty equipment slot. A byte is never below zero, so in practice
 				// only 255 is excluded.
-				if (param.itemHand_ > -1 && (uint) param.itemHand_ != 255 )
+				if (param.itemHand_ > -1 && param.itemHand_ != 255 )
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemHand_, ref list );
 				}
-				if (param.itemHead_ > -1 && (uint) param.itemHead_ != 255)
+				if (param.itemHead_ > -1 && param.itemHead_ != 255)
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemHead_, ref list );
 				}
-				if (param.itemFace_ > -1 && (uint) param.itemFace_ != 255)
+				if (param.itemFace_ > -1 && param.itemFace_ != 255)
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemFace_, ref list );
 				}
-				if (param.itemKart_ > -1 && (uint) param.itemKart_ != 255)
+				if (param.itemKart_ > -1 && param.itemKart_ != 255)
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemKart_, ref list );
 				}
