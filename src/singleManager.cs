@@ -258,19 +258,19 @@ public class singleManager
 			{
 				// 255 marks an empty equipment slot. A byte is never below zero, so in practice
 				// only 255 is excluded.
-				if (param.itemHand_ > -1 && param.itemHand_ != 255 )
+				if (param.itemHand_ > -1 && param.itemHand_ != KartOptions.NO_ITEM )
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemHand_, ref list );
 				}
-				if (param.itemHead_ > -1 && param.itemHead_ != 255)
+				if (param.itemHead_ > -1 && param.itemHead_ != KartOptions.NO_ITEM)
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemHead_, ref list );
 				}
-				if (param.itemFace_ > -1 && param.itemFace_ != 255)
+				if (param.itemFace_ > -1 && param.itemFace_ != KartOptions.NO_ITEM)
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemFace_, ref list );
 				}
-				if (param.itemKart_ > -1 && param.itemKart_ != 255)
+				if (param.itemKart_ > -1 && param.itemKart_ != KartOptions.NO_ITEM)
 				{
 					ItemAssetDefinitionManager.Instance.GetAssets( param.itemKart_, ref list );
 				}
