@@ -49,7 +49,7 @@ public class comp_glove : MonoBehaviour {
 	{
 		myRP = KartOptions.Instance.RushPoint;
 		
-		go = (GameObject)transform.parent.gameObject;
+		go = transform.parent.gameObject;
 		spriteArray = go.GetComponentsInChildren( typeof(AutoSprite), true );
 		for ( int i = 0; i < spriteArray.Length; i++ )
 		{

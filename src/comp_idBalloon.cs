@@ -24,7 +24,7 @@ public class comp_idBalloon : MonoBehaviour {
 		myRP = KartOptions.Instance.RushPoint;
 		// Children are searched under the parent, so this component must sit beside the balloon
 		// widgets, not above them.
-		GameObject go = (GameObject)transform.parent.gameObject;
+		GameObject go = transform.parent.gameObject;
 		Component[] spriteArray = go.GetComponentsInChildren( typeof(AutoSprite), true );
 		for ( int i = 0; i < spriteArray.Length; i++ )
 		{

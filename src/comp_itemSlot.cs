@@ -38,7 +38,7 @@ public class comp_itemSlot : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		go = (GameObject)transform.parent.gameObject;
+		go = transform.parent.gameObject;
 		spriteArray = go.GetComponentsInChildren( typeof(AutoSprite), true );
 		spriteTextArray = go.GetComponentsInChildren( typeof(SpriteText), true );
 		btnArray = go.GetComponentsInChildren( typeof(UIButton), true);
@@ -59,12 +59,12 @@ public class comp_itemSlot : MonoBehaviour {
 			if ( btnArray[i].name == "comp_itemSlot_background")
 			{
 				Btn = (UIButton)btnArray[i];
-				((AutoSpriteControlBase)Btn).AddInputDelegate(itemSlotDelegate);	
+				Btn.AddInputDelegate(itemSlotDelegate);	
 			}		
 			if ( btnArray[i].name == "comp_slotChanger_Btn")
 			{
 				changerBtn = (UIButton)btnArray[i];
-				((AutoSpriteControlBase)changerBtn).AddInputDelegate(slotChangerDelegate);	
+				changerBtn.AddInputDelegate(slotChangerDelegate);	
 				
 				if(KartManager.Instance.parameter_.gameMode_ != GameMode.MISSION_MODE)
 				{

@@ -32,7 +32,7 @@ public class comp_minimap : MonoBehaviour {
 	{
 		language = MENUScript.LANGUAGE;
 		
-		go = (GameObject)transform.parent.gameObject;
+		go = transform.parent.gameObject;
 		spriteTextArray = go.GetComponentsInChildren( typeof(SpriteText), true );
 		
 		// Starting as true in races other than single ones means the play-start message
