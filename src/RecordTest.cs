@@ -10,8 +10,7 @@ public class RecordTest : MonoBehaviour {
 		int seconds = (int)time % 60;
 		int milliseconds = (int) ((time - (int)time) * 100);
 		
-		string minuteSent = String.Format ("{0}:{1:00}:{2:00}", minutes, seconds, milliseconds);
-		Debug.Log (minuteSent);
+		Debug.Log (String.Format ("{0}:{1:00}:{2:00}", minutes, seconds, milliseconds));
 	
 	}
 

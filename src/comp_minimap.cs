@@ -74,8 +74,7 @@ public class comp_minimap : MonoBehaviour {
 					int nSec = (int)(bestRaceTime) % 60;
 					int nMillisec = (int)((bestRaceTime - (int)bestRaceTime) * 100);
 									
-					string strMiniMap1 = string.Format("{0}:{1:00}:{2:00}", nMin, nSec, nMillisec);
-					st_besttime.Text = strMiniMap1;
+					st_besttime.Text = string.Format("{0}:{1:00}:{2:00}", nMin, nSec, nMillisec);
 				}
 			}
 			else if ( spriteTextArray[i].name == "curtime" )
@@ -122,8 +121,7 @@ public class comp_minimap : MonoBehaviour {
 		//### LAP
 		int myLap = KartManager.Instance.goCourse_.GetLap(KartManager.PLAYER_KART_IDX);
 		int maxLap = KartManager.Instance.goCourse_.MaxLap;
-		string nowLab = string.Format("{0}/{1}", myLap, maxLap);
-		st_lab.Text = nowLab;
+		st_lab.Text = string.Format("{0}/{1}", myLap, maxLap);
 		
 		
 		//### 플레이 타임
@@ -143,9 +141,7 @@ public class comp_minimap : MonoBehaviour {
 		int intSec = (int)_fPlayTime % 60;
 		int intMillisec = (int)((_fPlayTime - (int)_fPlayTime) * 100);
 		
-		string nowBestTime = string.Format("{0}:{1:00}:{2:00}", intMin, intSec, intMillisec);
-		
-		st_curtime.Text = nowBestTime;
+		st_curtime.Text = string.Format("{0}:{1:00}:{2:00}", intMin, intSec, intMillisec);
 	}
 	#endregion
 }

@@ -32,8 +32,7 @@ public class comp_speedgun : MonoBehaviour
 		//KmH
 		double kmSpeed = KartManager.Instance.goPlayKart_.GetKartRealSpeed () * 0.6;
 
-		string strMsg = string.Format("{0:0}Km", kmSpeed);
-		st.Text = strMsg;
+		st.Text = string.Format("{0:0}Km", kmSpeed);
 
 
 	}
