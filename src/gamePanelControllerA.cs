@@ -11,7 +11,7 @@ public class gamePanelControllerA : MonoBehaviour
 	private Component[] btnArray;
 	public UIButton		Btn;
 
-	private string key1;
+	private string pausePrefab;
 	private float fElapsedTime = 0.0f;
 
 	// Use this for initialization
@@ -22,7 +22,7 @@ public class gamePanelControllerA : MonoBehaviour
 		
 		btnArray	= go.GetComponentsInChildren (typeof(UIButton), true);
 	
-		key1 = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", MENUScript.getCtlMenuIndex());
+		pausePrefab = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", MENUScript.getCtlMenuIndex());
 	
 		for (int i = 0; i < btnArray.Length; i ++) {
 			if (btnArray [i].name == "breakBtn") {
@@ -103,7 +103,7 @@ public class gamePanelControllerA : MonoBehaviour
 	/// </summary>
 	private void pauseBtn()
 	{
-		MENUScript.playPrefab (key1);
+		MENUScript.playPrefab (pausePrefab);
 
 		MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourSortOrder.GAME_STAGE, 
 		                                           ((MonoBehaviourMessage1Param<GameStageCommand>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.GAMESTAGE_COMMAND)).Initialize(GameStageCommand.PAUSE));

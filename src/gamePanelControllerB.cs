@@ -11,7 +11,7 @@ public class gamePanelControllerB : MonoBehaviourEx
 	private Component[] btnArray;
 	public UIButton		Btn;
 
-	private string key1;
+	private string pausePrefab;
 	private float fElapsedTime = 0.0f;
 
 	// Use this for initialization
@@ -25,7 +25,7 @@ public class gamePanelControllerB : MonoBehaviourEx
 		InputController.Instance.Left = 0;
 		InputController.Instance.Right = 0;
 	
-		key1 = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", MENUScript.getCtlMenuIndex());
+		pausePrefab = MenuAssetDefinitionManager.Instance.GetXmlData("ListPrefabFront", MENUScript.getCtlMenuIndex());
 	
 		for (int i = 0; i < btnArray.Length; i ++) {
 			if (btnArray [i].name == "turnLBtn") {
@@ -142,7 +142,7 @@ public class gamePanelControllerB : MonoBehaviourEx
 	
 	private void pauseBtn()
 	{
-		MENUScript.playPrefab (key1);
+		MENUScript.playPrefab (pausePrefab);
 
 		MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourSortOrder.GAME_STAGE, 
 		                                           ((MonoBehaviourMessage1Param<GameStageCommand>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.GAMESTAGE_COMMAND)).Initialize(GameStageCommand.PAUSE));
