@@ -8,7 +8,7 @@ public class ChiwooController : KartAttachedComponent
 		FAIL,
 		SUCCESS,
 	}
-	private ChiwooController.InitializeState initializeState_;
+	private InitializeState initializeState_;
 	private Transform fan1_;
 	private Transform fan2_;
 	private KartBasicController controller_;
@@ -61,12 +61,12 @@ public class ChiwooController : KartAttachedComponent
 	
 	private void Update()
 	{
-		if (initializeState_ == ChiwooController.InitializeState.NOT_YET)
+		if (initializeState_ == InitializeState.NOT_YET)
 		{
 			Initialize();
 		}
 		
-		if (initializeState_ == ChiwooController.InitializeState.FAIL)
+		if (initializeState_ == InitializeState.FAIL)
 		{
 			return;
 		}
