@@ -497,7 +497,7 @@ public class RushNetworkController : MonoBehaviourEx, RushPacketHandler
 	}
 
 	/// <summary>
-	/// The cash check ends here: the menu that waited for it (List_Main_menu) opens.
+	/// The cash check ends here: the menu that waited for it (list_main_menu) opens.
 	/// </summary>
 	private void OnGarageItem(GarageItemPacket p)
 	{
