@@ -10,7 +10,7 @@ public class AssetDefinition
     public AssetType assetType_;
     protected string name_;
     protected int index_;
-    protected int bn;
+    protected int assetId_;
 
     private bool lock_ = true;
 	
@@ -32,7 +32,7 @@ public class AssetDefinition
 			Debug.LogError("No 'Asset' NODE");
 			return false;
 		}
-        bn = int.Parse(elem.getNodeValue("Id"));
+        assetId_ = int.Parse(elem.getNodeValue("Id"));
 
 		return true;
 	}
@@ -67,11 +67,11 @@ public class AssetDefinition
     {
         get
         {
-            return bn;
+            return assetId_;
         }
         set
         {
-            bn = value;
+            assetId_ = value;
         }
     }
 
