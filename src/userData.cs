@@ -88,19 +88,19 @@ public class userData
     /// </summary>
     public void AIRoom()
     {
-        // temp holds one text-table row number per computer opponent, in the range 1 to 14. The
+        // opponentRows holds one text-table row number per computer opponent, in the range 1 to 14. The
         // loop below redraws a number when it matches an earlier one, so opponents are meant to
         // differ.
-        int[] temp = new int[KartManager.MAX_MULTIKART - 1];
+        int[] opponentRows = new int[KartManager.MAX_MULTIKART - 1];
 
         for (int i = 0; i < KartManager.MAX_MULTIKART - 1; i++)
         {
-            temp[i] = UnityEngine.Random.Range(1, 15);
+            opponentRows[i] = UnityEngine.Random.Range(1, 15);
             for (int j = 0; j < i; j++)
             {
-                if (temp[j] == temp[i])
+                if (opponentRows[j] == opponentRows[i])
                 {
-                    temp[i] = UnityEngine.Random.Range(1, 15);
+                    opponentRows[i] = UnityEngine.Random.Range(1, 15);
                     j = -1;
                 }
             }
@@ -128,12 +128,12 @@ public class userData
                                                                     0,
                                                  0,
                                                  KartOptions.Instance.Lucci));
-        // Slot i uses temp[i - 1], because temp has no entry for slot 0.
+        // Slot i uses opponentRows[i - 1], because opponentRows has no entry for slot 0.
         for (int i = 1; i < KartManager.MAX_MULTIKART; i++)
         {
             instance_.mUserDataDict.Add(i, new MultiUserData(true,
-                TextManager.Instance.getValue("103", temp[i - 1], "Id"),
-                TextManager.Instance.getValue("103", temp[i - 1], "Name"),
+                TextManager.Instance.getValue("103", opponentRows[i - 1], "Id"),
+                TextManager.Instance.getValue("103", opponentRows[i - 1], "Name"),
                 UnityEngine.Random.Range(0, CharacterAssetDefinitionManager.Instance.GetAssetCount()),
                 UnityEngine.Random.Range(0, KartAssetDefinitionManager.Instance.GetAssetCount()),
                 255,
