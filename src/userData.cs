@@ -271,11 +271,11 @@ public class userData
         else
             KartOptions.Instance.SelectSpeedTrack = mWaitRoomData.TrackNumber;
 
-        string sss = string.Empty;
+        string requestedAssets = string.Empty;
         foreach (string asset in assets)
         {
             ResourceLoader.Instance.RequestAssetBundle(asset);
-            sss += asset + "\n";
+            requestedAssets += asset + "\n";
         }
 
         // gameType_ changes from MULTI_SINGLE, set in AIRoom, to MULTI only after all assets have
