@@ -316,8 +316,8 @@ public class comp_explain_help : MonoBehaviour
 		// script.
 		for(int i=0; i<btnArray.Length-1; i++)
 		{
-			UIButton temp2 = (UIButton)btnArray[i];
-			temp2.scriptWithMethodToInvoke = this;
+			UIButton btn = (UIButton)btnArray[i];
+			btn.scriptWithMethodToInvoke = this;
 		}
 
 		Debug.Log("IS LTE?? " + iOSUtil.IsLteUse());
