@@ -13,7 +13,7 @@ public class comp_explain_help : MonoBehaviour
 	private AutoSprite s;
 	private SpriteText st;
 	private Texture2D texture;
-	private IUIListObject obj;
+	private IUIListObject sublistItem;
 
 	public UIButton Btn1;
 	public UIButton Btn2;
@@ -157,8 +157,8 @@ public class comp_explain_help : MonoBehaviour
 		
 		for(int i=0; i<sublist.Count; i++)
 		{
-			obj = (IUIListObject)sublist.GetItem(i);
-			spriteTextInSublistArray = obj.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
+			sublistItem = (IUIListObject)sublist.GetItem(i);
+			spriteTextInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 
 			for(int j=0; j<spriteTextInSublistArray.Length; j++)
 			{
@@ -197,8 +197,8 @@ public class comp_explain_help : MonoBehaviour
 		// i gets image ingameControl{i}, so the header uses ingameControl0.
 		for(int i=0; i<4; i++)
 		{
-			obj = (IUIListObject)sublist.GetItem(i);
-			spriteInSublistArray = obj.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
+			sublistItem = (IUIListObject)sublist.GetItem(i);
+			spriteInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
 			for(int j=0; j<spriteInSublistArray.Length; j++)
 			{
 				if(spriteInSublistArray[j].name == "helpImg")
@@ -221,8 +221,8 @@ public class comp_explain_help : MonoBehaviour
 		// 102.
 		for(int i=0; i<sublist.Count; i++)
 		{
-			obj = (IUIListObject)sublist.GetItem(i);
-			spriteTextInSublistArray = obj.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
+			sublistItem = (IUIListObject)sublist.GetItem(i);
+			spriteTextInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 	
 			for(int j=0; j<spriteTextInSublistArray.Length; j++)
 			{
@@ -256,9 +256,9 @@ public class comp_explain_help : MonoBehaviour
 		
 		for(int i=0; i<12; i++)
 		{
-			obj = (IUIListObject)sublist.GetItem(i);
-			spriteInSublistArray = obj.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
-			spriteTextInSublistArray = obj.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
+			sublistItem = (IUIListObject)sublist.GetItem(i);
+			spriteInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
+			spriteTextInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 			
 			for(int j=0; j<spriteInSublistArray.Length; j++)
 			{
@@ -309,8 +309,8 @@ public class comp_explain_help : MonoBehaviour
 		list_prefeb_front = (GameObject)Resources.Load(path);
 		sublist.CreateItem (list_prefeb_front);
 
-		obj = (IUIListObject)sublist.GetItem(0);
-		btnArray = obj.gameObject.GetComponentsInChildren(typeof(UIButton), true);
+		sublistItem = (IUIListObject)sublist.GetItem(0);
+		btnArray = sublistItem.gameObject.GetComponentsInChildren(typeof(UIButton), true);
 		
 		// The bound is Length-1, so the last button found under the info item is not wired to this
 		// script.
