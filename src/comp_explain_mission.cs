@@ -94,8 +94,8 @@ public class comp_explain_mission : MonoBehaviour
 		
 		// The asset name, mode and index all come from the mission XML row at the current list
 		// index.
-		string tempName = MissionAssetDefinitionManager.Instance.GetXmlData("Asset", MENUScript.getListIndex());
-		int nAssetId = MissionAssetDefinitionManager.Instance.GetAssetIdByAssetName(tempName);
+		string missionAssetName = MissionAssetDefinitionManager.Instance.GetXmlData("Asset", MENUScript.getListIndex());
+		int nAssetId = MissionAssetDefinitionManager.Instance.GetAssetIdByAssetName(missionAssetName);
 		// int.Parse throws if the XML "Mode" value is missing or not numeric.
 		int nGameMode = int.Parse(MissionAssetDefinitionManager.Instance.GetXmlData("Mode", MENUScript.getListIndex()));
 
