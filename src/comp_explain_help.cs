@@ -157,7 +157,7 @@ public class comp_explain_help : MonoBehaviour
 		
 		for(int i=0; i<sublist.Count; i++)
 		{
-			sublistItem = (IUIListObject)sublist.GetItem(i);
+			sublistItem = sublist.GetItem(i);
 			spriteTextInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 
 			for(int j=0; j<spriteTextInSublistArray.Length; j++)
@@ -197,7 +197,7 @@ public class comp_explain_help : MonoBehaviour
 		// i gets image ingameControl{i}, so the header uses ingameControl0.
 		for(int i=0; i<4; i++)
 		{
-			sublistItem = (IUIListObject)sublist.GetItem(i);
+			sublistItem = sublist.GetItem(i);
 			spriteInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
 			for(int j=0; j<spriteInSublistArray.Length; j++)
 			{
@@ -221,7 +221,7 @@ public class comp_explain_help : MonoBehaviour
 		// 102.
 		for(int i=0; i<sublist.Count; i++)
 		{
-			sublistItem = (IUIListObject)sublist.GetItem(i);
+			sublistItem = sublist.GetItem(i);
 			spriteTextInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 	
 			for(int j=0; j<spriteTextInSublistArray.Length; j++)
@@ -256,7 +256,7 @@ public class comp_explain_help : MonoBehaviour
 		
 		for(int i=0; i<12; i++)
 		{
-			sublistItem = (IUIListObject)sublist.GetItem(i);
+			sublistItem = sublist.GetItem(i);
 			spriteInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
 			spriteTextInSublistArray = sublistItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 			
@@ -309,7 +309,7 @@ public class comp_explain_help : MonoBehaviour
 		list_prefeb_front = (GameObject)Resources.Load(path);
 		sublist.CreateItem (list_prefeb_front);
 
-		sublistItem = (IUIListObject)sublist.GetItem(0);
+		sublistItem = sublist.GetItem(0);
 		btnArray = sublistItem.gameObject.GetComponentsInChildren(typeof(UIButton), true);
 		
 		// The bound is Length-1, so the last button found under the info item is not wired to this

@@ -55,7 +55,7 @@ public class comp_mainmenu_myInfo : MonoBehaviour {
 		GameObject moregamesFx = GameObject.Find("comp_mainmenu_myInfo(Clone)/_cbPos/comp_copyright");
 		moregamesFx.animation.Stop();
 		
-		GameObject go = (GameObject)transform.parent.gameObject;
+		GameObject go = transform.parent.gameObject;
 		Component[] spriteArray = go.GetComponentsInChildren( typeof(AutoSprite), true );
 		// Sprite
 		for ( int i = 0; i < spriteArray.Length; i++ )

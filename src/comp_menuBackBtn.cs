@@ -12,7 +12,7 @@ public class comp_menuBackBtn : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		go = (GameObject)transform.parent.gameObject;
+		go = transform.parent.gameObject;
 		btnArray = go.GetComponentsInChildren(typeof(UIButton), true);
 		
 		for ( int i = 0; i < btnArray.Length; i++ )

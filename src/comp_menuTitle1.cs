@@ -12,7 +12,7 @@ public class comp_menuTitle1 : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		go = (GameObject)transform.parent.gameObject;
+		go = transform.parent.gameObject;
 		spriteTextArray = go.GetComponentsInChildren( typeof(SpriteText), true );
 		
 		for ( int i = 0; i < spriteTextArray.Length; i++ )

@@ -21,8 +21,8 @@ public class list_main_menu : MonoBehaviour
 		newItem = (IUIListObject)g.GetComponent(typeof (IUIListObject));
 		Component[] btnArray 		= g.GetComponentsInChildren(typeof(UIButton), true);
 		
-		Component[] sArray 			= ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof (AutoSprite), true);
-		Component[] stArray 		= ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof (SpriteText), true);
+		Component[] sArray 			= newItem.gameObject.GetComponentsInChildren(typeof (AutoSprite), true);
+		Component[] stArray 		= newItem.gameObject.GetComponentsInChildren(typeof (SpriteText), true);
 		language = MENUScript.LANGUAGE;
 		
 		for(int i = 0; i < sArray.Length; i++)

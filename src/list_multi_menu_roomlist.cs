@@ -29,9 +29,9 @@ public class list_multi_menu_roomlist : MonoBehaviour
 		
 		go = transform.parent.gameObject;
 		newItem 			= (IUIListObject)go.GetComponent(typeof (IUIListObject));
-		Component[] sArray			= ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof (AutoSprite), true);
-		Component[] stArray 		= ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof (SpriteText), true);
-		Component[] btnArray		= ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof(UIButton), true);
+		Component[] sArray			= newItem.gameObject.GetComponentsInChildren(typeof (AutoSprite), true);
+		Component[] stArray 		= newItem.gameObject.GetComponentsInChildren(typeof (SpriteText), true);
+		Component[] btnArray		= newItem.gameObject.GetComponentsInChildren(typeof(UIButton), true);
 	
 		for(int i = 0; i < stArray.Length; i++)
 		{
@@ -46,7 +46,7 @@ public class list_multi_menu_roomlist : MonoBehaviour
 				name = (SpriteText)stArray[i];
 				name = fontManager.changeFont(name, language, "normal");
 				// Room number 0 marks an AI room, shown with an "AI - " prefix.
-				if(userData.instance_.mRoomDataDict[newItem.Index].RoomNumber == (long)0)
+				if(userData.instance_.mRoomDataDict[newItem.Index].RoomNumber == 0)
 				{
 					name.Text = "AI - " + userData.instance_.mRoomDataDict[newItem.Index].Name;
 				}

@@ -50,7 +50,7 @@ public class list_ranking_menu : MonoBehaviour {
 		myRanking = r.myRanking.ToString(); myRecord = Record(r.myRecord);
 		user1 = r.UserName[0]; user2 = r.UserName[1]; user3 = r.UserName[2]; user4 = r.UserName[3]; user5 = r.UserName[4];
 		record1 = Record(r.UserRecord[0]); record2 = Record(r.UserRecord[1]); record3 = Record(r.UserRecord[2]); record4 = Record(r.UserRecord[3]); record5 = Record(r.UserRecord[4]);
-		spriteTextArray = ((IUIObject)newItem).gameObject.GetComponentsInChildren (typeof(SpriteText), true);
+		spriteTextArray = newItem.gameObject.GetComponentsInChildren (typeof(SpriteText), true);
 		
 		// Each group is a separate if chain, so a label name matches at most one branch per pass;
 		// the name suffix is one above the rank shown.

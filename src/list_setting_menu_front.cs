@@ -32,9 +32,9 @@ public class list_setting_menu_front : MonoBehaviour {
 		
 		assetName = TrackAssetDefinitionManager.Instance.GetXmlData("Asset", newItem.Index);
 		
-		spriteArray = ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
+		spriteArray = newItem.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
 		
-		spriteTextArray = ((IUIObject)newItem).gameObject.GetComponentsInChildren(typeof(SpriteText), true);
+		spriteTextArray = newItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
 		
 		// Takes the first trackImg only; s stays null and the texture assignment below throws if
 		// none exists.

@@ -192,7 +192,7 @@ public class userData
 
             KartManager.Instance.parameter_.kart_[i] = new KartParameter(
                  (byte)mUserDataDict[i].Kart,
-                 (byte)shadow, 
+                 shadow, 
                  (byte)mUserDataDict[i].Character,
                  mUserDataDict[i].Name,
                  type,
