@@ -126,8 +126,8 @@ public class comp_explain_mission : MonoBehaviour
 		// the asset order in table 4.
 		int nAssetIndex = MissionAssetDefinitionManager.Instance.GetAssetIndex(assetName);
 
-		missionTitle.Text = TextManager.Instance.getValue(4, nAssetIndex, "Name");
-		missionCondition.Text = TextManager.Instance.getValue(4, nAssetIndex, "Condition");
-		missionExplain.Text	= TextManager.Instance.getValue(4, nAssetIndex, "Explain");
+		missionTitle.Text = TextManager.Instance.getValue((int)AssetType.MISSION, nAssetIndex, "Name");
+		missionCondition.Text = TextManager.Instance.getValue((int)AssetType.MISSION, nAssetIndex, "Condition");
+		missionExplain.Text	= TextManager.Instance.getValue((int)AssetType.MISSION, nAssetIndex, "Explain");
 	}
 }

@@ -25,7 +25,7 @@ public class comp_menuTitle2 : MonoBehaviour {
 				st = fontManager.changeFont(st, MENUScript.LANGUAGE, "main");
 				
 				// The title comes from text table 99, keyed by the current menu position.
-				st.Text = TextManager.Instance.getValue(99, MENUScript.currentMenuPos, "Name");
+				st.Text = TextManager.Instance.getValue((int)TextType.MENU_MAIN, MENUScript.currentMenuPos, "Name");
 				break;
 			}
 		}	
