@@ -189,8 +189,8 @@ public class comp_cyletixBtn : MonoBehaviour
 			MonoBehaviourMessage2Param<int, int> msg	=
 				(MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
 			
-			msg.Initialize(0, 48);
-			MonoBehaviourExCenter.Instance.SendMessage(0, 1024, msg);
+			msg.Initialize(0, CMDMESSAGE.DISCONNECT);
+			MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourSortOrder.RUSH_CLIENT, msg);
 		}
 		else {
 			Invoke("recoverNetwork", 2f);

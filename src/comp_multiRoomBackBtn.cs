@@ -28,8 +28,8 @@ public class comp_multiRoomBackBtn : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Leaving a room with number 0 clears cached users and sends message 17 to the server; any
-	/// other room sends message 17 locally.
+	/// Leaving a room with number 0 clears cached users and sends ROOM_LEAVE to the server; any
+	/// other room sends ROOM_LEAVE locally.
 	/// </summary>
 	void clickBtn()
 	{
@@ -39,7 +39,7 @@ public class comp_multiRoomBackBtn : MonoBehaviour
 			
 			//LBS연결을 끊어준다
 			MonoBehaviourMessage2Param<int, int> rpMessage = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHSERVER_MESSAGE);
-			rpMessage.Initialize(0, 17);
+			rpMessage.Initialize(0, CMDMESSAGE.ROOM_LEAVE);
 			MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourMessageCategory.NETWORK1025, rpMessage);
 		}
 		else {
@@ -52,7 +52,7 @@ public class comp_multiRoomBackBtn : MonoBehaviour
 			
 			//LBS연결을 끊어준다
 			MonoBehaviourMessage2Param<int, int> rpMessage = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
-			rpMessage.Initialize(0, 17);
+			rpMessage.Initialize(0, CMDMESSAGE.ROOM_LEAVE);
 			MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourMessageCategory.LOCAL1024, rpMessage);
 		}
 	}
