@@ -109,10 +109,10 @@ public class comp_cyletixBtn : MonoBehaviour
 			if (iOSUtil.bUseCyletixID) {                
                 if (menuScene.nxmpLoginRegist != null) {          
                     if (menuScene.nxmpLoginRegist.CurrentIsLogin() == true) {
-						popupManager.Instance.ShowMessageBox(2, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGOUT_POPUP"), "MPBtnClicked");
+						popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGOUT_POPUP"), "MPBtnClicked");
 					}
 					else {
-						popupManager.Instance.ShowMessageBox(2, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGIN_POPUP"), "MPBtnClicked");
+						popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGIN_POPUP"), "MPBtnClicked");
 					}
                 }
 			}
