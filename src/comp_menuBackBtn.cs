@@ -47,7 +47,7 @@ public class comp_menuBackBtn : MonoBehaviour {
 
             bBack = !KartManager.instance_.GetNetworkProc();
 			break;
-		case 5:
+		case (int)MENUScript.MENU_TYPE.MULTIPLAY:
 		case 6:
         case 7:
             bBack = !KartManager.Instance.isNetworkProcessing;
@@ -63,7 +63,7 @@ public class comp_menuBackBtn : MonoBehaviour {
 		if (bBack)
 		{
 			MENUScript.removePrefab("popupShopPurchase");
-			MENUScript.SetCurrentMenu(0);
+			MENUScript.SetCurrentMenu((int)MENUScript.MENU_TYPE.Scene_Main);
 		}
 	}
 	
