@@ -60,7 +60,7 @@ public class list_item_menu_front : MonoBehaviour
 			else if (spriteArray[i].name == "tropyImg")
 			{
 				s = (AutoSprite)spriteArray[i];
-				int tropyNum = KartOptions.Instance.GetWinCounter((byte)newItem.Index)[0];
+				int tropyNum = KartOptions.Instance.GetWinCounter((byte)newItem.Index)[(int)GameMode.ITEM_MODE];
 				
 				// Trophy images stop at 3, so larger win counts reuse the third image.
 				if(tropyNum > 3)
@@ -109,7 +109,7 @@ public class list_item_menu_front : MonoBehaviour
 			else if(spriteTextArray[i].name == "best_number") 
 			{
 				best_number = (SpriteText)spriteTextArray[i];
-				float bestTime = KartOptions.Instance.GetBestTime((byte)newItem.Index, 0);
+				float bestTime = KartOptions.Instance.GetBestTime((byte)newItem.Index, (int)GameMode.ITEM_MODE);
 				best_number = fontManager.changeFont(best_number, MENUScript.LANGUAGE, "normal");
 				
 				// A best time of 0 means no run recorded yet.

@@ -58,7 +58,7 @@ public class list_speed_menu_front : MonoBehaviour {
 				s = (AutoSprite)spriteArray[i];
 				// Element 1 of the win counter picks the trophy; values above 3 clamp to 3, so
 				// images tropy0 to tropy3 must exist.
-				int rank = KartOptions.Instance.GetWinCounter((byte)newItem.Index)[1];
+				int rank = KartOptions.Instance.GetWinCounter((byte)newItem.Index)[(int)GameMode.SPEED_MODE];
 				if(rank>3) rank = 3;
 
 				path=string.Format("image/singleplay/tropy{0}", rank);
@@ -100,7 +100,7 @@ public class list_speed_menu_front : MonoBehaviour {
 			else if(spriteTextArray[i].name == "best_number")
 			{	
 				best_number = (SpriteText)spriteTextArray[i];
-				float TimeRecord = KartOptions.Instance.GetBestTime((byte)newItem.Index, 1);
+				float TimeRecord = KartOptions.Instance.GetBestTime((byte)newItem.Index, (int)GameMode.SPEED_MODE);
 				best_number = fontManager.changeFont(best_number, MENUScript.LANGUAGE, "normal");
 				// A best time of 0 means no record.
 				if(TimeRecord == 0)
