@@ -136,10 +136,10 @@ public class userData
                 TextManager.Instance.getValue("103", opponentRows[i - 1], "Name"),
                 UnityEngine.Random.Range(0, CharacterAssetDefinitionManager.Instance.GetAssetCount()),
                 UnityEngine.Random.Range(0, KartAssetDefinitionManager.Instance.GetAssetCount()),
-                255,
-                255,
-                255,
-                255, 1, 1, i,0,0));
+                KartOptions.NO_ITEM,
+                KartOptions.NO_ITEM,
+                KartOptions.NO_ITEM,
+                KartOptions.NO_ITEM, 1, 1, i,0,0));
         }
         KartManager.PLAYER_KART_IDX = 0;
         KartManager.Instance.parameter_.gameType_ = GameType.MULTI_SINGLE;
@@ -257,11 +257,11 @@ public class userData
                 KartAssetDefinitionManager.Instance.GetAssets(KartManager.Instance.parameter_.kart_[i].index_, ref assets);
                 CharacterAssetDefinitionManager.Instance.GetAssets(kart.character_, ref assets);
                 // For hand, head and face items, both 0 and 255 are skipped.
-                if (kart.itemHand_ > 0 && kart.itemHand_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHand_, ref assets);
-                if (kart.itemHead_ > 0 && kart.itemHead_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHead_, ref assets);
-                if (kart.itemFace_ > 0 && kart.itemFace_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemFace_, ref assets);
+                if (kart.itemHand_ > 0 && kart.itemHand_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHand_, ref assets);
+                if (kart.itemHead_ > 0 && kart.itemHead_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHead_, ref assets);
+                if (kart.itemFace_ > 0 && kart.itemFace_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemFace_, ref assets);
                 // For kart items, only 255 is skipped. An item of 0 is still loaded.
-                if (kart.itemKart_ >= 0 && kart.itemKart_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemKart_, ref assets);
+                if (kart.itemKart_ >= 0 && kart.itemKart_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemKart_, ref assets);
             }
         }
 
@@ -503,10 +503,10 @@ public class MultiUserData
         this.name = name_;
         this.character = character_;
         this.kart = kart_;
-        this.itemHand = 255;
-        this.itemHead = 255;
-        this.itemKart = 255 ;
-        this.itemFace = 255;
+        this.itemHand = KartOptions.NO_ITEM;
+        this.itemHead = KartOptions.NO_ITEM;
+        this.itemKart = KartOptions.NO_ITEM ;
+        this.itemFace = KartOptions.NO_ITEM;
         this.ready = ready_;
         this.rushPoint = rp_;
         this.slot = slot_;
