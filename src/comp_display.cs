@@ -60,10 +60,9 @@ public class comp_display : MonoBehaviour {
 		if (iOSUtil.cKartNotice != null)
 		{
 			nTextLenght = iOSUtil.cKartNotice.Length;
-			string text = iOSUtil.cKartNotice;
 			// Both list items show the same notice, so one can follow the other as the ticker
 			// scrolls.
-			st_item [0].Text = st_item [1].Text = text;
+			st_item [0].Text = st_item [1].Text = iOSUtil.cKartNotice;
 		}
 		// Repositions all the visible items in the scrollList
 		scroll.RepositionItems ();

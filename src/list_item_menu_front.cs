@@ -124,8 +124,7 @@ public class list_item_menu_front : MonoBehaviour
 					int minutes = (int)bestTime / 60;
 					int second = (int)bestTime % 60;
 					int miliSecond = (int)((bestTime - (int)bestTime) * 100.0f);
-					string text = string.Format("{0}:{1:00}:{2:00}", minutes, second, miliSecond);
-					best_number.Text = text;
+					best_number.Text = string.Format("{0}:{1:00}:{2:00}", minutes, second, miliSecond);
 				}
 			}
 			

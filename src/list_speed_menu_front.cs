@@ -113,8 +113,7 @@ public class list_speed_menu_front : MonoBehaviour {
 					int nMinute = (int)TimeRecord / 60;
 					int nSecond = (int)TimeRecord % 60;
 					int nPointX = (int)((TimeRecord - (int)TimeRecord) * 100);
-					string recordString = string.Format("{0}:{1:00}:{2:00}", nMinute, nSecond, nPointX);
-					best_number.Text = recordString;
+					best_number.Text = string.Format("{0}:{1:00}:{2:00}", nMinute, nSecond, nPointX);
 				}
 			}
 		}
