@@ -68,10 +68,10 @@ public class list_multi_menu_waitingroom_s : MonoBehaviour
 		
 		newItem = (IUIListObject)go.GetComponent(typeof(IUIListObject));
 		
-		// The XML "Asset" name drives both the texture path and the numeric asset id used for the
+		// The XML "Asset" name drives both the texture path and the track index used for the
 		// title text and the lock check.
 		string a_szAssetName = TrackAssetDefinitionManager.Instance.GetXmlData("Asset", newItem.Index);
-		int nAssetID = TrackAssetDefinitionManager.Instance.GetAssetIndex(a_szAssetName);
+		int trackIdx = TrackAssetDefinitionManager.Instance.GetAssetIndex(a_szAssetName);
 		
 		Component[] spriteArray = newItem.gameObject.GetComponentsInChildren(typeof(AutoSprite), true);
 		Component[] spriteTextArray = newItem.gameObject.GetComponentsInChildren(typeof(SpriteText), true);
@@ -83,7 +83,7 @@ public class list_multi_menu_waitingroom_s : MonoBehaviour
 			{
 				st = (SpriteText)spriteTextArray[i];
 				st = fontManager.changeFont(st, MENUScript.LANGUAGE, "shadow");
-				st.Text = TextManager.Instance.getValue((int)AssetType.TRACK, nAssetID, "Name");	
+				st.Text = TextManager.Instance.getValue((int)AssetType.TRACK, trackIdx, "Name");	
 			}
 		}
 		
@@ -122,7 +122,7 @@ public class list_multi_menu_waitingroom_s : MonoBehaviour
 				s = (AutoSprite)spriteArray[i];
 				string path;
 				// An opened track shows star0 in place of the lock image.
-				if( Statistics.Instance.IsTrackOpened(nAssetID) )
+				if( Statistics.Instance.IsTrackOpened(trackIdx) )
 				{
 					path = string.Format("image/singleplay/star0");
 				}
