@@ -109,10 +109,10 @@ public class comp_cyletixBtn : MonoBehaviour
 			if (iOSUtil.bUseCyletixID) {                
                 if (menuScene.nxmpLoginRegist != null) {          
                     if (menuScene.nxmpLoginRegist.CurrentIsLogin() == true) {
-						popupManager.Instance.ShowMessageBox(2, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGOUT_POPUP"), "MPBtnClicked");
+						popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGOUT_POPUP"), "MPBtnClicked");
 					}
 					else {
-						popupManager.Instance.ShowMessageBox(2, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGIN_POPUP"), "MPBtnClicked");
+						popupManager.Instance.ShowMessageBox((int)POPUP_TYPE.OK, string.Empty, SysTextManager.Inst.GetText("MAIN_CYLETIX_LOGIN_POPUP"), "MPBtnClicked");
 					}
                 }
 			}
@@ -189,8 +189,8 @@ public class comp_cyletixBtn : MonoBehaviour
 			MonoBehaviourMessage2Param<int, int> msg	=
 				(MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
 			
-			msg.Initialize(0, 48);
-			MonoBehaviourExCenter.Instance.SendMessage(0, 1024, msg);
+			msg.Initialize(0, CMDMESSAGE.DISCONNECT);
+			MonoBehaviourExCenter.Instance.SendMessage(0, (int)MonoBehaviourSortOrder.RUSH_CLIENT, msg);
 		}
 		else {
 			Invoke("recoverNetwork", 2f);

@@ -88,19 +88,19 @@ public class userData
     /// </summary>
     public void AIRoom()
     {
-        // temp holds one text-table row number per computer opponent, in the range 1 to 14. The
+        // opponentRows holds one text-table row number per computer opponent, in the range 1 to 14. The
         // loop below redraws a number when it matches an earlier one, so opponents are meant to
         // differ.
-        int[] temp = new int[KartManager.MAX_MULTIKART - 1];
+        int[] opponentRows = new int[KartManager.MAX_MULTIKART - 1];
 
         for (int i = 0; i < KartManager.MAX_MULTIKART - 1; i++)
         {
-            temp[i] = UnityEngine.Random.Range(1, 15);
+            opponentRows[i] = UnityEngine.Random.Range(1, 15);
             for (int j = 0; j < i; j++)
             {
-                if (temp[j] == temp[i])
+                if (opponentRows[j] == opponentRows[i])
                 {
-                    temp[i] = UnityEngine.Random.Range(1, 15);
+                    opponentRows[i] = UnityEngine.Random.Range(1, 15);
                     j = -1;
                 }
             }
@@ -128,18 +128,18 @@ public class userData
                                                                     0,
                                                  0,
                                                  KartOptions.Instance.Lucci));
-        // Slot i uses temp[i - 1], because temp has no entry for slot 0.
+        // Slot i uses opponentRows[i - 1], because opponentRows has no entry for slot 0.
         for (int i = 1; i < KartManager.MAX_MULTIKART; i++)
         {
             instance_.mUserDataDict.Add(i, new MultiUserData(true,
-                TextManager.Instance.getValue("103", temp[i - 1], "Id"),
-                TextManager.Instance.getValue("103", temp[i - 1], "Name"),
+                TextManager.Instance.getValue("103", opponentRows[i - 1], "Id"),
+                TextManager.Instance.getValue("103", opponentRows[i - 1], "Name"),
                 UnityEngine.Random.Range(0, CharacterAssetDefinitionManager.Instance.GetAssetCount()),
                 UnityEngine.Random.Range(0, KartAssetDefinitionManager.Instance.GetAssetCount()),
-                255,
-                255,
-                255,
-                255, 1, 1, i,0,0));
+                KartOptions.NO_ITEM,
+                KartOptions.NO_ITEM,
+                KartOptions.NO_ITEM,
+                KartOptions.NO_ITEM, 1, 1, i,0,0));
         }
         KartManager.PLAYER_KART_IDX = 0;
         KartManager.Instance.parameter_.gameType_ = GameType.MULTI_SINGLE;
@@ -192,7 +192,7 @@ public class userData
 
             KartManager.Instance.parameter_.kart_[i] = new KartParameter(
                  (byte)mUserDataDict[i].Kart,
-                 (byte)shadow, 
+                 shadow, 
                  (byte)mUserDataDict[i].Character,
                  mUserDataDict[i].Name,
                  type,
@@ -257,11 +257,11 @@ public class userData
                 KartAssetDefinitionManager.Instance.GetAssets(KartManager.Instance.parameter_.kart_[i].index_, ref assets);
                 CharacterAssetDefinitionManager.Instance.GetAssets(kart.character_, ref assets);
                 // For hand, head and face items, both 0 and 255 are skipped.
-                if (kart.itemHand_ > 0 && kart.itemHand_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHand_, ref assets);
-                if (kart.itemHead_ > 0 && kart.itemHead_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHead_, ref assets);
-                if (kart.itemFace_ > 0 && kart.itemFace_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemFace_, ref assets);
+                if (kart.itemHand_ > 0 && kart.itemHand_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHand_, ref assets);
+                if (kart.itemHead_ > 0 && kart.itemHead_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemHead_, ref assets);
+                if (kart.itemFace_ > 0 && kart.itemFace_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemFace_, ref assets);
                 // For kart items, only 255 is skipped. An item of 0 is still loaded.
-                if (kart.itemKart_ >= 0 && kart.itemKart_ != 255) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemKart_, ref assets);
+                if (kart.itemKart_ >= 0 && kart.itemKart_ != KartOptions.NO_ITEM) ItemAssetDefinitionManager.Instance.GetAssets(kart.itemKart_, ref assets);
             }
         }
 
@@ -271,11 +271,11 @@ public class userData
         else
             KartOptions.Instance.SelectSpeedTrack = mWaitRoomData.TrackNumber;
 
-        string sss = string.Empty;
+        string requestedAssets = string.Empty;
         foreach (string asset in assets)
         {
             ResourceLoader.Instance.RequestAssetBundle(asset);
-            sss += asset + "\n";
+            requestedAssets += asset + "\n";
         }
 
         // gameType_ changes from MULTI_SINGLE, set in AIRoom, to MULTI only after all assets have
@@ -503,10 +503,10 @@ public class MultiUserData
         this.name = name_;
         this.character = character_;
         this.kart = kart_;
-        this.itemHand = 255;
-        this.itemHead = 255;
-        this.itemKart = 255 ;
-        this.itemFace = 255;
+        this.itemHand = KartOptions.NO_ITEM;
+        this.itemHead = KartOptions.NO_ITEM;
+        this.itemKart = KartOptions.NO_ITEM ;
+        this.itemFace = KartOptions.NO_ITEM;
         this.ready = ready_;
         this.rushPoint = rp_;
         this.slot = slot_;
