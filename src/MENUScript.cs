@@ -195,7 +195,7 @@ public class MENUScript : MonoBehaviour
 		{
 			foreach (int key in userData.Instance.mRankingDataDict.Keys)
 			{
-				MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+				MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
 				sMsg.Initialize(key, CMDMESSAGE.TRACK_RANKING);
 				MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
 			}
@@ -283,7 +283,7 @@ public class MENUScript : MonoBehaviour
 	public void InvokeRoomList()
 	{
 		KartManager.Instance.SetNetworkProc(true);
-		MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+		MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
 		sMsg.Initialize(0, CMDMESSAGE.ROOM_LIST);
 		MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
 		CancelInvoke("WaitRoomList");

@@ -52,9 +52,4 @@ public class MonoBehaviourMessageFactory
         }
         return makers_[(int)type](type);
     }
-
-    public MonoBehaviourMessage GetMessage(int type)
-    {
-        return GetMessage((MonoBehaviourMessageType)type);
-    }
 }

@@ -106,7 +106,7 @@ public class comp_multiRoomBtn : MonoBehaviour
 	void Send(int cmd)
 	{
 		KartManager.Instance.SetNetworkProc(true);
-		MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage((int)MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
+		MonoBehaviourMessage2Param<int, int> sMsg = (MonoBehaviourMessage2Param<int, int>)MonoBehaviourMessageFactory.Instance.GetMessage(MonoBehaviourMessageType.RUSHCLIENT_MESSAGE);
 		sMsg.Initialize(0, cmd);
 		MonoBehaviourExCenter.Instance.SendMessage((int)MonoBehaviourSortOrder.MENU_SCENE, (int)MonoBehaviourSortOrder.RUSH_CLIENT, sMsg);
 		InvokeRepeating("WaitRoom", 0.1f, 0.1f);
