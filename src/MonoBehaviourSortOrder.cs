@@ -4,7 +4,7 @@
 public enum MonoBehaviourSortOrder
 {
     MENU_SCENE = 1,
-    /// <summary>The race's stage; the pause buttons send GAMESTAGE_COMMAND to it as 2.</summary>
+    /// <summary>The race's stage; the pause buttons send GAMESTAGE_COMMAND to it.</summary>
     GAME_STAGE = 2,
     MAIN_GUI = 3,
     /// <summary>The game-server client; the same value as MonoBehaviourMessageCategory.LOCAL1024.</summary>
