@@ -460,11 +460,11 @@ public class MenuScene : MonoBehaviourStage
     {
         if (iOSUtil.IsLteUse() == 1
             && iOSUtil.IsLteService() == 0
-            && iOSUtil.cLteAdsChace != null)
+            && iOSUtil.cLteAdsChance != null)
         {
             // Convert.ToInt32 throws on a non-numeric string. With a value of 30, Per 0 to 30
             // shows the ad, which is 31 of 99 outcomes.
-            int lteAdsChance = System.Convert.ToInt32(iOSUtil.cLteAdsChace);
+            int lteAdsChance = System.Convert.ToInt32(iOSUtil.cLteAdsChance);
             int Per = UnityEngine.Random.Range(0, 99);
             if (lteAdsChance > 0 && Per <= lteAdsChance)
             {

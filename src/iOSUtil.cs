@@ -51,7 +51,7 @@ public static class iOSUtil
     static public string cEulaVersion = null;
     static public string cNoticeVersion = null;
     static public string cLteNoticeVersion = null;
-    static public string cLteAdsChace = null;
+    static public string cLteAdsChance = null;
     static public string cKartNotice = null;
     static public string sKartAdDesc = null;
     static private float cReviewVersion = 2.9f;
@@ -495,7 +495,7 @@ public static class iOSUtil
                 } else if (child.Name == "lteNoticeVersion") {
                     cLteNoticeVersion = child.InnerText;
                 } else if (child.Name == "lteAdsChance") {
-                    cLteAdsChace = child.InnerText;
+                    cLteAdsChance = child.InnerText;
                 } else if (child.Name == "KartNotice") {
                     cKartNotice = child.InnerText;
 
