@@ -202,7 +202,7 @@ public class RushServer
 		}
 		catch (SocketException ex)
 		{
-			Debug.LogError("[RsuSession.cs - ReceiveLoginPacket] Code : " + ex.ErrorCode);
+			Debug.LogError("[RushServer.cs - ReceiveLoginPacket] Code : " + ex.ErrorCode);
 			if (null != loginServerSock_)
 			{
 				loginServerSock_.Close ();
@@ -231,7 +231,7 @@ public class RushServer
 		}
 		catch (SocketException ex)
 		{
-			Debug.LogError("[RsuSession.cs - ReceiveGamePacket] Code : " + ex.ErrorCode);
+			Debug.LogError("[RushServer.cs - ReceiveGamePacket] Code : " + ex.ErrorCode);
 			if (null != gameServerSock_)
 			{
 				gameServerSock_.Close ();
@@ -260,7 +260,7 @@ public class RushServer
 		}
 		catch (SocketException ex)
 		{
-			Debug.LogError("[RsuSession.cs - ReceiveRelayPacket] Code : " + ex.ErrorCode);
+			Debug.LogError("[RushServer.cs - ReceiveRelayPacket] Code : " + ex.ErrorCode);
 			RelayClose();
 		}		
 	}	
@@ -320,7 +320,7 @@ public class RushServer
 		}
 		catch (Exception e)
 		{
-			Debug.LogError("[RsuSession.cs - Connect] Code : " + e.Source);
+			Debug.LogError("[RushServer.cs - Connect] Code : " + e.Source);
 			switch (_type)
 			{
 			case RushServerType.TYPE_LOGIN:
@@ -366,7 +366,7 @@ public class RushServer
 		}
 		catch (Exception e)
 		{
-			Debug.LogError("[RsuSession.cs - LoginConnectCallback] Code : " + e.Source);
+			Debug.LogError("[RushServer.cs - LoginConnectCallback] Code : " + e.Source);
 			state_ = RushServerState.NOT_AVAILABLE;
 			((Socket)ar.AsyncState).Close();
 			RushNetworkManager.Inst.NetworkProcess = RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE;
@@ -390,7 +390,7 @@ public class RushServer
 		}
 		catch (Exception e)
 		{
-			Debug.LogError("[RsuSession.cs - GameConnectCallback] Code : " + e.Source);
+			Debug.LogError("[RushServer.cs - GameConnectCallback] Code : " + e.Source);
 			state_ = RushServerState.NOT_AVAILABLE;
 			((Socket)ar.AsyncState).Close();
 			RushNetworkManager.Inst.NetworkProcess = RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE;
@@ -414,7 +414,7 @@ public class RushServer
 		}
 		catch (Exception e)
 		{
-			Debug.LogError("[RsuSession.cs - RelayConnectCallback] Code : " + e.Source);
+			Debug.LogError("[RushServer.cs - RelayConnectCallback] Code : " + e.Source);
 			state_ = RushServerState.NOT_AVAILABLE;
 			((Socket)ar.AsyncState).Close();
 			RushNetworkManager.Inst.NetworkProcess = RushNetworkManager.NetProcType.NET_PROC_NOT_AVAILABLE;
