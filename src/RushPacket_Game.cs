@@ -471,7 +471,7 @@ public class GarageItemPacket : RushPacket
 }
 
 /// <summary>
-/// RushRecodUpdatePacket
+/// RecordUpdatePacket
 /// </summary>
 public class RecordUpdatePacket : RushPacket
 {
@@ -520,7 +520,7 @@ public class RecordUpdatePacket : RushPacket
 	
 	public override String ToString()
 	{
-		return String.Format( "<RecodUpdatePacket>");
+		return String.Format( "<RecordUpdatePacket>");
 	}
 }
 
@@ -581,7 +581,7 @@ public class MissionDataSave2Packet : RushPacket
 	
 	public override String ToString()
 	{
-		return String.Format( "<SingleCompensationPacket>");
+		return String.Format( "<MissionDataSave2Packet>");
 	}
 }
 
