@@ -45,8 +45,8 @@ public class GameServerLoginTests
         closed.Start();
         int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
         closed.Stop();
-        RushServerInfo.serverInfo.m_ip[2] = "127.0.0.1";
-        RushServerInfo.serverInfo.m_port[2] = port;
+        RushServerInfo.serverInfo.m_ip[(int)RushServerType.TYPE_RELAY] = "127.0.0.1";
+        RushServerInfo.serverInfo.m_port[(int)RushServerType.TYPE_RELAY] = port;
         // Not RushServer.Inst: that one takes the login server's name when first made.
         new RushServer().Connect(RushServerType.TYPE_RELAY);
         for (int i = 0; i < 100 && RushNetworkManager.Inst.NetworkProcess == RushNetworkManager.NetProcType.NET_PROC_CONNECTING; i++)
